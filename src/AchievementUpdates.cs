@@ -1,0 +1,9 @@
+using UnityEngine;
+
+/// <summary>
+/// Has no members and adds no behaviour.
+/// </summary>
+public class AchievementUpdates : MonoBehaviour {
+		
+	
+}

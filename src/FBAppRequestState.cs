@@ -1,0 +1,6 @@
+/// <summary>
+/// Pending is 0 and the default. Deleted is 1.
+/// </summary>
+public enum FBAppRequestState{
+	Pending,Deleted
+}

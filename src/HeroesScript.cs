@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class HeroesScript : MonoBehaviour {
+
+	void Start () {
+
+	}
+
+	void Update () {
+
+	}
+}
