@@ -1,0 +1,6 @@
+// Stand-in for the LormeVel FLE event library's event object, the parameter of the game's
+// DataEventHandlerFunction delegate (src/LormeVel/FLE/CEvent.cs). Declared, nothing more.
+namespace LormeVel.FLE
+{
+    public class CEvent { }
+}
