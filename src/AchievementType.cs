@@ -4,5 +4,5 @@ using UnityEngine;
 /// first is 0 and the default value. Append new members so existing numbers stay the same.
 /// </summary>
 public enum AchievementType{
-	first,second
+	first,second,achievement_dude
 }

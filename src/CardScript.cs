@@ -1,17 +1,6 @@
 using UnityEngine;
 using System.Collections;
 
-public enum VendTypes
-{
-	unassigned,
-	coins,
-	gems,
-	characters,
-	backgrounds,
-	monsters
-}
-
-
 /// <summary>
 /// One vending card. GiftManager assigns its reward each time the card is enabled, and OnDisable
 /// clears it.

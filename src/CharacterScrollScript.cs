@@ -38,7 +38,7 @@ public class CharacterScrollScript : MonoBehaviour {
     /// </summary>
     void Start()
     {
-        if(targetThisItem == EnumItems.UseSelectionList){
+        if(targetThisItem == EnumItems.UseCharacterList){
             itemListTemp = LibraryInfo.singletonInstance.getCharacterList();
         }
         if(targetThisItem == EnumItems.UseWeightList){

@@ -681,7 +681,7 @@ public class GameController : MonoBehaviour
         
         // The plate state is read before the wait. Rolls 1 to 6 stop hero 0, heroes 0 and 1, hero
         // 1, heroes 1 and 2, hero 2, or heroes 2 and 3. Only purchased heroes are stopped.
-        if (HeroesManager.singletonInstance.heroPlatState == HeroPlatesStates.onPlatforms)
+        if (HeroesManager.singletonInstance.heroPlatState == HeroPlatformState.isUpFully)
         {
 
             yield return new WaitForSeconds(timeBeforeSpell);

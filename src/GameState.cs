@@ -4,5 +4,5 @@ using UnityEngine;
 /// WaitingState is 0, so an unset state reads as waiting.
 /// </summary>
 public enum GameState{
-	WaitingState, PickingUpState, RepState
+	WaitingState, PickingUpState, RepState, Pause
 }

@@ -183,8 +183,7 @@ public class GameUi : MonoBehaviour
 
     /// <summary>
     /// Shows the rep counter when no boss is available; otherwise toggles the enter and leave
-    /// buttons and the timer by state. Other MonsterRepState values leave the controls as they
-    /// were.
+    /// buttons and the timer by state.
     /// </summary>
     public void UpdateBossOrMinionUI()
     {
@@ -200,7 +199,7 @@ public class GameUi : MonoBehaviour
 
             switch (PlayerGameStatus.singletonInstance.monsterRepState)
             {
-                case MonsterRepState.Nothing:
+                case MonsterRepState.MinionRep:
                     buttonLeaveBoss.SetActive(false);
                     bossTimer.SetActive(false);
                     buttonEnterBoss.SetActive(true);

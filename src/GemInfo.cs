@@ -416,7 +416,7 @@ public class GemInfo : MonoBehaviour
 
 
         // Reset has no owned or maxed state, so it can be bought repeatedly.
-        if (gemUpgradeType == GemUpgradeType.reset)
+        if (gemUpgradeType == GemUpgradeType.refreshSkillTimer)
         {
             if (!HaveEnoughGems())
             {

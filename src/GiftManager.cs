@@ -209,7 +209,7 @@ public class GiftManager : MonoBehaviour {
         ItemTypes type = selected.myItemType;
         MarketScript.singletonInstance.ReceiveGift(value, type, selected);
         string setString = string.Empty;
-        if(type == ItemTypes.itemTap) {
+        if(type == ItemTypes.itemDpc) {
             setString = "Tap STR " + value.ToString();
         }
         if(type == ItemTypes.itemDpsValue) {

@@ -255,9 +255,9 @@ public class HeroesManager : MonoBehaviour{
 			
 			// During a challenge, attacks wait for its level timer unless the challenge ends in
 			// the meantime.
-			if(challengeManager.challengeStates != ChallengeStates.notActive){
+			if(challengeManager.challengeStates != ChallengeStates.notStarted){
 				while(!challengeManager.levelTimerActive){
-					if(challengeManager.challengeStates == ChallengeStates.notActive){
+					if(challengeManager.challengeStates == ChallengeStates.notStarted){
 						break;
 					}
 					yield return null;

@@ -16,4 +16,5 @@ public enum ItemTypes {
 	, skills
 	, skillsAdditional
 	, noAds
+	, none
 }

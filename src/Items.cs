@@ -227,7 +227,7 @@ public class Items : MonoBehaviour {
 		}
 
 		if (textValue != null) {
-			if (myItemType == ItemTypes.itemDps) {
+			if (myItemType == ItemTypes.itemDpc) {
 
 				if (boostType == BoostType.percentage) {
 					textValue.text = GameUi.singletonInstance.ConvertStr (value.ToString ("n0")) + "%";
@@ -681,7 +681,7 @@ public class Items : MonoBehaviour {
 	}
 
 	void UpdateCost() {
-		if (myItemType == ItemTypes.itemDps || myItemType == ItemTypes.itemDpsValue) {
+		if (myItemType == ItemTypes.itemDpc || myItemType == ItemTypes.itemDpsValue) {
 			cost = GenerateExpoCost (itemLevel);
 			value = GenerateExpoStrValue (itemLevel);
 			if (nextLvlInfoBool) {
@@ -692,7 +692,7 @@ public class Items : MonoBehaviour {
 			}
 			textValue.text = GameUi.singletonInstance.ConvertStr(value.ToString("n0"));
 			if (displayTotal) {
-				if (myItemType == ItemTypes.itemDps) {
+				if (myItemType == ItemTypes.itemDpc) {
 					textValue.text = GameUi.singletonInstance.ConvertStr (PlayerStats.singletonInstance.dpc.ToString ("n0"));
 				}
 
@@ -1111,7 +1111,7 @@ public class Items : MonoBehaviour {
 			timerFillImage.fillAmount = (timer / timerDuration);
 			if (timer <= 0) {
 				if (boostType == BoostType.linear) {
-					if (myItemType == ItemTypes.itemDps) {
+					if (myItemType == ItemTypes.itemDpc) {
 						PlayerStats.singletonInstance.dpcTemp -= value;
 					}
 
@@ -1121,7 +1121,7 @@ public class Items : MonoBehaviour {
 				}
 
 				if (boostType == BoostType.percentage) {
-					if (myItemType == ItemTypes.itemDps) {
+					if (myItemType == ItemTypes.itemDpc) {
 						PlayerStats.singletonInstance.dpcTemp -= dummyvalue;
 					}
 

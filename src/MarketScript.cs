@@ -79,7 +79,7 @@ public class MarketScript : MonoBehaviour
 		if (tut.stackIndex == 1)
 		{
 			cost = 0;
-			if ( myItemType == ItemTypes.itemDpcValue)
+			if ( myItemType == ItemTypes.itemDpc)
 			{
 				PlayerEffects.singletonInstance.UsePlayerStatEffect();
 				PlayerStats.singletonInstance.dpc += value;
@@ -178,7 +178,7 @@ public class MarketScript : MonoBehaviour
 					// to a whole number.
 					value = Mathf.RoundToInt(itemScript.value);
 					
-					if (itemScript.myItemType == ItemTypes.itemDpcValue)
+					if (itemScript.myItemType == ItemTypes.itemDpc)
 					{
 						string str = GameUi.singletonInstance.ConvertStr(value.ToString("n0"));
 						if (!itemScript.isPickUp)
@@ -200,7 +200,7 @@ public class MarketScript : MonoBehaviour
 				if (itemScript.boostType == BoostType.percentage)
 				{
 						
-					if (itemScript.myItemType == ItemTypes.itemDpcValue)
+					if (itemScript.myItemType == ItemTypes.itemDpc)
 					{
 						// Percentage of current tap power, e.g. value 50 with dpc 200 gives 100.
 						float itemValue = (((float)itemScript.value/100) * (float)PlayerStats.singletonInstance.dpc);
@@ -397,7 +397,7 @@ public class MarketScript : MonoBehaviour
 			
 			PlayerEffects.singletonInstance.UseSpecialEffect(myItemType,0);
 			
-			if (((int)myItemType == (int)ItemTypes.itemDpcValue))
+			if (((int)myItemType == (int)ItemTypes.itemDpc))
 			{
 				PlayerStats.singletonInstance.dpc += value;
 			}

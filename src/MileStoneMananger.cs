@@ -53,7 +53,7 @@ public class MileStoneMananger : MonoBehaviour
         new1.SetActive(true);
         new2.SetActive(true);
 
-        if (charS == CharacterSpecialUnlocks.LegShoes)
+        if (charS == CharacterSpecialUnlocks.SkipLeg)
         {
             newLeg.SetActive(true);
         }

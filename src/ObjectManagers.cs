@@ -81,7 +81,7 @@ public class ObjectManagers : MonoBehaviour
 	/// </summary>
 	public void DeactivateObject()
 	{
-		if(PlayerAnimation.singletonInstance.myLiftStyles == liftStyles.pullup)
+		if(PlayerAnimation.singletonInstance.myLiftStyles == liftStyles.Pull)
 		{
 			machinePullUp.SetActive (false);
 		}
@@ -130,7 +130,7 @@ public class ObjectManagers : MonoBehaviour
 
 	public void ActivateObject()
 	{
-		if(PlayerAnimation.singletonInstance.myLiftStyles == liftStyles.pullup)
+		if(PlayerAnimation.singletonInstance.myLiftStyles == liftStyles.Pull)
 		{
 			machinePullUp.SetActive (true);
 		}

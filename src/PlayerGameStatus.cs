@@ -1,11 +1,8 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
-using GameData;
 using System;
 using UnityEngine.UI;
-using Facebook.Unity;
-using P31.WebServices.DataManagement;
 
 /// <summary>
 /// Drives the rep loop: counts reps toward maxRep, lifts automatically on a timer, switches to the
@@ -180,7 +177,7 @@ public class PlayerGameStatus : MonoBehaviour
     {
         repCompletedEffect.SetActive(true);
 
-        if (challengeManager.challengeStates != ChallengeStates.offChallengeState)
+        if (challengeManager.challengeStates != ChallengeStates.notStarted)
         {
             challengeManager.CountRep();
             GameController.singletonInstance.setWeightValue();
@@ -399,7 +396,7 @@ public class PlayerGameStatus : MonoBehaviour
     /// </summary>
     public void HandleFightBoss(bool canFight)
     {
-        if (challengeManager.challengeStates == ChallengeStates.offChallengeState)
+        if (challengeManager.challengeStates == ChallengeStates.notStarted)
         {
             if (canFight)
             {

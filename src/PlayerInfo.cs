@@ -565,7 +565,7 @@ public class PlayerInfo : MonoBehaviour {
     /// </summary>
     public void addDpc(int cost, float value, ItemTypes myItemType) {
         if (coins >= cost) {
-            if (myItemType == ItemTypes.itemStrength)
+            if (myItemType == ItemTypes.itemDpc)
                 dpc += value;
             if (myItemType == ItemTypes.itemDpsInterval) {
                 dmgPerSecondTimerMax -= value;

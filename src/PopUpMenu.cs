@@ -2,16 +2,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using System.Collections;
 
-public enum MenuTypes{
-	items,
-	heroes,
-	skins,
-	equips,
-	cosmetic,
-	none
-}
-
-
 public class PopUpMenu : MonoBehaviour {
 	public MenuTypes myMenuIs;
 	public Vector3 lerpToPosition;

@@ -252,7 +252,7 @@ public class QuestManager : MonoBehaviour {
                 GetComponent<QuestGUI>().textQuestNotification.text += "\n";
                 string text = string.Empty;
                 string varValue = myQuestInfo.questRewardList[i].value.ToString();
-                if (myQuestInfo.questRewardList[i].myReward == QuestRewards.Coins) {
+                if (myQuestInfo.questRewardList[i].myReward == QuestRewards.Coin) {
                     text = "Coins";
 
                     // The reward value goes through a string here; varValue is also used for the

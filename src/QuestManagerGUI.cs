@@ -59,7 +59,7 @@ public class QuestManagerGUI : MonoBehaviour {
 
                 textReward.text += questInfo.questRewardList[i].descriptions + "\n";
             }
-            if (questInfo.questRewardList[i].myReward == QuestRewards.Coins) {
+            if (questInfo.questRewardList[i].myReward == QuestRewards.Coin) {
 
                 textReward.text += questInfo.questRewardList[i].value + "Coins \n";
             }

@@ -42,8 +42,8 @@ public class RemindScript : MonoBehaviour {
 	}
 	void Update(){
 		if (bossState==false && PlayerStats.singletonInstance.level>=5) {
-			if (PlayerGameStatus.singletonInstance.monsterRepState==PlayerStateRep.Enough) {
-				// The timer only grows while the rep state stays Enough, so the intro needs 60
+			if (PlayerGameStatus.singletonInstance.monsterRepState==MonsterRepState.MinionRep) {
+				// The timer only grows while the rep state stays MinionRep, so the intro needs 60
 				// unbroken seconds of it.
 				timer+=Time.deltaTime;
 				if (timer>=60) {

@@ -312,7 +312,7 @@ public class UnityAdControl : MonoBehaviour
 				if (isGem)
 				{
 					GameController.singletonInstance.AddGem(1);
-					RewardNotification.singletonInstance.UpdateNotification("Rewarded 1 gem!");
+					RewardNotification.singletonInstance.UpdateNotification("Rewarded 1 gem!", NotiRewardType.none);
 				}
 					
 				if (isCoin)

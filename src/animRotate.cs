@@ -1,9 +1,5 @@
 using UnityEngine;
 
-public enum dirs
-{
-	x,y,z
-}
 public class animRotate : MonoBehaviour {
 	public bool left;
 	public dirs dir;

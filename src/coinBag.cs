@@ -123,7 +123,7 @@ public class coinBag : MonoBehaviour
                 iScript.permanant = false;
             }
 
-            if (itemType == ItemTypes.itemDpcValue || itemType == ItemTypes.itemDpsValue)
+            if (itemType == ItemTypes.itemDpc || itemType == ItemTypes.itemDpsValue)
             {
                 iScript.permanant = true;
             }

@@ -3,5 +3,5 @@
 /// </summary>
 public enum prefEnum
 {
-	prefCharacterSelected,prefWeightSelected
+	prefCharacterSelected,prefWeightSelected,items
 };
