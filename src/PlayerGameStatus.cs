@@ -682,13 +682,16 @@ public class PlayerGameStatus : MonoBehaviour
     }
 
     /// <summary>
-    /// Opens every bag in list order, 0.1 seconds apart.
+    /// Opens every bag still out in list order, 0.1 seconds apart.
     /// </summary>
     IEnumerator resetBag()
     {
         for (int i = 0; i < coinBagsList.Count; i++)
         {
-            coinBagsList[i].GetComponent<coinBag>().openBag();
+            if (coinBagsList[i].activeSelf)
+            {
+                coinBagsList[i].GetComponent<coinBag>().openBag();
+            }
 
             yield return new WaitForSeconds(0.1f);
         }

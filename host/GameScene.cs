@@ -1,0 +1,300 @@
+// Builds the game's main scene in code, as the Unity editor's scene held it: the objects and the
+// scripts each carries, then the inspector's wiring. A field left empty gets the scene's script of
+// that type where there is one, else a new child object carrying it (a script of the game's own
+// made so becomes the scene's one of its kind); a GameObject field gets a new child. The tables
+// hold what the inspector set that no such rule can guess; a key is "Script.field", or
+// "Script@object.field" for one object's script.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+
+public static class GameScene
+{
+    /// The scene's objects by path, and the scripts each carries, in the order they wake.
+    static readonly string[][] Objects =
+    {
+        new[] { "Main Camera", "Camera" },
+        new[] { "LibraryInfo", "LibraryInfo" },
+        new[] { "GameUi", "GameUi" },
+        new[] { "GemStoreManager", "GemStoreManager" },
+        new[] { "SaveData", "SaveData", "QuestManager", "QuestGUI", "SpeechManager" },
+        new[] { "GameController", "GameController" },
+        new[] { "PlayerStats", "PlayerStats" },
+        new[] { "PlayerGameStatus", "PlayerGameStatus" },
+        new[] { "PlayerAnimation", "PlayerAnimation", "Animator" },
+        new[] { "TouchInput", "TouchInput" },
+        new[] { "MainMenu", "MainMenu" },
+        new[] { "RewardNotification", "RewardNotification" },
+        new[] { "SoundManager", "SoundManager" },
+        new[] { "MarketScript", "MarketScript" },
+        new[] { "HeroesManager", "HeroesManager" },
+        new[] { "SkillManager", "SkillManager" },
+        new[] { "PowerUpSystem", "PowerUpSystem" },
+        new[] { "PlayerEffects", "PlayerEffects" },
+        new[] { "AccessoryManager", "AccessoryManager" },
+        new[] { "ChallengeManager", "ChallengeManager" },
+        new[] { "tutorial", "tutorial" },
+        new[] { "MileStone", "MileStoneMananger" },
+        new[] { "UnityAdControl", "UnityAdControl", "AdMobBannerInterstitial", "AdMobBanner" },
+        new[] { "scrollItem", "ScrollArea" },
+        new[] { "scrollChar", "ScrollArea" },
+        new[] { "scrollEquip", "ScrollArea" },
+        new[] { "scrollHeroes", "ScrollArea" },
+        new[] { "scrollCos", "ScrollArea" },
+        // The lifter's rig: each bicep is its forearm's grandparent.
+        new[] { "Lifter", "characterBodyParts", "AddAccessory", "Animator" },
+        new[] { "Lifter/bicepLeft/elbowLeft/forearmLeft" },
+        new[] { "Lifter/bicepRight/elbowRight/forearmRight" },
+    };
+
+    /// Objects hidden when the scene starts: a path, a script's kind, or "Script.field".
+    static readonly HashSet<string> Inactive = new HashSet<string>
+    {
+        "EventGameController", "challBossController", "CharacterSelectionManager", "VendingController", "MileStone",
+        "PlayerGameStatus.coinBagContainer", "PlayerGameStatus.gemContainer", "PlayerGameStatus.uICoinTextContainer",
+    };
+
+    /// Inspector links no rule can guess: the object path (or paths, for a list) a field points at.
+    static readonly Dictionary<string, string> Links = new Dictionary<string, string>
+    {
+        ["TouchInput.scrollItem"] = "scrollItem",
+        ["TouchInput.scrollChar"] = "scrollChar",
+        ["TouchInput.scrollEquip"] = "scrollEquip",
+        ["TouchInput.scrollHeroes"] = "scrollHeroes",
+        ["TouchInput.scrollCos"] = "scrollCos",
+        ["SaveData.itemScrollContainer"] = "scrollItem",
+        ["SaveData.equipScrollContainer"] = "scrollEquip",
+        ["SaveData.cosScrollContainer"] = "scrollCos",
+        ["SaveData.skinScrollContainer"] = "scrollChar",
+        ["PlayerAnimation.charAnimator"] = "PlayerAnimation",
+        ["PlayerStats.mileStoneManagerObject"] = "MileStone",
+        ["characterBodyParts.forearmLeft"] = "Lifter/bicepLeft/elbowLeft/forearmLeft",
+        ["characterBodyParts.forearmRight"] = "Lifter/bicepRight/elbowRight/forearmRight",
+    };
+
+    /// What a made child, or each of a list's children, carries: "[count*]Script,Script[@layer]".
+    static readonly Dictionary<string, string> Children = new Dictionary<string, string>
+    {
+        ["TouchInput.myTouchTimer"] = "3*",
+        ["HeroesManager.heroesDpsValue"] = "4*",
+        ["HeroesManager.heroBoostedDpsList"] = "4*",
+        ["HeroesManager.heroesAttackSpeed"] = "4*",
+        ["UnityAdControl.imageUnityBox"] = "Button,PulseScript",
+        ["tutorial.Hide"] = "1*Canvas",
+        ["tutorial.HideGameObjects"] = "7*",
+        ["HeroesManager.heroesContainer"] = "4*HeroInfo,newPop",
+        ["PlayerGameStatus.coinBagContainer"] = "12*coinBag,Rigidbody,SpriteRenderer@8",
+        ["PlayerGameStatus.gemContainer"] = "1*coinBag,Rigidbody,SpriteRenderer@8",
+        ["PlayerGameStatus.uICoinTextContainer"] = "12*Text,coinBagText",
+        ["UnityAdControl.imageUnityBox2"] = "Button",
+        ["CharacterSettingController.unlocked"] = "4*",
+        ["CharacterSettingController.activeOnes"] = "4*",
+        ["CharacterSettingController.legSprites"] = "2*",
+        ["CharacterSettingController.headSprite"] = "2*",
+        ["CharacterSettingController.armSprites"] = "2*",
+        ["CharacterSettingController.plateSprites"] = "2*",
+        ["SceneArtAwareness.myPulseItem"] = "1*",
+        ["SceneArtAwareness.greenPulseItems"] = "1*",
+        ["SceneArtAwareness.bluePulseItems"] = "1*",
+        ["SceneArtAwareness.envir3PulseItems"] = "1*",
+        ["SceneArtAwareness.bannersStrings"] = "8*",
+        ["SceneArtAwareness.bannersColors"] = "8*",
+        ["VendingController.groupCard"] = "9*CardScript,SpriteRenderer@9",
+    };
+
+    /// Buttons' onClick: the button (the object a field points at) -> "Script.Method [argument]".
+    static readonly Dictionary<string, string> Clicks = new Dictionary<string, string>
+    {
+        ["GameUi.buttonEnterBoss"] = "PlayerGameStatus.HandleFightBoss true",
+        ["GameUi.buttonLeaveBoss"] = "PlayerGameStatus.HandleFightBoss false",
+    };
+
+    /// What pressing each button runs, as the scene wired it.
+    public static readonly Dictionary<GameObject, string> onClick = new Dictionary<GameObject, string>();
+
+    /// Fields the scene leaves empty: the game fills them at run time.
+    static readonly HashSet<string> Empty = new HashSet<string> { "GiftManager.selectedItem" };
+
+    /// Inspector values.
+    static readonly Dictionary<string, object> Values = new Dictionary<string, object>
+    {
+        ["ScrollArea@scrollItem.targetThisItem"] = "UseItemList",
+        ["ScrollArea@scrollChar.targetThisItem"] = "UseCharacterList",
+        ["ScrollArea@scrollEquip.targetThisItem"] = "UseEquipList",
+        ["ScrollArea@scrollHeroes.targetThisItem"] = "UseHeroesList",
+        ["ScrollArea@scrollCos.targetThisItem"] = "UseComesticList",
+        ["characterBodyParts.isCharacter"] = true,
+        ["coinBag@coinBagContainer.itemType"] = "itemCoins",
+        ["coinBag@gemContainer.itemType"] = "itemCoins",
+        ["coinBag@gemContainer.isGem"] = true,
+        // Layers: 5 the UI, 8 coin bags and gems, 9 vending cards, 10 tap effects.
+        ["TouchInput.UILayer"] = 1 << 5,
+        ["TouchInput.layerCoin"] = 1 << 8,
+        ["TouchInput.layerCard"] = 1 << 9,
+        ["TouchInput.specialEffectsLayer"] = 1 << 10,
+    };
+
+    static readonly List<Component> sceneScripts = new List<Component>();
+    static readonly Dictionary<string, GameObject> objects = new Dictionary<string, GameObject>();
+
+    public static void Build(string saveDir)
+    {
+        Engine.Reset();
+        PlayerPrefs.Load(Path.Combine(saveDir, "playerprefs.json"));
+        Prime31.PlayGameServices.cloudPath = Path.Combine(saveDir, "cloud.json");
+        Manager_Leaderboard.scoreSource = () => PlayerStats.singletonInstance.level;
+        Engine.BeginScene();
+        sceneScripts.Clear();
+        objects.Clear();
+        onClick.Clear();
+        foreach (string[] spec in Objects)
+            foreach (string script in spec.Skip(1)) sceneScripts.Add(Object(spec[0]).AddComponent(FindType(script)));
+        Object("Main Camera").tag = "MainCamera";
+        foreach (Component c in sceneScripts.ToList()) Wire(c);
+        foreach (var pair in objects) if (Inactive.Contains(pair.Key)) pair.Value.SetActive(false);
+        Engine.LoadScene();
+    }
+
+    static GameObject Object(string path)
+    {
+        if (objects.TryGetValue(path, out GameObject go)) return go;
+        int cut = path.LastIndexOf('/');
+        go = new GameObject(path.Substring(cut + 1));
+        go.AddComponent<RectTransform>();
+        if (cut > 0) go.transform.SetParent(Object(path.Substring(0, cut)).transform, false);
+        return objects[path] = go;
+    }
+
+    static Type FindType(string name)
+    {
+        foreach (Assembly a in new[] { typeof(GameController).Assembly, typeof(GameObject).Assembly })
+        {
+            Type t = a.GetTypes().FirstOrDefault(x => x.Name == name);
+            if (t != null) return t;
+        }
+        throw new InvalidOperationException("no script " + name);
+    }
+
+    /// A list's children share their list's name: "coinBagContainer3" reads as "coinBagContainer".
+    static string Kind(string name) { return name.TrimEnd("0123456789".ToCharArray()); }
+
+    static bool Lookup<T>(IDictionary<string, T> table, Component c, FieldInfo f, out T value)
+    {
+        return table.TryGetValue(c.GetType().Name + "@" + c.name + "." + f.Name, out value)
+            || table.TryGetValue(c.GetType().Name + "@" + Kind(c.name) + "." + f.Name, out value)
+            || table.TryGetValue(c.GetType().Name + "." + f.Name, out value);
+    }
+
+    static void Wire(Component c)
+    {
+        for (Type t = c.GetType(); t.Assembly == typeof(GameController).Assembly; t = t.BaseType)
+            foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.DeclaredOnly))
+            {
+                if (f.IsInitOnly || Empty.Contains(t.Name + "." + f.Name)) continue;
+                object current = f.GetValue(c);
+                if (Lookup(Links, c, f, out string target)) f.SetValue(c, Resolve(target, f.FieldType));
+                else if (Lookup(Children, c, f, out string spec)) f.SetValue(c, MakeChildren(c, f, spec));
+                else if (current is UnityEngine.Object o ? !o : current == null) f.SetValue(c, Make(c, f.FieldType, f.Name));
+                if (Lookup(Values, c, f, out object value)) f.SetValue(c, Convert(value, f.FieldType));
+                if (Lookup(Clicks, c, f, out string click)) onClick[f.GetValue(c) as GameObject ?? ((Component)f.GetValue(c)).gameObject] = click;
+            }
+    }
+
+    static object Convert(object value, Type type)
+    {
+        if (type.IsEnum) return Enum.Parse(type, (string)value);
+        if (type == typeof(LayerMask)) return (LayerMask)(int)value;
+        return System.Convert.ChangeType(value, type);
+    }
+
+    static object Resolve(string target, Type type)
+    {
+        if (type.IsArray || type.IsGenericType)
+        {
+            Type element = type.IsArray ? type.GetElementType() : type.GetGenericArguments()[0];
+            return Collection(type, element, target.Split(',').Select(p => Resolve(p, element)).ToList());
+        }
+        GameObject go = Object(target);
+        return type == typeof(GameObject) ? go : (object)go.GetComponent(type);
+    }
+
+    static object Collection(Type type, Type element, List<object> items)
+    {
+        if (type.IsArray)
+        {
+            Array array = Array.CreateInstance(element, items.Count);
+            for (int i = 0; i < items.Count; i++) array.SetValue(items[i], i);
+            return array;
+        }
+        var list = (IList)Activator.CreateInstance(type);
+        foreach (object item in items) list.Add(item);
+        return list;
+    }
+
+    /// A new object for a field left empty, or null where nothing is made for that type.
+    static object Make(Component owner, Type type, string name)
+    {
+        if (type == typeof(GameObject)) return Child(owner.transform, owner, name).gameObject;
+        if (!typeof(Component).IsAssignableFrom(type) || type.IsAbstract)
+            return type == typeof(Sprite) || type == typeof(Font) || type == typeof(AudioClip) ? Activator.CreateInstance(type) : null;
+        Component existing = sceneScripts.FirstOrDefault(s => type.IsInstanceOfType(s));
+        if (existing != null) return existing;
+        Transform child = Child(owner.transform, owner, name);
+        if (type == typeof(Transform) || type == typeof(RectTransform)) return child;
+        Component made = child.gameObject.AddComponent(type);
+        if (type.Assembly == typeof(GameController).Assembly && !Many.Contains(type.Name)) sceneScripts.Add(made);
+        if (Inactive.Contains(type.Name)) child.gameObject.SetActive(false);
+        Wire(made);
+        return made;
+    }
+
+    /// The game's scripts the scene holds many of, one per field that points at one.
+    static readonly HashSet<string> Many = new HashSet<string> { "PopUpMenu", "CardScript", "Items" };
+
+    static Transform Child(Transform parent, Component owner, string name)
+    {
+        var go = new GameObject(name);
+        go.AddComponent<RectTransform>();
+        go.transform.SetParent(parent, false);
+        if (Inactive.Contains(owner.GetType().Name + "." + Kind(name))) go.SetActive(false);
+        return go.transform;
+    }
+
+    static object MakeChildren(Component owner, FieldInfo f, string spec)
+    {
+        string[] parts = spec.Split('@');
+        int layer = parts.Length > 1 ? int.Parse(parts[1]) : 0;
+        string[] counted = parts[0].Split('*');
+        int count = counted.Length > 1 ? int.Parse(counted[0]) : 1;
+        string[] scripts = counted.Last().Split(',', StringSplitOptions.RemoveEmptyEntries);
+        Type type = f.FieldType;
+        bool many = counted.Length > 1;
+        Type element = !many ? type : type.IsArray ? type.GetElementType() : type.IsGenericType ? type.GetGenericArguments()[0] : typeof(Transform);
+        Transform container = owner.transform;
+        if (many && !type.IsArray && !type.IsGenericType)
+        {
+            container = Child(owner.transform, owner, f.Name);
+            container.gameObject.SetActive(true);
+        }
+        var items = new List<object>();
+        for (int i = 0; i < count; i++)
+        {
+            if (element == typeof(string)) { items.Add(""); continue; }
+            if (element != typeof(GameObject) && !typeof(Component).IsAssignableFrom(element)) { items.Add(Activator.CreateInstance(element)); continue; }
+            Transform child = Child(container, owner, many ? f.Name + i : f.Name);
+            child.gameObject.layer = layer;
+            foreach (string s in scripts) Wire(child.gameObject.AddComponent(FindType(s)));
+            items.Add(element == typeof(GameObject) ? child.gameObject : element == typeof(Transform) || element == typeof(RectTransform) ? child
+                : child.GetComponent(element) ?? Wired(child.gameObject.AddComponent(element)));
+        }
+        if (!many) return items[0];
+        if (type.IsArray || type.IsGenericType) return Collection(type, element, items);
+        return type == typeof(GameObject) ? container.gameObject : (object)container.GetComponent(type);
+    }
+
+    static Component Wired(Component c) { Wire(c); return c; }
+}

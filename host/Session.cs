@@ -1,0 +1,195 @@
+// The host's command reader: each typed command becomes input for the player loop, which then
+// runs; the on-screen texts that changed are returned as "object path: text" lines.
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Text;
+using UnityEngine;
+using UnityEngine.UI;
+
+public class Session
+{
+    readonly string saveDir;
+    Dictionary<string, string> shown = new Dictionary<string, string>();
+    public bool Ended { get; private set; }
+
+    /// The lift: a point on screen that no game object covers.
+    public static readonly Vector2 LiftPoint = new Vector2(-5000, -5000);
+
+    public Session(string saveDir) { this.saveDir = saveDir; }
+
+    public float FrameTime { get { return Application.targetFrameRate > 0 ? 1f / Application.targetFrameRate : 1f / 30; } }
+
+    /// Builds the scene, wakes it and runs its first frame.
+    public string Start()
+    {
+        CultureInfo.DefaultThreadCurrentCulture = CultureInfo.InvariantCulture;
+        CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
+        Directory.CreateDirectory(saveDir);
+        GameScene.Build(saveDir);
+        Frame();
+        return Changes();
+    }
+
+    public void Frame() { Engine.Step(FrameTime); }
+
+    public void Wait(float seconds)
+    {
+        for (float t = 0; t < seconds - 1e-4f && !Engine.quitRequested; t += FrameTime) Frame();
+    }
+
+    public string Run(string line)
+    {
+        string[] words = line.Trim().Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+        if (words.Length == 0) return "";
+        string result = "";
+        try { result = Execute(words[0], words.Skip(1).ToArray()); }
+        catch (CommandException e) { result = "? " + e.Message + "\n"; }
+        if (Engine.quitRequested && !Ended) { Engine.Quit(); Ended = true; result += "[quit]\n"; }
+        return result + Changes();
+    }
+
+    string Execute(string command, string[] args)
+    {
+        switch (command)
+        {
+            case "tap":
+                if (args.Length == 0 || int.TryParse(args[0], out _))
+                {
+                    int n = args.Length == 0 ? 1 : int.Parse(args[0]);
+                    for (int i = 0; i < n; i++) { Input.AddTouch(TouchPhase.Began, LiftPoint); Frame(); Wait(0.1f); }
+                    return "";
+                }
+                Input.AddTouch(TouchPhase.Began, ScreenPoint(FindObject(args[0])));
+                Frame();
+                return "";
+            case "swipe":
+                Input.AddTouch(TouchPhase.Moved, ScreenPoint(FindObject(args[0])));
+                Frame();
+                return "";
+            case "press":
+                if (args.Length == 0) throw new CommandException("press OBJECT [METHOD [ARG]]");
+                return Press(FindObject(args[0]), args.Length > 1 ? args[1] : null, args.Length > 2 ? string.Join(" ", args.Skip(2)) : null);
+            case "wait":
+                Wait(float.Parse(args.FirstOrDefault() ?? "1", CultureInfo.InvariantCulture));
+                return "";
+            case "key":
+                if (!Enum.TryParse(args.FirstOrDefault() ?? "", true, out KeyCode key)) throw new CommandException("no key " + args.FirstOrDefault());
+                Input.PressKey(key);
+                Frame();
+                return "";
+            case "pause":
+                Engine.Pause(true);
+                Frame();
+                return "";
+            case "resume":
+                Engine.Pause(false);
+                Frame();
+                return "";
+            case "show":
+                return Show(args.Length == 0 ? null : FindObject(args[0]));
+            case "quit":
+                Engine.Quit();
+                Ended = true;
+                return "[quit]\n";
+            default:
+                throw new CommandException("commands: tap [N|OBJECT], swipe OBJECT, press OBJECT METHOD [ARG], wait SECONDS, key NAME, pause, resume, show [OBJECT], quit");
+        }
+    }
+
+    static Vector2 ScreenPoint(GameObject go) { return go.transform.position; }
+
+    /// A press on a button runs its onClick; a press naming a method calls that public method on
+    /// the object's script, as a button wired to it would. A button that is not enabled refuses.
+    string Press(GameObject go, string methodName, string arg)
+    {
+        Button button = go.GetComponent<Button>();
+        if (button != null && !button.enabled) return "(" + Path(go.transform) + " is not enabled)\n";
+        if (methodName == null)
+        {
+            if (!GameScene.onClick.TryGetValue(go, out string click)) throw new CommandException(Path(go.transform) + " is not a button");
+            string[] words = click.Split(' ');
+            string[] target = words[0].Split('.');
+            return Press(FindObject(target[0]), target[1], words.Length > 1 ? words[1] : null);
+        }
+        foreach (Component c in go.GetComponents<Component>())
+        {
+            MethodInfo m = c.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public)
+                .FirstOrDefault(x => x.Name == methodName && x.GetParameters().Length == (arg == null ? 0 : 1));
+            if (m == null) continue;
+            object[] parameters = arg == null ? null : new[] { ParseArgument(arg, m.GetParameters()[0].ParameterType) };
+            try { m.Invoke(c, parameters); }
+            catch (TargetInvocationException e) { Engine.exceptions.Add(e.InnerException); Debug.LogException(e.InnerException); return "! " + e.InnerException.Message + "\n"; }
+            Frame();
+            return "";
+        }
+        throw new CommandException(Path(go.transform) + " has no method " + methodName);
+    }
+
+    static object ParseArgument(string arg, Type type)
+    {
+        if (type == typeof(string)) return arg;
+        if (type.IsEnum) return Enum.Parse(type, arg, true);
+        if (type == typeof(bool)) return bool.Parse(arg);
+        if (type.IsPrimitive) return Convert.ChangeType(arg, type, CultureInfo.InvariantCulture);
+        if (typeof(Component).IsAssignableFrom(type)) return FindObject(arg).GetComponent(type);
+        throw new CommandException("cannot pass " + type.Name);
+    }
+
+    /// An object by its path ("GameUi/textCoin"), its name, or the name of a component type on it.
+    public static GameObject FindObject(string name)
+    {
+        var live = Engine.Objects().Where(g => g.activeInHierarchy).Concat(Engine.Objects()).ToList();
+        GameObject go = live.FirstOrDefault(g => Path(g.transform) == name)
+            ?? live.FirstOrDefault(g => Path(g.transform).EndsWith("/" + name))
+            ?? live.FirstOrDefault(g => g.name == name)
+            ?? live.FirstOrDefault(g => g.GetComponents<Component>().Any(c => c.GetType().Name == name));
+        if (go == null) throw new CommandException("no object " + name);
+        return go;
+    }
+
+    public static string Path(Transform t) { return t.parent == null ? t.name : Path(t.parent) + "/" + t.name; }
+
+    /// Every text on screen now: active Text and TextMesh components by their object's path.
+    public static Dictionary<string, string> Texts(GameObject under = null)
+    {
+        var texts = new Dictionary<string, string>();
+        foreach (GameObject go in Engine.Objects())
+        {
+            if (!go.activeInHierarchy || under != null && !go.transform.IsChildOf(under.transform)) continue;
+            foreach (Text t in go.GetComponents<Text>()) if (t.enabled) texts[Path(go.transform)] = t.text;
+            foreach (TextMesh t in go.GetComponents<TextMesh>()) texts[Path(go.transform)] = t.text;
+        }
+        return texts;
+    }
+
+    /// The text of one object, as a test reads the screen.
+    public string TextOf(string name)
+    {
+        GameObject go = FindObject(name);
+        return go.GetComponent<Text>()?.text ?? go.GetComponent<TextMesh>()?.text;
+    }
+
+    string Show(GameObject under)
+    {
+        var sb = new StringBuilder();
+        foreach (var pair in Texts(under).Where(p => p.Value.Length > 0)) sb.Append(pair.Key).Append(": ").Append(pair.Value.Replace("\n", " | ")).Append('\n');
+        return sb.ToString();
+    }
+
+    string Changes()
+    {
+        var now = Texts();
+        var sb = new StringBuilder();
+        foreach (var pair in now)
+            if (pair.Value.Length > 0 && (!shown.TryGetValue(pair.Key, out string was) || was != pair.Value))
+                sb.Append(pair.Key).Append(": ").Append(pair.Value.Replace("\n", " | ")).Append('\n');
+        shown = now;
+        return sb.ToString();
+    }
+
+    class CommandException : Exception { public CommandException(string m) : base(m) { } }
+}

@@ -1,0 +1,38 @@
+// Starts the game in the host's own scene, with its own save folder, and reads its screen.
+using System;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+public class Play : IDisposable
+{
+    public readonly string saveDir = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"));
+    public Session session;
+
+    public Play() { Restart(); }
+
+    /// A new start over the same save folder, as after a quit.
+    public void Restart()
+    {
+        UnityEngine.Random.InitState(7);
+        session = new Session(saveDir);
+        session.Start();
+    }
+
+    /// Runs typed commands, one a line, and returns what the host printed.
+    public string Run(params string[] commands)
+    {
+        string output = "";
+        foreach (string c in commands) output += session.Run(c);
+        return output;
+    }
+
+    /// From the menu to lifting: the first tap starts play.
+    public void StartPlay() { Run("wait 1", "tap", "wait 1.5"); }
+
+    public string Text(string name) { return session.TextOf(name); }
+
+    public void Dispose() { if (Directory.Exists(saveDir)) Directory.Delete(saveDir, true); }
+}
