@@ -31,20 +31,57 @@ public static class GameScene
         new[] { "RewardNotification", "RewardNotification" },
         new[] { "SoundManager", "SoundManager" },
         new[] { "MarketScript", "MarketScript" },
+        // The shop lists fill in their Start, which comes before the managers' that read them.
+        new[] { "scrollItem", "ScrollArea" },
+        new[] { "scrollChar", "ScrollArea" },
+        new[] { "scrollEquip", "ScrollArea" },
+        new[] { "scrollHeroes", "ScrollArea" },
+        new[] { "scrollCos", "ScrollArea" },
         new[] { "HeroesManager", "HeroesManager" },
         new[] { "SkillManager", "SkillManager" },
         new[] { "PowerUpSystem", "PowerUpSystem" },
         new[] { "PlayerEffects", "PlayerEffects" },
         new[] { "AccessoryManager", "AccessoryManager" },
         new[] { "ChallengeManager", "ChallengeManager" },
+        // The challenge tree's stages, among the buttons a level hides and its result shows again.
+        new[] { "ChallengeManager/allButtons/stage1", "Button", "Image", "ChallengeLevelInfo" },
+        new[] { "ChallengeManager/allButtons/stage2", "Button", "Image", "ChallengeLevelInfo" },
+        new[] { "ChallengeManager/allButtons/stage3", "Button", "Image", "ChallengeLevelInfo" },
+        new[] { "challBossController", "challBossController" },
+        new[] { "SurpriseEventManager", "SurpriseEventManager" },
+        new[] { "EventGameController", "EventGameController" },
         new[] { "tutorial", "tutorial" },
         new[] { "MileStone", "MileStoneMananger" },
         new[] { "UnityAdControl", "UnityAdControl", "AdMobBannerInterstitial", "AdMobBanner" },
-        new[] { "scrollItem", "ScrollArea" },
-        new[] { "scrollChar", "ScrollArea" },
-        new[] { "scrollEquip", "ScrollArea" },
-        new[] { "scrollHeroes", "ScrollArea" },
-        new[] { "scrollCos", "ScrollArea" },
+        // The share buttons with their one-time rewards, the shop's social section, the networks'
+        // panels, and the Facebook friends' leaderboard.
+        new[] { "MySocialInfo", "MySocialInfo" },
+        new[] { "SocialMediaController", "SocialMediaController" },
+        new[] { "socialPanels", "FacebookUI", "twitterUI", "InstaUI" },
+        new[] { "FBbGameManager", "FBbGameManager" },
+        new[] { "PlayGameServices", "PlayGameServicesUI" },
+        new[] { "googlePrompt", "googlePrompt" },
+        new[] { "RestoreWarning", "RestoreWarning" },
+        new[] { "RestoreWarning/restoreBox/restoreText", "Text" },
+        new[] { "RestoreWarning/restoreBox/confirmationBox" },
+        new[] { "PromptManager", "PromptManager" },
+        new[] { "cloudSave", "RestorePrompt" },
+        new[] { "cloudLoad", "RestorePrompt" },
+        // The settings menu the back key opens: the sound toggle and the links to the game's pages.
+        new[] { "menuSetting", "PopUpMenu" },
+        new[] { "menuSetting/buttonSound", "sound", "Image", "Button" },
+        new[] { "menuSetting/linkRate", "GoToLink", "Button", "Image" },
+        new[] { "menuSetting/linkFacebook", "GoToLink" },
+        new[] { "menuSetting/linkTwitter", "GoToLink" },
+        new[] { "menuSetting/linkInsta", "GoToLink" },
+        // The item menu the tutorials open, the belt offer, the boss reminder.
+        new[] { "itemMenu", "PopUpMenu" },
+        new[] { "GameController/beltIntro" },
+        new[] { "GameController/beltIntro/beltIntroText", "Text" },
+        new[] { "RemindScript", "RemindScript" },
+        // The gem store's rows, opened by the gem tutorial: the earn-while-away upgrade.
+        new[] { "GemStoreManager/storePanel" },
+        new[] { "GemStoreManager/storePanel/earnWhileAway", "GemInfo", "LayoutElement" },
         // The lifter's rig: each bicep is its forearm's grandparent.
         new[] { "Lifter", "characterBodyParts", "AddAccessory", "Animator" },
         new[] { "Lifter/bicepLeft/elbowLeft/forearmLeft" },
@@ -56,9 +93,21 @@ public static class GameScene
     {
         "EventGameController", "challBossController", "CharacterSelectionManager", "VendingController", "MileStone",
         "PlayerGameStatus.coinBagContainer", "PlayerGameStatus.gemContainer", "PlayerGameStatus.uICoinTextContainer",
+        "RestoreWarning/restoreBox", "RestoreWarning/restoreBox/confirmationBox", "PromptManager",
+        "challBossController.characters", "ChallengeManager.ResultPage", "ChallengeManager.GameObjectivePage", "ChallengeLevelInfo.textCleared",
+        "SurpriseEventManager.eventResultWindow", "EventGameController.groupBlue", "EventGameController.textGroup",
+        "menuSetting",
+        "GameController/beltIntro", "GameController.skillIntro", "GameController.skillIntroUpgrade", "GameController.rewardCoinButton",
+        "GameController.animationGrowObject", "PlayerGameStatus.gemTutorial", "tutorial.blocker", "tutorial.blockerLeft",
+        "PopUpMenu.DpcSpeech", "PopUpMenu.DpsSpeech", "RemindScript.bossIntro", "RemindScript.spendIntro", "MileStoneMananger.unlockObject",
+        "GemStoreManager/storePanel",
+        "GameUi.screenshotSplash", "GameController.screenshotGameObject", "SocialMediaController.socialSection",
+        "MySocialInfo.activateThese", "FBbGameManager.groupOfUsers",
+        "HeroesManager.buttonSkills", "HeroesManager.heroesDropHints", "HeroInfo.model", "HeroInfo.sfxInfo",
     };
 
-    /// Inspector links no rule can guess: the object path (or paths, for a list) a field points at.
+    /// Inspector links no rule can guess: the object path (or paths, for a list) a field points at;
+    /// "." is the script's own object (its other component of the field's type).
     static readonly Dictionary<string, string> Links = new Dictionary<string, string>
     {
         ["TouchInput.scrollItem"] = "scrollItem",
@@ -74,6 +123,31 @@ public static class GameScene
         ["PlayerStats.mileStoneManagerObject"] = "MileStone",
         ["characterBodyParts.forearmLeft"] = "Lifter/bicepLeft/elbowLeft/forearmLeft",
         ["characterBodyParts.forearmRight"] = "Lifter/bicepRight/elbowRight/forearmRight",
+        ["MySocialInfo.myMenus"] = "itemMenu",
+        ["RestoreWarning.restoreBox"] = "RestoreWarning/restoreBox",
+        ["RestoreWarning.textInfo"] = "RestoreWarning/restoreBox/restoreText",
+        ["RestoreWarning.confirmationBox"] = "RestoreWarning/restoreBox/confirmationBox",
+        ["TouchInput.menuSetting"] = "menuSetting",
+        ["SoundManager.iconSound"] = "menuSetting/buttonSound",
+        ["sound.allSound"] = "SoundManager",
+        ["GoToLink@linkRate.rateButton"] = "menuSetting/linkRate",
+        ["tutorial.itemPopUpMenu"] = "itemMenu",
+        ["GameController.popMenu"] = "itemMenu",
+        ["GameController.beltIntro"] = "GameController/beltIntro",
+        ["GameController.beltIntroText"] = "GameController/beltIntro/beltIntroText",
+        ["MileStoneMananger.target"] = "MileStone",
+        ["GemStoreManager.storeItems"] = "GemStoreManager/storePanel",
+        ["GameController.gemStoreObject"] = "GemStoreManager",
+        ["GameController.gemTutEnableThese"] = "GemStoreManager/storePanel",
+        ["ChallengeManager.allButtons"] = "ChallengeManager/allButtons",
+        ["ChallengeManager.levelInfoScripts"] = "ChallengeManager/allButtons/stage1,ChallengeManager/allButtons/stage2,ChallengeManager/allButtons/stage3",
+        ["ChallengeLevelInfo.myButton"] = ".",
+        ["ChallengeLevelInfo.buttonImage"] = ".",
+        ["SceneArtAwareness.challengeBossGameObject"] = "challBossController",
+        ["SurpriseEventManager.eventGameGroup"] = "EventGameController",
+        ["EventPlateScript.myScript"] = ".",
+        ["EventPlateScript.myImage"] = ".",
+        ["EventPlateScript.myAnim"] = ".",
     };
 
     /// What a made child, or each of a list's children, carries: "[count*]Script,Script[@layer]".
@@ -83,6 +157,11 @@ public static class GameScene
         ["HeroesManager.heroesDpsValue"] = "4*",
         ["HeroesManager.heroBoostedDpsList"] = "4*",
         ["HeroesManager.heroesAttackSpeed"] = "4*",
+        ["HeroesManager.buttonSkills"] = "4*", ["HeroesManager.remHerooesSkills"] = "4*", ["HeroesManager.heroesMissing"] = "4*",
+        ["HeroesManager.pauseHero"] = "4*", ["HeroesManager.heroesSkillLvl"] = "4*",
+        ["HeroesManager.heroesAtkSpdLvl"] = "4*", ["HeroesManager.heroesAtkSpdBoosted"] = "4*", ["HeroesManager.heroEffects"] = "4*",
+        ["HeroesManager.heroesDropHints"] = "4*",
+        ["SkillManager.skillList"] = "4*Skills,Button,Image",
         ["UnityAdControl.imageUnityBox"] = "Button,PulseScript",
         ["tutorial.Hide"] = "1*Canvas",
         ["tutorial.HideGameObjects"] = "7*",
@@ -91,6 +170,10 @@ public static class GameScene
         ["PlayerGameStatus.gemContainer"] = "1*coinBag,Rigidbody,SpriteRenderer@8",
         ["PlayerGameStatus.uICoinTextContainer"] = "12*Text,coinBagText",
         ["UnityAdControl.imageUnityBox2"] = "Button",
+        ["MySocialInfo.hideThese"] = "1*",
+        ["MySocialInfo.activateThese"] = "1*",
+        ["FBbGameManager.groupOfUsers"] = "5*FBUserInfo",
+        ["FBbGameManager.listOfUsers"] = "0*",
         ["CharacterSettingController.unlocked"] = "4*",
         ["CharacterSettingController.activeOnes"] = "4*",
         ["CharacterSettingController.legSprites"] = "2*",
@@ -104,22 +187,39 @@ public static class GameScene
         ["SceneArtAwareness.bannersStrings"] = "8*",
         ["SceneArtAwareness.bannersColors"] = "8*",
         ["VendingController.groupCard"] = "9*CardScript,SpriteRenderer@9",
+        ["TouchInput.achievementPage"] = "PopUpMenu",
+        ["SoundManager.repClearedSound"] = "AudioSource,soundListener",
+        ["SoundManager.menuSound"] = "AudioSource,soundListener",
+        ["ChallengeManager.levelInfo"] = "3*",
+        ["ChallengeManager.challengeAnim"] = "Animator",
+        ["ChallengeManager.ResultPage"] = "newPop",
+        ["challBossController.characters"] = "7*Animator",
+        ["EventGameController.groupBlue"] = "9*Image,Animator,Button,EventPlateScript",
+        ["EventGameController.textGroup"] = "3*Text",
+        ["EventGameController.sprites"] = "4*",
+        ["SoundManager.plateClickSounds"] = "4*",
     };
 
-    /// Buttons' onClick: the button (the object a field points at) -> "Script.Method [argument]".
+    /// Buttons' onClick: the button (the object a field points at) -> "Script.Method [argument]",
+    /// several listeners separated by "; ".
     static readonly Dictionary<string, string> Clicks = new Dictionary<string, string>
     {
         ["GameUi.buttonEnterBoss"] = "PlayerGameStatus.HandleFightBoss true",
         ["GameUi.buttonLeaveBoss"] = "PlayerGameStatus.HandleFightBoss false",
+        ["UnityAdControl.imageUnityBox"] = "UnityAdControl.ShowUnityAds",
+        ["UnityAdControl.imageUnityBox2"] = "UnityAdControl.ShowGemUnityAd",
+        ["SoundManager.iconSound"] = "SoundManager.toggleSoundOnOff; buttonSound.setIcon",
+        ["GoToLink@linkRate.rateButton"] = "linkRate.GoToGooglePage",
+        ["GameController.rewardCoinButton"] = "GameController.ReceivedCoinsYouEarned",
     };
 
     /// What pressing each button runs, as the scene wired it.
     public static readonly Dictionary<GameObject, string> onClick = new Dictionary<GameObject, string>();
 
     /// Fields the scene leaves empty: the game fills them at run time.
-    static readonly HashSet<string> Empty = new HashSet<string> { "GiftManager.selectedItem" };
+    static readonly HashSet<string> Empty = new HashSet<string> { "GiftManager.selectedItem", "ChallengeManager.thisLevelInfo", "Skills.myItemLink" };
 
-    /// Inspector values.
+    /// Inspector values; "Text@object.text" is the text a Text starts with.
     static readonly Dictionary<string, object> Values = new Dictionary<string, object>
     {
         ["ScrollArea@scrollItem.targetThisItem"] = "UseItemList",
@@ -128,6 +228,7 @@ public static class GameScene
         ["ScrollArea@scrollHeroes.targetThisItem"] = "UseHeroesList",
         ["ScrollArea@scrollCos.targetThisItem"] = "UseComesticList",
         ["characterBodyParts.isCharacter"] = true,
+        ["MySocialInfo.rewardAmount"] = 500,
         ["coinBag@coinBagContainer.itemType"] = "itemCoins",
         ["coinBag@gemContainer.itemType"] = "itemCoins",
         ["coinBag@gemContainer.isGem"] = true,
@@ -136,6 +237,34 @@ public static class GameScene
         ["TouchInput.layerCoin"] = 1 << 8,
         ["TouchInput.layerCard"] = 1 << 9,
         ["TouchInput.specialEffectsLayer"] = 1 << 10,
+        ["RestorePrompt@cloudSave.saveRestore"] = true,
+        ["RestorePrompt@cloudLoad.loadRestore"] = true,
+        ["Text@restoreText.text"] = "A saved game was found on Google Play. Restore it?",
+        ["GoToLink@linkRate.isRate"] = true,
+        ["GoToLink@linkFacebook.isFacebookLike"] = true,
+        ["GoToLink@linkTwitter.isTwitterLike"] = true,
+        ["GoToLink@linkInsta.isInstaLike"] = true,
+        ["GemInfo@earnWhileAway.gemUpgradeType"] = "earnWhileAway",
+        ["GemInfo@earnWhileAway.gemCost"] = 1,
+        ["GemInfo@earnWhileAway.isGemTutItem"] = true,
+        ["ChallengeManager.canEnterLevel"] = true,
+        // The stages: number, level needed, weight, reward; each 20 reps in 30 s.
+        ["ChallengeLevelInfo@stage1.stageNumber"] = 1, ["ChallengeLevelInfo@stage1.lvlReq"] = 1, ["ChallengeLevelInfo@stage1.weight"] = 4,
+        ["ChallengeLevelInfo@stage1.rewardAmount"] = 100,
+        ["ChallengeLevelInfo@stage2.stageNumber"] = 2, ["ChallengeLevelInfo@stage2.lvlReq"] = 1, ["ChallengeLevelInfo@stage2.weight"] = 6,
+        ["ChallengeLevelInfo@stage2.rewardType"] = "gem", ["ChallengeLevelInfo@stage2.rewardAmount"] = 5, ["ChallengeLevelInfo@stage2.bgIndex"] = 1,
+        ["ChallengeLevelInfo@stage3.stageNumber"] = 3, ["ChallengeLevelInfo@stage3.lvlReq"] = 10, ["ChallengeLevelInfo@stage3.weight"] = 20,
+        ["ChallengeLevelInfo@stage3.rewardAmount"] = 2500, ["ChallengeLevelInfo@stage3.bgIndex"] = 2,
+        ["EventGameController.timeOffs"] = new[] { 1f, 0.8f, 0.6f, 1f },
+        ["EventPlateScript.endSize"] = Vector3.one,
+        // The heroes in catalog order, each at the base attack interval; the skills by skillList index:
+        // tap power, auto power, super lift, gold rush (whose value the cooldown reducer sets).
+        ["HeroInfo@heroesContainer1.id"] = 1, ["HeroInfo@heroesContainer2.id"] = 2, ["HeroInfo@heroesContainer3.id"] = 3,
+        ["HeroInfo@heroesContainer1.heroNumber"] = "h1", ["HeroInfo@heroesContainer2.heroNumber"] = "h2", ["HeroInfo@heroesContainer3.heroNumber"] = "h3",
+        ["HeroEffects@heroEffects1.myId"] = 1, ["HeroEffects@heroEffects2.myId"] = 2, ["HeroEffects@heroEffects3.myId"] = 3,
+        ["HeroesManager.heroesAttackSpeed"] = new[] { 0.7f, 0.7f, 0.7f, 0.7f },
+        ["Skills.unlockLevel"] = 10, ["Skills@skillList1.unlockLevel"] = 15, ["Skills@skillList2.unlockLevel"] = 20, ["Skills.coolDown"] = 300f,
+        ["Skills@skillList1.skillType"] = "skillDPS", ["Skills@skillList2.skillType"] = "oneOff", ["Skills@skillList3.skillType"] = "doubleCoin",
     };
 
     static readonly List<Component> sceneScripts = new List<Component>();
@@ -191,12 +320,14 @@ public static class GameScene
 
     static void Wire(Component c)
     {
+        if (c is AudioSource audio && audio.clip == null) audio.clip = new AudioClip();
+        if (c is UnityEngine.UI.Text label && Values.TryGetValue("Text@" + c.name + ".text", out object words)) label.text = (string)words;
         for (Type t = c.GetType(); t.Assembly == typeof(GameController).Assembly; t = t.BaseType)
             foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.DeclaredOnly))
             {
                 if (f.IsInitOnly || Empty.Contains(t.Name + "." + f.Name)) continue;
                 object current = f.GetValue(c);
-                if (Lookup(Links, c, f, out string target)) f.SetValue(c, Resolve(target, f.FieldType));
+                if (Lookup(Links, c, f, out string target)) f.SetValue(c, target == "." ? c.GetComponent(f.FieldType) : Resolve(target, f.FieldType));
                 else if (Lookup(Children, c, f, out string spec)) f.SetValue(c, MakeChildren(c, f, spec));
                 else if (current is UnityEngine.Object o ? !o : current == null) f.SetValue(c, Make(c, f.FieldType, f.Name));
                 if (Lookup(Values, c, f, out object value)) f.SetValue(c, Convert(value, f.FieldType));
@@ -208,6 +339,7 @@ public static class GameScene
     {
         if (type.IsEnum) return Enum.Parse(type, (string)value);
         if (type == typeof(LayerMask)) return (LayerMask)(int)value;
+        if (value is Array items && type.IsGenericType) return Activator.CreateInstance(type, items);
         return System.Convert.ChangeType(value, type);
     }
 
@@ -241,7 +373,7 @@ public static class GameScene
         if (type == typeof(GameObject)) return Child(owner.transform, owner, name).gameObject;
         if (!typeof(Component).IsAssignableFrom(type) || type.IsAbstract)
             return type == typeof(Sprite) || type == typeof(Font) || type == typeof(AudioClip) ? Activator.CreateInstance(type) : null;
-        Component existing = sceneScripts.FirstOrDefault(s => type.IsInstanceOfType(s));
+        Component existing = Many.Contains(type.Name) ? null : sceneScripts.FirstOrDefault(s => type.IsInstanceOfType(s));
         if (existing != null) return existing;
         Transform child = Child(owner.transform, owner, name);
         if (type == typeof(Transform) || type == typeof(RectTransform)) return child;
@@ -252,8 +384,8 @@ public static class GameScene
         return made;
     }
 
-    /// The game's scripts the scene holds many of, one per field that points at one.
-    static readonly HashSet<string> Many = new HashSet<string> { "PopUpMenu", "CardScript", "Items" };
+    /// The scripts the scene holds many of, one per field that points at one (never another's).
+    static readonly HashSet<string> Many = new HashSet<string> { "PopUpMenu", "CardScript", "Items", "Image", "Button", "Text" };
 
     static Transform Child(Transform parent, Component owner, string name)
     {

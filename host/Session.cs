@@ -102,18 +102,24 @@ public class Session
 
     static Vector2 ScreenPoint(GameObject go) { return go.transform.position; }
 
-    /// A press on a button runs its onClick; a press naming a method calls that public method on
-    /// the object's script, as a button wired to it would. A button that is not enabled refuses.
+    /// A press on a button runs its onClick, each listener in turn; a press naming a method calls
+    /// that public method on the object's script, as a button wired to it would. A button that is
+    /// not enabled refuses.
     string Press(GameObject go, string methodName, string arg)
     {
         Button button = go.GetComponent<Button>();
         if (button != null && !button.enabled) return "(" + Path(go.transform) + " is not enabled)\n";
         if (methodName == null)
         {
-            if (!GameScene.onClick.TryGetValue(go, out string click)) throw new CommandException(Path(go.transform) + " is not a button");
-            string[] words = click.Split(' ');
-            string[] target = words[0].Split('.');
-            return Press(FindObject(target[0]), target[1], words.Length > 1 ? words[1] : null);
+            if (!GameScene.onClick.TryGetValue(go, out string clicks)) throw new CommandException(Path(go.transform) + " is not a button");
+            string result = "";
+            foreach (string click in clicks.Split(';'))
+            {
+                string[] words = click.Trim().Split(' ');
+                string[] target = words[0].Split('.');
+                result += Press(FindObject(target[0]), target[1], words.Length > 1 ? words[1] : null);
+            }
+            return result;
         }
         foreach (Component c in go.GetComponents<Component>())
         {

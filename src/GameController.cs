@@ -298,7 +298,8 @@ public class GameController : MonoBehaviour
             }
         }
 
-        float myDPTimerMax = PlayerStats.singletonInstance.dpsTimerMax;
+        // The auto lift taps at most once a fixed step, also when the interval is upgraded to 0.
+        float myDPTimerMax = Math.Max(PlayerStats.singletonInstance.dpsTimerMax, Time.fixedDeltaTime);
 
         float tesTimeRapu = HeroesManager.singletonInstance.heroesAttackSpeed[0];
         float tesTimeSandy = HeroesManager.singletonInstance.heroesAttackSpeed[1];
@@ -371,9 +372,6 @@ public class GameController : MonoBehaviour
 
         public void ReceivedCoinsYouEarned()
      {
-        // Recalculating before paying adds the current away time to "ctr" once more, so the payout
-        // includes it.
-        CalculateWhatYouEarned();//re-checking coins before rewarding
         print(coinsInMyBank);
                 UpdateCoin(coinsInMyBank);
                 PlayerPrefs.SetFloat("ctr",0);
@@ -833,8 +831,8 @@ public class GameController : MonoBehaviour
     //PC
     void OnApplicationQuit()
     {
-        PlayerPrefs.Save();
         QuitGame();
+        PlayerPrefs.Save();
     }
     /// <summary>
     /// Falls back to a scene search if Awake has not run yet, and keeps whatever it finds across

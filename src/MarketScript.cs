@@ -74,15 +74,15 @@ public class MarketScript : MonoBehaviour
     {
 		
 		
-		// Tutorial step 1 makes the purchase free and accepts only tap upgrades. Other item types
-		// return with nothing changed. The step advances when the item is at level 4.
+		// Tutorial step 1 makes the purchase free and accepts only tap upgrades, which the purchase
+		// below then applies. Other item types return with nothing changed. The step advances when
+		// the item is at level 4.
 		if (tut.stackIndex == 1)
 		{
 			cost = 0;
 			if ( myItemType == ItemTypes.itemDpc)
 			{
 				PlayerEffects.singletonInstance.UsePlayerStatEffect();
-				PlayerStats.singletonInstance.dpc += value;
 				PlayerEffects.singletonInstance.UseSpecialEffect(myItemType,0);
 				
 				if (itemScript.itemLevel == 4)
@@ -104,7 +104,6 @@ public class MarketScript : MonoBehaviour
 			cost = 0;
 			if (myItemType == ItemTypes.itemDpsValue)
 			{
-				PlayerStats.singletonInstance.dps += value;
 				PlayerEffects.singletonInstance.UseSpecialEffect(myItemType,0);
 				tut.UpdateMyTutStack();
 				PlayerEffects.singletonInstance.UsePlayerStatEffect();

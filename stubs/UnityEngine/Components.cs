@@ -49,6 +49,9 @@ namespace UnityEngine
     {
         public AudioClip clip;
         public float pitch = 1f;
+        /// As in Unity, a source plays its clip each time it becomes active and enabled.
+        public bool playOnAwake = true;
+        internal bool onEnableSent;
         float endTime = -1;
         public bool isPlaying { get { return Time.time < endTime; } }
         public void Play() { endTime = Time.time + (clip != null ? clip.length : 0f); }

@@ -96,6 +96,7 @@ namespace UnityEngine
             {
                 foreach (Component c in go.components.ToList())
                 {
+                    if (c is AudioSource audio && !audio.onEnableSent && audio.enabledValue && go.activeInHierarchy) { audio.onEnableSent = true; if (audio.playOnAwake) audio.Play(); }
                     if (!(c is MonoBehaviour mb) || mb.destroyed || !go.activeInHierarchy) continue;
                     if (!mb.awoken) { mb.awoken = true; Send(mb, "Awake"); }
                     if (mb.enabledValue && go.activeInHierarchy && !mb.destroyed && !mb.onEnableSent)
@@ -111,7 +112,8 @@ namespace UnityEngine
         {
             foreach (GameObject go in Tree(root).ToList())
                 foreach (Component c in go.components.ToList())
-                    if (c is MonoBehaviour mb && mb.awoken)
+                    if (c is AudioSource audio) { audio.onEnableSent = false; audio.Stop(); }
+                    else if (c is MonoBehaviour mb && mb.awoken)
                     {
                         Coroutines.Stop(mb, x => true);
                         if (mb.onEnableSent) { mb.onEnableSent = false; Send(mb, "OnDisable"); }
