@@ -37,11 +37,32 @@ public static class GameScene
         new[] { "scrollEquip", "ScrollArea" },
         new[] { "scrollHeroes", "ScrollArea" },
         new[] { "scrollCos", "ScrollArea" },
+        // The timed gift, and what else opens it: the daily boxes (in their window) and the coupon box.
+        new[] { "GiftManager", "GiftManager" },
+        new[] { "GiftManager/gift", "Gift" },
+        new[] { "dailyReward", "DailyRewardManager" },
+        new[] { "dailyReward/window/day1", "DailyRewardInfo", "Image" },
+        new[] { "dailyReward/window/day2", "DailyRewardInfo", "Image" },
+        new[] { "dailyReward/window/day3", "DailyRewardInfo", "Image" },
+        new[] { "coupon", "CouponController" },
+        new[] { "coupon/box/field", "InputField", "OnValueChangeCoupon" },
+        // The quests' trophies and the Google sign-in button.
+        new[] { "questScrollArea", "questScrollArea" },
+        new[] { "googleSign", "GoogleServiceSignButtonUI" },
         new[] { "HeroesManager", "HeroesManager" },
         new[] { "SkillManager", "SkillManager" },
         new[] { "PowerUpSystem", "PowerUpSystem" },
+        // Ends the boosts that pickups give; it outlives the pickup, which hides when opened.
+        new[] { "BarManager", "BarManager" },
         new[] { "PlayerEffects", "PlayerEffects" },
         new[] { "AccessoryManager", "AccessoryManager" },
+        // The character carousel, whose models are its characterSet's grandchildren, and the button
+        // that opens it; the level badge; the character picker (of the picker scene) and its store.
+        new[] { "CharacterSelection", "CharacterSelectionManager" },
+        new[] { "characterButton", "CharacterSelButton" },
+        new[] { "LevelScrollMenu", "LevelScrollMenu" },
+        new[] { "SaveInfo", "SaveInfo" },
+        new[] { "picker", "CharacterScrollScript", "Inputs" },
         new[] { "ChallengeManager", "ChallengeManager" },
         // The challenge tree's stages, among the buttons a level hides and its result shows again.
         new[] { "ChallengeManager/allButtons/stage1", "Button", "Image", "ChallengeLevelInfo" },
@@ -49,6 +70,9 @@ public static class GameScene
         new[] { "ChallengeManager/allButtons/stage3", "Button", "Image", "ChallengeLevelInfo" },
         new[] { "challBossController", "challBossController" },
         new[] { "SurpriseEventManager", "SurpriseEventManager" },
+        // The bonus round's lobby: "ENTER" once the cooldown is over, else the time left.
+        new[] { "SurpriseEventManager/event1/textTimeToEvent", "Text" },
+        new[] { "SurpriseEventManager/event2/textTimeToEvent2", "Text" },
         new[] { "EventGameController", "EventGameController" },
         new[] { "tutorial", "tutorial" },
         new[] { "MileStone", "MileStoneMananger" },
@@ -82,6 +106,30 @@ public static class GameScene
         // The gem store's rows, opened by the gem tutorial: the earn-while-away upgrade.
         new[] { "GemStoreManager/storePanel" },
         new[] { "GemStoreManager/storePanel/earnWhileAway", "GemInfo", "LayoutElement" },
+        // The store's other rows (the hero rows one per hero), the gem packs the billing service
+        // sells, coins for gems, and the box shown when gems are short.
+        new[] { "GemStoreManager/storePanel", "GemStoreScriptNew" },
+        new[] { "GemStoreManager/storePanel/crit", "GemInfo", "LayoutElement" },
+        new[] { "GemStoreManager/storePanel/refreshSkills", "GemInfo", "LayoutElement" },
+        new[] { "GemStoreManager/storePanel/heroCap", "GemInfo", "LayoutElement" },
+        new[] { "GemStoreManager/storePanel/heroSpeed0", "GemInfo", "LayoutElement" },
+        new[] { "GemStoreManager/storePanel/heroSpeed1", "GemInfo", "LayoutElement" },
+        new[] { "GemStoreManager/storePanel/heroSpeed2", "GemInfo", "LayoutElement" },
+        new[] { "GemStoreManager/storePanel/heroSpeed3", "GemInfo", "LayoutElement" },
+        new[] { "GemStoreManager/storePanel/heroSkill0", "GemInfo", "LayoutElement" },
+        new[] { "GemStoreManager/storePanel/heroSkill1", "GemInfo", "LayoutElement" },
+        new[] { "GemStoreManager/storePanel/heroSkill2", "GemInfo", "LayoutElement" },
+        new[] { "GemStoreManager/storePanel/heroSkill3", "GemInfo", "LayoutElement" },
+        new[] { "GemStoreManager/storePanel/combineBelts", "GemInfo", "LayoutElement" },
+        new[] { "GemStoreManager/storePanel/combineGloves", "GemInfo", "LayoutElement" },
+        new[] { "GemStoreManager/storePanel/combineShakes", "GemInfo", "LayoutElement" },
+        new[] { "GemStoreManager/storePanel/combineCape", "GemInfo", "LayoutElement" },
+        new[] { "GemStoreManager/storePanel/gemPack0", "GemInfo", "LayoutElement" },
+        new[] { "GemStoreManager/storePanel/gemPack1", "GemInfo", "LayoutElement" },
+        new[] { "GemStoreManager/storePanel/gemPack2", "GemInfo", "LayoutElement" },
+        new[] { "GemStoreManager/storePanel/buyGem", "BuyGemWithMoney" },
+        new[] { "GameController/NotEnoughGemBox/notEnoughGemsText", "Text" },
+        new[] { "inAppUi", "inAppUi" },
         // The lifter's rig: each bicep is its forearm's grandparent.
         new[] { "Lifter", "characterBodyParts", "AddAccessory", "Animator" },
         new[] { "Lifter/bicepLeft/elbowLeft/forearmLeft" },
@@ -91,6 +139,8 @@ public static class GameScene
     /// Objects hidden when the scene starts: a path, a script's kind, or "Script.field".
     static readonly HashSet<string> Inactive = new HashSet<string>
     {
+        "GiftManager/gift", "GiftManager.characterGiftList", "GiftManager.vendCharGroup", "dailyReward/window", "coupon/box",
+        "questScrollArea.cupImage",
         "EventGameController", "challBossController", "CharacterSelectionManager", "VendingController", "MileStone",
         "PlayerGameStatus.coinBagContainer", "PlayerGameStatus.gemContainer", "PlayerGameStatus.uICoinTextContainer",
         "RestoreWarning/restoreBox", "RestoreWarning/restoreBox/confirmationBox", "PromptManager",
@@ -100,7 +150,9 @@ public static class GameScene
         "GameController/beltIntro", "GameController.skillIntro", "GameController.skillIntroUpgrade", "GameController.rewardCoinButton",
         "GameController.animationGrowObject", "PlayerGameStatus.gemTutorial", "tutorial.blocker", "tutorial.blockerLeft",
         "PopUpMenu.DpcSpeech", "PopUpMenu.DpsSpeech", "RemindScript.bossIntro", "RemindScript.spendIntro", "MileStoneMananger.unlockObject",
+        "CharacterSelection", "picker", "MainMenu.allCharactersParent",
         "GemStoreManager/storePanel",
+        "GameController/NotEnoughGemBox", "PlayerGameStatus.pickUpContainer", "PowerUpSystem.powerUpInstancesParent",
         "GameUi.screenshotSplash", "GameController.screenshotGameObject", "SocialMediaController.socialSection",
         "MySocialInfo.activateThese", "FBbGameManager.groupOfUsers",
         "HeroesManager.buttonSkills", "HeroesManager.heroesDropHints", "HeroInfo.model", "HeroInfo.sfxInfo",
@@ -110,6 +162,24 @@ public static class GameScene
     /// "." is the script's own object (its other component of the field's type).
     static readonly Dictionary<string, string> Links = new Dictionary<string, string>
     {
+        ["GiftManager.itemScrollContainer"] = "scrollItem",
+        ["GiftManager.skinScrollContainer"] = "scrollChar",
+        ["GiftManager.equipScrollContainer"] = "scrollEquip",
+        ["GiftManager.cosScrollContainer"] = "scrollCos",
+        ["GiftManager.inGameGiftCanvas"] = "GiftManager/gift",
+        ["DailyRewardManager.giftToBeOpened"] = "GiftManager/gift",
+        ["DailyRewardManager.objectToBeOpened"] = "dailyReward/window",
+        ["DailyRewardManager.rewardButtonGroup"] = "dailyReward/window",
+        ["DailyRewardManager.pM"] = "itemMenu",
+        ["DailyRewardInfo.thisImage"] = ".",
+        ["CouponController.objectCoupon"] = "coupon/box",
+        ["CouponController.vouncherInputField"] = "coupon/box/field",
+        ["OnValueChangeCoupon.textToChange"] = ".",
+        ["QuestGUI.skinInfo"] = "scrollChar",
+        ["questScrollArea.questManager"] = "SaveData",
+        ["CharacterSelectionManager.myScroll"] = ".",
+        ["CharacterSelButton.characterPointer"] = "CharacterSelection",
+        ["CharacterSelButton.popMenu"] = "itemMenu",
         ["TouchInput.scrollItem"] = "scrollItem",
         ["TouchInput.scrollChar"] = "scrollChar",
         ["TouchInput.scrollEquip"] = "scrollEquip",
@@ -139,6 +209,9 @@ public static class GameScene
         ["GemStoreManager.storeItems"] = "GemStoreManager/storePanel",
         ["GameController.gemStoreObject"] = "GemStoreManager",
         ["GameController.gemTutEnableThese"] = "GemStoreManager/storePanel",
+        ["GameController.NotEnoughGemBox"] = "GameController/NotEnoughGemBox",
+        ["inAppUi.myInAppItem"] = "GemStoreManager/storePanel/gemPack0,GemStoreManager/storePanel/gemPack1,GemStoreManager/storePanel/gemPack2",
+        ["coinBag@pickUpContainer.iScript"] = ".",
         ["ChallengeManager.allButtons"] = "ChallengeManager/allButtons",
         ["ChallengeManager.levelInfoScripts"] = "ChallengeManager/allButtons/stage1,ChallengeManager/allButtons/stage2,ChallengeManager/allButtons/stage3",
         ["ChallengeLevelInfo.myButton"] = ".",
@@ -148,11 +221,29 @@ public static class GameScene
         ["EventPlateScript.myScript"] = ".",
         ["EventPlateScript.myImage"] = ".",
         ["EventPlateScript.myAnim"] = ".",
+        ["SurpriseEventManager.event1"] = "SurpriseEventManager/event1",
+        ["SurpriseEventManager.event2"] = "SurpriseEventManager/event2",
+        ["SurpriseEventManager.textTimeToEvent"] = "SurpriseEventManager/event1/textTimeToEvent",
+        ["SurpriseEventManager.textTimeToEvent2"] = "SurpriseEventManager/event2/textTimeToEvent2",
     };
 
-    /// What a made child, or each of a list's children, carries: "[count*]Script,Script[@layer]".
+    /// What a made child, or each of a list's children, carries: "[count[:x+step]*][/]Script,Script[@layer]";
+    /// ":x+step" lays the children in a row from x, step apart; "/" puts the scripts on a child of
+    /// each (a list whose entries are the grandchildren).
     static readonly Dictionary<string, string> Children = new Dictionary<string, string>
     {
+        ["GiftManager.characterGiftList"] = "44*",
+        ["GiftManager.vendCharGroup"] = "44*",
+        ["DailyRewardManager.boxClaimed"] = "4*",
+        ["AchievementUnlockManager.hasBeenUnlocked"] = "10*",
+        ["QuestGUI.questNotification"] = "PopUpMenu",
+        ["questScrollArea.cupImage"] = "cupScript",
+        ["AccessoryManager.accHeadSlot"] = "3*", ["AccessoryManager.accEyeSlot"] = "2*", ["AccessoryManager.accWaistSlot"] = "2*",
+        ["AccessoryManager.accGloveLSlot"] = "1*", ["AccessoryManager.accGloveRSlot"] = "1*",
+        ["CharacterSelectionManager.characterSet"] = "44:300+150*/Animator,AddAccessory,characterBodyParts,CharacterSelectionInfo",
+        ["MainMenu.allCharactersParent"] = "44*",
+        ["LevelScrollMenu.curLevel"] = "LvlButtonUI",
+        ["CharacterScrollScript.container"] = "ScrollRect",
         ["TouchInput.myTouchTimer"] = "3*",
         ["HeroesManager.heroesDpsValue"] = "4*",
         ["HeroesManager.heroBoostedDpsList"] = "4*",
@@ -168,6 +259,8 @@ public static class GameScene
         ["HeroesManager.heroesContainer"] = "4*HeroInfo,newPop",
         ["PlayerGameStatus.coinBagContainer"] = "12*coinBag,Rigidbody,SpriteRenderer@8",
         ["PlayerGameStatus.gemContainer"] = "1*coinBag,Rigidbody,SpriteRenderer@8",
+        ["PlayerGameStatus.pickUpContainer"] = "2*Items,coinBag,Rigidbody,SpriteRenderer@8",
+        ["PowerUpSystem.powerUpInstancesParent"] = "3*PowerUpInfo",
         ["PlayerGameStatus.uICoinTextContainer"] = "12*Text,coinBagText",
         ["UnityAdControl.imageUnityBox2"] = "Button",
         ["MySocialInfo.hideThese"] = "1*",
@@ -186,7 +279,7 @@ public static class GameScene
         ["SceneArtAwareness.envir3PulseItems"] = "1*",
         ["SceneArtAwareness.bannersStrings"] = "8*",
         ["SceneArtAwareness.bannersColors"] = "8*",
-        ["VendingController.groupCard"] = "9*CardScript,SpriteRenderer@9",
+        ["VendingController.groupCard"] = "9:0+1*CardScript,SpriteRenderer@9",
         ["TouchInput.achievementPage"] = "PopUpMenu",
         ["SoundManager.repClearedSound"] = "AudioSource,soundListener",
         ["SoundManager.menuSound"] = "AudioSource,soundListener",
@@ -200,10 +293,15 @@ public static class GameScene
         ["SoundManager.plateClickSounds"] = "4*",
     };
 
-    /// Buttons' onClick: the button (the object a field points at) -> "Script.Method [argument]",
-    /// several listeners separated by "; ".
+    /// Buttons' onClick (and an input field's on-change): the button (the object a field points at)
+    /// -> "Script.Method [argument]", several listeners separated by "; ".
     static readonly Dictionary<string, string> Clicks = new Dictionary<string, string>
     {
+        ["GiftManager.buttonGift"] = "Gift.EnableGift",
+        ["GiftManager.buttonGift2"] = "Gift.EnableGift",
+        ["CouponController.vouncherInputField"] = "OnValueChangeCoupon.ChangeToUpper",
+        ["CharacterSelectionManager.buttonBuy"] = "CharacterSelection.BuyCharacter",
+        ["CharacterSelectionManager.buttonOk"] = "CharacterSelection.UseCharacter",
         ["GameUi.buttonEnterBoss"] = "PlayerGameStatus.HandleFightBoss true",
         ["GameUi.buttonLeaveBoss"] = "PlayerGameStatus.HandleFightBoss false",
         ["UnityAdControl.imageUnityBox"] = "UnityAdControl.ShowUnityAds",
@@ -211,24 +309,34 @@ public static class GameScene
         ["SoundManager.iconSound"] = "SoundManager.toggleSoundOnOff; buttonSound.setIcon",
         ["GoToLink@linkRate.rateButton"] = "linkRate.GoToGooglePage",
         ["GameController.rewardCoinButton"] = "GameController.ReceivedCoinsYouEarned",
+        ["GameController.gemStoreObject"] = "GemStoreManager/storePanel.SetActive true",
     };
 
     /// What pressing each button runs, as the scene wired it.
     public static readonly Dictionary<GameObject, string> onClick = new Dictionary<GameObject, string>();
 
     /// Fields the scene leaves empty: the game fills them at run time.
-    static readonly HashSet<string> Empty = new HashSet<string> { "GiftManager.selectedItem", "ChallengeManager.thisLevelInfo", "Skills.myItemLink" };
+    static readonly HashSet<string> Empty = new HashSet<string> { "GiftManager.selectedItem", "ChallengeManager.thisLevelInfo", "CharacterScrollScript.selectedItem", "Skills.myItemLink", "Items.mySkillScript" };
 
     /// Inspector values; "Text@object.text" is the text a Text starts with.
     static readonly Dictionary<string, object> Values = new Dictionary<string, object>
     {
+        // The gift's first cooldown and the one after each gift, in seconds.
+        ["GiftManager.currentSeconds"] = 60, ["GiftManager.activeMax"] = 300,
+        // The daily boxes: day, wait from the first start, and reward (coins, gems, a character).
+        ["DailyRewardInfo@day1.id"] = 1, ["DailyRewardInfo@day1.secondsToWait"] = 86400, ["DailyRewardInfo@day1.typeOfItem"] = "coins", ["DailyRewardInfo@day1.amount"] = 500,
+        ["DailyRewardInfo@day2.id"] = 2, ["DailyRewardInfo@day2.secondsToWait"] = 172800, ["DailyRewardInfo@day2.typeOfItem"] = "gems", ["DailyRewardInfo@day2.amount"] = 5,
+        ["DailyRewardInfo@day3.id"] = 3, ["DailyRewardInfo@day3.secondsToWait"] = 259200, ["DailyRewardInfo@day3.typeOfItem"] = "characters", ["DailyRewardInfo@day3.index"] = 4,
+        ["PopUpMenu@questNotification.autoLeave"] = true,
         ["ScrollArea@scrollItem.targetThisItem"] = "UseItemList",
         ["ScrollArea@scrollChar.targetThisItem"] = "UseCharacterList",
         ["ScrollArea@scrollEquip.targetThisItem"] = "UseEquipList",
         ["ScrollArea@scrollHeroes.targetThisItem"] = "UseHeroesList",
         ["ScrollArea@scrollCos.targetThisItem"] = "UseComesticList",
         ["characterBodyParts.isCharacter"] = true,
-        ["MySocialInfo.rewardAmount"] = 500,
+        ["characterBodyParts@characterSet.isCharacter"] = false,
+        ["AddAccessory@characterSet.isCharacterSelection"] = true,
+        ["MySocialInfo.rewardAmount"] = 250,
         ["coinBag@coinBagContainer.itemType"] = "itemCoins",
         ["coinBag@gemContainer.itemType"] = "itemCoins",
         ["coinBag@gemContainer.isGem"] = true,
@@ -247,6 +355,26 @@ public static class GameScene
         ["GemInfo@earnWhileAway.gemUpgradeType"] = "earnWhileAway",
         ["GemInfo@earnWhileAway.gemCost"] = 1,
         ["GemInfo@earnWhileAway.isGemTutItem"] = true,
+        // The gem store's rows: kind and price in gems; the hero rows' hero; the gem packs' products.
+        ["GemInfo@crit.gemUpgradeType"] = "crit", ["GemInfo@crit.gemCost"] = 10,
+        ["GemInfo@refreshSkills.gemUpgradeType"] = "refreshSkillTimer", ["GemInfo@refreshSkills.gemCost"] = 5,
+        ["GemInfo@heroCap.gemUpgradeType"] = "unlockHeroLevelCap", ["GemInfo@heroCap.gemCost"] = 20,
+        ["GemInfo@heroSpeed.gemUpgradeType"] = "upgradeHeroSpeedCrit", ["GemInfo@heroSpeed.gemCost"] = 10,
+        ["GemInfo@heroSkill.gemUpgradeType"] = "unlockHeroSkill", ["GemInfo@heroSkill.gemCost"] = 15,
+        ["GemInfo@heroSpeed1.heroIndex"] = 1, ["GemInfo@heroSpeed2.heroIndex"] = 2, ["GemInfo@heroSpeed3.heroIndex"] = 3,
+        ["GemInfo@heroSkill1.heroIndex"] = 1, ["GemInfo@heroSkill2.heroIndex"] = 2, ["GemInfo@heroSkill3.heroIndex"] = 3,
+        ["GemInfo@combineBelts.gemUpgradeType"] = "combineBelts", ["GemInfo@combineGloves.gemUpgradeType"] = "combineGloves",
+        ["GemInfo@combineShakes.gemUpgradeType"] = "combineShakes", ["GemInfo@combineCape.gemUpgradeType"] = "combineCape",
+        ["GemInfo@combineBelts.gemCost"] = 25, ["GemInfo@combineGloves.gemCost"] = 25, ["GemInfo@combineShakes.gemCost"] = 25, ["GemInfo@combineCape.gemCost"] = 25,
+        ["GemInfo@gemPack.gemUpgradeType"] = "gems", ["GemInfo@gemPack0.gemAmount"] = 10, ["GemInfo@gemPack1.gemAmount"] = 50, ["GemInfo@gemPack2.gemAmount"] = 120,
+        ["GemInfo@gemPack1.productId"] = "coin02", ["GemInfo@gemPack2.productId"] = "coin03",
+        ["Text@notEnoughGemsText.text"] = "Not enough gems!",
+        // Pickups: a tap boost and an auto-tap boost, each +50% for 30 s.
+        ["coinBag@pickUpContainer0.itemType"] = "itemBoostDpc", ["coinBag@pickUpContainer1.itemType"] = "itemBoostDps",
+        ["coinBag@pickUpContainer.boostType"] = "percentage", ["coinBag@pickUpContainer.value"] = 50, ["coinBag@pickUpContainer.timerDuration"] = 30,
+        ["Items@pickUpContainer.none"] = true, ["Items@pickUpContainer.isPickUp"] = true, ["Items@pickUpContainer1.myItemType"] = "itemDpsValue",
+        // A coin bag's or gem's own item goes unused: a bare one, as the pickups' is.
+        ["Items@iScript.none"] = true,
         ["ChallengeManager.canEnterLevel"] = true,
         // The stages: number, level needed, weight, reward; each 20 reps in 30 s.
         ["ChallengeLevelInfo@stage1.stageNumber"] = 1, ["ChallengeLevelInfo@stage1.lvlReq"] = 1, ["ChallengeLevelInfo@stage1.weight"] = 4,
@@ -273,6 +401,7 @@ public static class GameScene
     public static void Build(string saveDir)
     {
         Engine.Reset();
+        ResetStatics();
         PlayerPrefs.Load(Path.Combine(saveDir, "playerprefs.json"));
         Prime31.PlayGameServices.cloudPath = Path.Combine(saveDir, "cloud.json");
         Manager_Leaderboard.scoreSource = () => PlayerStats.singletonInstance.level;
@@ -286,6 +415,19 @@ public static class GameScene
         foreach (Component c in sceneScripts.ToList()) Wire(c);
         foreach (var pair in objects) if (Inactive.Contains(pair.Key)) pair.Value.SetActive(false);
         Engine.LoadScene();
+    }
+
+    /// A new start is a new program: the static fields of the game's scripts and of the services'
+    /// stand-ins go back to the values they held at the first start.
+    static Dictionary<FieldInfo, object> statics;
+
+    static void ResetStatics()
+    {
+        if (statics != null) { foreach (var pair in statics) pair.Key.SetValue(null, pair.Value); return; }
+        statics = typeof(GameController).Assembly.GetTypes().Concat(typeof(GPGSEventListener).Assembly.GetTypes())
+            .Where(t => !t.ContainsGenericParameters && !(t.Namespace ?? "").StartsWith("UnityEngine"))
+            .SelectMany(t => t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+            .Where(f => !f.IsLiteral && !f.IsInitOnly).ToDictionary(f => f, f => f.GetValue(null));
     }
 
     static GameObject Object(string path)
@@ -401,8 +543,10 @@ public static class GameScene
         string[] parts = spec.Split('@');
         int layer = parts.Length > 1 ? int.Parse(parts[1]) : 0;
         string[] counted = parts[0].Split('*');
-        int count = counted.Length > 1 ? int.Parse(counted[0]) : 1;
-        string[] scripts = counted.Last().Split(',', StringSplitOptions.RemoveEmptyEntries);
+        string[] row = counted[0].Split(':', '+');
+        int count = counted.Length > 1 ? int.Parse(row[0]) : 1;
+        bool holders = counted.Last().StartsWith("/");
+        string[] scripts = counted.Last().TrimStart('/').Split(',', StringSplitOptions.RemoveEmptyEntries);
         Type type = f.FieldType;
         bool many = counted.Length > 1;
         Type element = !many ? type : type.IsArray ? type.GetElementType() : type.IsGenericType ? type.GetGenericArguments()[0] : typeof(Transform);
@@ -418,6 +562,8 @@ public static class GameScene
             if (element == typeof(string)) { items.Add(""); continue; }
             if (element != typeof(GameObject) && !typeof(Component).IsAssignableFrom(element)) { items.Add(Activator.CreateInstance(element)); continue; }
             Transform child = Child(container, owner, many ? f.Name + i : f.Name);
+            if (row.Length == 3) child.localPosition = new Vector3(int.Parse(row[1]) + int.Parse(row[2]) * i, 0, 0);
+            if (holders) child = Child(child, owner, child.name);
             child.gameObject.layer = layer;
             foreach (string s in scripts) Wire(child.gameObject.AddComponent(FindType(s)));
             items.Add(element == typeof(GameObject) ? child.gameObject : element == typeof(Transform) || element == typeof(RectTransform) ? child

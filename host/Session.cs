@@ -49,6 +49,8 @@ public class Session
         try { result = Execute(words[0], words.Skip(1).ToArray()); }
         catch (CommandException e) { result = "? " + e.Message + "\n"; }
         if (Engine.quitRequested && !Ended) { Engine.Quit(); Ended = true; result += "[quit]\n"; }
+        // The host holds the main scene only: a scene the game asks for is reported, not loaded.
+        if (Engine.sceneRequested != null) { result += "[load scene " + Engine.sceneRequested + "]\n"; Engine.sceneRequested = null; }
         return result + Changes();
     }
 
@@ -70,9 +72,14 @@ public class Session
                 Input.AddTouch(TouchPhase.Moved, ScreenPoint(FindObject(args[0])));
                 Frame();
                 return "";
+            case "drag":
+                return Drag(FindObject(args[0]).transform, float.Parse(args.Length > 1 ? args[1] : "0", CultureInfo.InvariantCulture));
             case "press":
                 if (args.Length == 0) throw new CommandException("press OBJECT [METHOD [ARG]]");
                 return Press(FindObject(args[0]), args.Length > 1 ? args[1] : null, args.Length > 2 ? string.Join(" ", args.Skip(2)) : null);
+            case "type":
+                if (args.Length == 0) throw new CommandException("type OBJECT [TEXT]");
+                return Type(FindObject(args[0]), string.Join(" ", args.Skip(1)));
             case "wait":
                 Wait(float.Parse(args.FirstOrDefault() ?? "1", CultureInfo.InvariantCulture));
                 return "";
@@ -96,11 +103,26 @@ public class Session
                 Ended = true;
                 return "[quit]\n";
             default:
-                throw new CommandException("commands: tap [N|OBJECT], swipe OBJECT, press OBJECT METHOD [ARG], wait SECONDS, key NAME, pause, resume, show [OBJECT], quit");
+                throw new CommandException("commands: tap [N|OBJECT], swipe OBJECT, drag OBJECT DX, press OBJECT METHOD [ARG], type OBJECT TEXT, wait SECONDS, key NAME, pause, resume, show [OBJECT], quit");
         }
     }
 
     static Vector2 ScreenPoint(GameObject go) { return go.transform.position; }
+
+    /// A finger held on a scroll view's content drags it sideways by dx, 10 pixels a frame, and
+    /// lifts: the content follows the finger, as a ScrollRect moves its content.
+    string Drag(Transform content, float dx)
+    {
+        int steps = Math.Max(1, (int)Math.Ceiling(Math.Abs(dx) / 10));
+        for (int i = 0; i < steps; i++)
+        {
+            content.localPosition += new Vector3(dx / steps, 0, 0);
+            Input.AddTouch(TouchPhase.Moved, ScreenPoint(content.gameObject));
+            Frame();
+        }
+        Frame();
+        return "";
+    }
 
     /// A press on a button runs its onClick, each listener in turn; a press naming a method calls
     /// that public method on the object's script, as a button wired to it would. A button that is
@@ -132,7 +154,25 @@ public class Session
             Frame();
             return "";
         }
+        // A button may also show or hide an object itself, as Unity's onClick calls GameObject.SetActive.
+        if (methodName == "SetActive" && bool.TryParse(arg, out bool show))
+        {
+            go.SetActive(show);
+            Frame();
+            return "";
+        }
         throw new CommandException(Path(go.transform) + " has no method " + methodName);
+    }
+
+    /// Typing into an input field: its text becomes TEXT, then what the scene wired to its change runs.
+    string Type(GameObject go, string text)
+    {
+        InputField field = go.GetComponent<InputField>();
+        if (field == null) throw new CommandException(Path(go.transform) + " is not an input field");
+        field.text = text;
+        if (GameScene.onClick.ContainsKey(go)) return Press(go, null, null);
+        Frame();
+        return "";
     }
 
     static object ParseArgument(string arg, Type type)
@@ -159,7 +199,7 @@ public class Session
 
     public static string Path(Transform t) { return t.parent == null ? t.name : Path(t.parent) + "/" + t.name; }
 
-    /// Every text on screen now: active Text and TextMesh components by their object's path.
+    /// Every text on screen now: active Text, TextMesh and InputField components by their object's path.
     public static Dictionary<string, string> Texts(GameObject under = null)
     {
         var texts = new Dictionary<string, string>();
@@ -168,6 +208,7 @@ public class Session
             if (!go.activeInHierarchy || under != null && !go.transform.IsChildOf(under.transform)) continue;
             foreach (Text t in go.GetComponents<Text>()) if (t.enabled) texts[Path(go.transform)] = t.text;
             foreach (TextMesh t in go.GetComponents<TextMesh>()) texts[Path(go.transform)] = t.text;
+            foreach (InputField f in go.GetComponents<InputField>()) if (f.enabled) texts[Path(go.transform)] = f.text;
         }
         return texts;
     }
@@ -176,7 +217,7 @@ public class Session
     public string TextOf(string name)
     {
         GameObject go = FindObject(name);
-        return go.GetComponent<Text>()?.text ?? go.GetComponent<TextMesh>()?.text;
+        return go.GetComponent<Text>()?.text ?? go.GetComponent<TextMesh>()?.text ?? go.GetComponent<InputField>()?.text;
     }
 
     string Show(GameObject under)

@@ -58,6 +58,8 @@ public class CharacterScrollScript : MonoBehaviour {
     void FixedUpdate()
     {
         SetLimitArea();
+        SelectItem();
+        ShowSelectItem();
         HiddenNonSelectItems();
     }
 

@@ -48,7 +48,7 @@ public class CharacterSelectionManager : MonoBehaviour
 				characters.Add(childInchild.gameObject);
 			}
 		}
-		for (int i = 0; i > characters.Count; i++)
+		for (int i = 0; i < characters.Count; i++)
 		{
 			characters[i].GetComponent<CharacterSelectionInfo>().id = i;
 			charactersParents.Add(characters[i].transform.parent.gameObject);

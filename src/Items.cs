@@ -535,8 +535,7 @@ public class Items : MonoBehaviour {
 	/// <summary>
 	/// Sets wasEquipped from the accessory manager's on flag and index for this slot. When
 	/// equipped, it applies this item's stats and shows the outline; otherwise it hides the
-	/// outline. For gloves, stats are cleared only when another pair is on, not when the slot is
-	/// off.
+	/// outline. A slot that is off clears its stats.
 	/// </summary>
 	public void FindCurrentlyEquipped() {
 
@@ -588,10 +587,10 @@ public class Items : MonoBehaviour {
 					if (AccessoryManager.singletonInstance.accGlovesIndex == equiptId) {
 						wasEquipped = true;
 					} else {
-						AddEquipStats (equipType, equipBoost, false);
 						wasEquipped = false;
 					}
 				} else {
+					AddEquipStats (equipType, equipBoost, false);
 					wasEquipped = false;
 				}
 
@@ -1099,8 +1098,10 @@ public class Items : MonoBehaviour {
 
 
 		// Counts down a temporary boost. Because it runs from the SlowUpdate loop, Time.deltaTime
-		// is one frame's time, not the time between calls. On expiry it removes the same amount
-		// the boost added: value for linear boosts, dummyvalue for percentage boosts.
+		// is one frame's time, not the time between calls; MarketScript.TurnOffPowerUp ends the
+		// timer after timerDuration. On expiry it removes the same amount the boost added: value
+		// for linear boosts, dummyvalue for percentage tap boosts (MarketScript.RemovePowerStats
+		// removes percentage auto-tap boosts).
 		if (startTimer) {
 			if (timerFillImage == null) {
 				// Returning here also skips the cosmetic equip check at the end of this method.
@@ -1123,10 +1124,6 @@ public class Items : MonoBehaviour {
 				if (boostType == BoostType.percentage) {
 					if (myItemType == ItemTypes.itemDpc) {
 						PlayerStats.singletonInstance.dpcTemp -= dummyvalue;
-					}
-
-					if (myItemType == ItemTypes.itemDpsValue) {
-						PlayerStats.singletonInstance.dpsTemp -= dummyvalue;
 					}
 				}
 
@@ -1318,6 +1315,7 @@ public class Items : MonoBehaviour {
 				print ("purchased");
 				GameController.singletonInstance.curCharacterId = myId;
 				PlayerPrefs.SetInt ("cccid", myId);
+				PlayerPrefs.SetInt ("sc", myId);
 				PlayerAnimation.singletonInstance.SwitchCharacters (characterNames);
 			}
 		}

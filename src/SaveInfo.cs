@@ -42,32 +42,25 @@ public class SaveInfo : MonoBehaviour {
     }
 
     /// <summary>
-    /// Only prefEnum.items is stored, with the enum name as its key. Any other value is logged and
-    /// ignored.
+    /// Each prefEnum value is stored with the enum name as its key.
     /// </summary>
     public void SaveMyInfo(prefEnum myPrefEnum, string myPrefString)
     {
         print("Saved: " + myPrefString + " // to : " + myPrefEnum.ToString());
 
-        if (myPrefEnum == prefEnum.items)
-        {
-            PlayerPrefs.SetString(myPrefEnum.ToString(), myPrefString);
-        }
+        PlayerPrefs.SetString(myPrefEnum.ToString(), myPrefString);
 
     }
 
     /// <summary>
-    /// Returns an empty string for any value other than prefEnum.items, or when nothing has been
-    /// stored.
+    /// Returns an empty string when nothing has been stored.
     /// </summary>
     public string GetMyInfo(prefEnum myPrefEnum){
 
         print("Load from " + myPrefEnum.ToString());
         string myLoadedInfo = string.Empty ;
 
-        if(myPrefEnum == prefEnum.items){
-            myLoadedInfo = PlayerPrefs.GetString(myPrefEnum.ToString());
-        }
+        myLoadedInfo = PlayerPrefs.GetString(myPrefEnum.ToString());
 
         return myLoadedInfo ;
     }

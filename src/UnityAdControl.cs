@@ -70,6 +70,12 @@ public class UnityAdControl : MonoBehaviour
 		timerBeforeAvail = 0;
 		timer = timerMax;
 
+		// A purchase made in an earlier session keeps the interstitials off.
+		if (SaveData.singletonInstance.CheckInAppUsed())
+		{
+			GetComponent<AdMobBannerInterstitial>().noAd = true;
+		}
+
 		if (Advertisement.isSupported)
 		{ // If the platform (device) of the user is officially supported...
 			Advertisement.Initialize("YOUR_UNITY_ADS_GAME_ID");                       // Initialize Unity Ads

@@ -1,0 +1,38 @@
+using UnityEngine;
+using Xunit;
+
+public class LevelPickerTests
+{
+    [Fact]
+    public void LevelBadgeFollowsLevelUpsAndPickerSavesTheSelectedEntry()
+    {
+        using var play = new Play();
+        play.Run("quit");
+        PlayerPrefs.SetFloat("dpc", 10000000);
+        PlayerPrefs.Save();
+        play.Restart();
+        play.StartPlay();
+        Assert.Equal("1", play.Text("LevelScrollMenu/curLevel/levelSelected"));
+        for (int i = 0; i < 100 && PlayerStats.singletonInstance.level < 2; i++)
+            play.Run(Session.FindObject("buttonEnterBoss").activeInHierarchy ? "press buttonEnterBoss" : "tap");
+        play.Run("wait 0.2");
+        Assert.Equal("2", play.Text("LevelScrollMenu/curLevel/levelSelected"));
+
+        // The picker selects the entry at its centre: the first, then the one dragged there.
+        play.Run("press picker SetActive true");
+        Assert.Equal("", play.Text("picker/lastSelectedText"));
+        Assert.Equal("genericModel", play.Text("picker/itemText"));
+        play.Run("drag picker/scrollArea -340", "wait 0.5");
+        Assert.Equal("goku", play.Text("picker/itemText"));
+        Assert.True(Session.FindObject("picker/scrollArea/goku").transform.localScale.x > 1f);
+        Assert.Equal(0.8f, Session.FindObject("picker/scrollArea/genericModel").transform.localScale.x, 3);
+
+        // Next saves the choice and asks for the next scene; the picker shows it at the next start.
+        Assert.Contains("[load scene 1]", play.Run("press picker NextFunction"));
+        play.Run("quit");
+        play.Restart();
+        play.Run("press picker SetActive true");
+        Assert.Equal("goku", play.Text("picker/lastSelectedText"));
+        Assert.Empty(Engine.exceptions);
+    }
+}
