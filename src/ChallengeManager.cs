@@ -93,11 +93,15 @@ public class ChallengeManager : MonoBehaviour {
         }
     }
     void Awake(){
+        if(PlayerPrefs.HasKey("cllvl")){
+            challengeLevel = PlayerPrefs.GetInt("cllvl");
+        }
+        LoadChallengeInfo();
     }
     /// <summary>
     /// After 2 seconds, counts down in 0.05 s ticks, so levelTimerMax 20 is 400 ticks. The fill bar
     /// shows remaining time as a 0..1 fraction. The loop ends when time runs out or when
-    /// CalculateResult clears levelTimerActive.
+    /// CalculateResult or CloseLevel clears levelTimerActive.
     /// </summary>
     IEnumerator StartGameTimer(){
         yield return new WaitForSeconds(2);
@@ -271,7 +275,7 @@ public class ChallengeManager : MonoBehaviour {
         GameObjectivePage.SetActive(false);
         ResultPage.SetActive(false);
         challengeTreeScroll.enabled = false;
-        DisableNormal();
+        StartCoroutine(DisableNormal());
         HideChallengePage();
         EnableLevelUI();
 
@@ -294,6 +298,7 @@ public class ChallengeManager : MonoBehaviour {
             return;
         }
         repCur = 0;
+        levelTimerActive = false;
         ReturnPlayerToIdle();
         StartCoroutine(EnterChallengeAnimation());
 
@@ -375,11 +380,11 @@ public class ChallengeManager : MonoBehaviour {
                 saveTheRank = true;
             }
         }
-        if(thisLevelInfo.myRank == string.Empty){
+        if(thisLevelInfo.myRank == string.Empty || thisLevelInfo.myRank == "F"){
             saveTheRank = true;
         }
-        // The new rank is stored only where listed as better than the stored one. An empty stored
-        // rank accepts any result, including F.
+        // The new rank is stored only where listed as better than the stored one. An empty or F
+        // stored rank accepts any result, including F.
         if(saveTheRank){
             // stageNumber is 1-based.
             levelInfo[thisLevelInfo.stageNumber-1] = rank;
@@ -387,9 +392,9 @@ public class ChallengeManager : MonoBehaviour {
         }
 
         //rewards
-        if(challengeLevel == stageInProcess){
-            // Reached when the played stage equals challengeLevel. challengeLevel then goes up by
-            // one, so replaying the same stage takes the else branch.
+        if(boolWin && challengeLevel == stageInProcess){
+            // Reached when the played stage equals challengeLevel and was won. challengeLevel then
+            // goes up by one, so replaying the same stage takes the else branch.
             Debug.Log("level was just beaten while stage has not been unlocked");
             if(thisLevelInfo.rewardType == ChallengeRewardType.gem){
                 GameController.singletonInstance.AddGem(thisLevelInfo.rewardAmount);

@@ -4,7 +4,7 @@ using UnityEngine.UI;
 
 /// <summary>
 /// A single pooled plate that grows, waits timeOff, then fades out, which counts as a miss unless
-/// it is a bomb.
+/// it is a bomb or was hit.
 /// </summary>
 public class EventPlateScript : MonoBehaviour {
 	public EventGameController eventGameController;
@@ -60,7 +60,7 @@ public class EventPlateScript : MonoBehaviour {
 			yield return new WaitForSeconds(.01f);
 			mmover=mmover+.1f;
 		}
-		if(plateType!=PlateType.Bomb && deductPoints){
+		if(plateType!=PlateType.Bomb && deductPoints && !isHit){
 			eventGameController.Deduct();
 		}
 		gameObject.SetActive(false);

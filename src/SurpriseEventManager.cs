@@ -188,6 +188,8 @@ public class SurpriseEventManager : MonoBehaviour {
 		print(isShowResult);
 		// Restarts the cooldown before the round can be entered again.
 		timerInSeconds=eventDelay;
+		eventGameController.rateValue=101;
+		eventGameController.timerMax=1;
 		challengeManager.EnableNormalUI();
 		PlayerAnimation.singletonInstance.ExitedEvent();
 		isActive=false;
