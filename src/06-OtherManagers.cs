@@ -503,7 +503,7 @@ public class CouponController : MonoBehaviour
 		{
 			textState.text = "Vouncher Submitted";
 			ApplyVouncher();
-			PlayerPrefs.SetInt("PROMOCODE", 1);
+			PlayerPrefs.SetInt("xxvsmt", 1);
 		}
 
 		// dev's cheat
@@ -998,10 +998,10 @@ public class DailyRewardManager : MonoBehaviour
 				iClaimed += 1;
 
 			}
-			if (iClaimed == nCanClaim)
-			{
-				CloseBox();
-			}
+		}
+		if (iClaimed == nCanClaim)
+		{
+			CloseBox();
 		}
 
 		// hide the hidden button from this class if the dailyReward button is open

@@ -94,7 +94,7 @@ public class AchievementUnlockManager : MonoBehaviour {
 		for(int i = 0; i < hasBeenUnlocked.Length; i++)
 		{
 			// These flags are checked inside the loop, once for each achievement.
-			if(PlayerPrefs.HasKey("isCountDnt"))
+			if(PlayerPrefs.HasKey("isCountDnT"))
 			{
 				UnlockTapXSeconds();	
 			}

@@ -382,9 +382,10 @@ public class GiftManager : MonoBehaviour {
 
                     if(selectedItem.purchased || selectedItem.lockState == LockState.locked) {
                         for(int x = 0; x < charList.Count; x++) {
-                            if(!selectedItem.purchased && selectedItem.lockState == LockState.unlocked) {
+                            if(!charList[x].GetComponent<Items>().purchased && charList[x].GetComponent<Items>().lockState == LockState.unlocked) {
                                 selectedItem = charList[x].GetComponent<Items>();
                                 charRan = x;
+                                break;
                             }
                             else {
                                 if(x == charList.Count - 1) {
@@ -413,9 +414,10 @@ public class GiftManager : MonoBehaviour {
                 selectedItem = cosmeticList[cosRan].GetComponent<Items>();
                 if(selectedItem.purchased || selectedItem.lockState == LockState.locked) {
                     for(int x = 0; x < cosmeticList.Count; x++) {
-                        if(!selectedItem.purchased && selectedItem.lockState == LockState.unlocked) {
+                        if(!cosmeticList[x].GetComponent<Items>().purchased && cosmeticList[x].GetComponent<Items>().lockState == LockState.unlocked) {
                             selectedItem = cosmeticList[x].GetComponent<Items>();
                             cosRan = x;
+                            break;
                         }
                         else {
                             if(x == cosmeticList.Count - 1) {
@@ -471,6 +473,7 @@ public class GiftManager : MonoBehaviour {
         if (Compare == 0)
         {
             VendTypes = VendTypes.coins;
+            card.vendTypes = VendTypes;
 
             // Rolls 0-3 (4 of 11) pay the full rewarded-coin value. The other 7 pay 20%, for
             // example 2000 becomes 400.
@@ -528,9 +531,10 @@ public class GiftManager : MonoBehaviour {
                 selectedItem = charList[charRan].GetComponent<Items>();
                 if (selectedItem.purchased || selectedItem.lockState == LockState.locked) {
                     for (int x = 0; x < charList.Count; x++) {
-                        if (!selectedItem.purchased && selectedItem.lockState == LockState.unlocked) {
+                        if (!charList[x].GetComponent<Items>().purchased && charList[x].GetComponent<Items>().lockState == LockState.unlocked) {
                             selectedItem = charList[x].GetComponent<Items>();
                             charRan = x;
+                            break;
                         }
                         else {
                             if (x == charList.Count - 1) {
@@ -601,9 +605,10 @@ public class GiftManager : MonoBehaviour {
                 selectedItem = cosmeticList[cosRan].GetComponent<Items>();
                 if(selectedItem.purchased || selectedItem.lockState == LockState.locked) {
                     for(int x = 0; x < cosmeticList.Count; x++) {
-                        if(!selectedItem.purchased && selectedItem.lockState == LockState.unlocked) {
+                        if(!cosmeticList[x].GetComponent<Items>().purchased && cosmeticList[x].GetComponent<Items>().lockState == LockState.unlocked) {
                             selectedItem = cosmeticList[x].GetComponent<Items>();
                             cosRan = x;
+                            break;
                         }
                         else {
                             if(x == cosmeticList.Count - 1) {

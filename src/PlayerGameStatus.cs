@@ -193,6 +193,7 @@ public class PlayerGameStatus : MonoBehaviour
             SoundManager.singletonInstance.soundRepCleared();
             GameController.singletonInstance.repDone++;
             GainCoin();
+            PlayerPrefs.SetInt("rd", GameController.singletonInstance.repDone);
             PlayerPrefs.SetInt("cl", PlayerStats.singletonInstance.level);
             PlayerPrefs.SetInt("tl", PlayerStats.singletonInstance.level);
             PlayerPrefs.SetFloat("c", GameController.singletonInstance.coins);

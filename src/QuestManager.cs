@@ -67,6 +67,7 @@ public class QuestManager : MonoBehaviour {
         }
     }
     void FixedUpdate() {
+        CheckPrelaunchedQuests();
     }
 
     public string GetQuote() {
@@ -120,7 +121,7 @@ public class QuestManager : MonoBehaviour {
             QuestCycles tempCycle = QuestCycles.None;
             if (words.Length < 1) {
 
-                return;
+                continue;
             }
             string word = words[0];
             string cyc = words[1];

@@ -221,9 +221,9 @@ public class TouchInput : MonoBehaviour
 
                         vendTouches(holdBeginRay, rayHold);
 
+                        click++;
                         if (is9000Count)
                         {
-                            click++;
                             TotalClicks++;
                             // Unlocks once and saves the flag, so later launches skip this
                             // counting.

@@ -76,6 +76,7 @@ public class VendingController : MonoBehaviour
 	public void ChooseCard (CardScript sCard)
 	{
 		selectedCard = sCard;
+		canClick = false;
 		foreach (CardScript card in cards)
 		{
 			if (card != selectedCard)
