@@ -171,6 +171,7 @@ public class HeroInfo : MonoBehaviour{
 			yield return new WaitForSeconds(counter);
 			t += counter;
 		}
+		PlayerStats.singletonInstance.h1Skill = 0;
 		HeroesManager.singletonInstance.heroEffects[id].useSkill = false;
 		HeroesManager.singletonInstance.heroEffects[id].OffMyEffects();
 		SkillEnd();

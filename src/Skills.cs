@@ -235,8 +235,9 @@ public class Skills : MonoBehaviour
             {
                 float dpsSum = PlayerStats.singletonInstance.dps + PlayerStats.singletonInstance.equipmentDpsTotal + PlayerStats.singletonInstance.dpsTemp;
                 RewardNotification.singletonInstance.UpdateNotification("x" + value.ToString() + " Auto Tap Power!", NotiRewardType.spotStr);
-                HeroesManager.singletonInstance.BoostHeroDPS(value);
-                PlayerStats.singletonInstance.skillDpsTotal = (dpsSum) * value;
+                // As with tap power, only the extra is stored, so x2 doubles auto power.
+                HeroesManager.singletonInstance.BoostHeroDPS(value - 1);
+                PlayerStats.singletonInstance.skillDpsTotal = (dpsSum) * (value - 1);
             }
 
             if (skillType == SkillType.oneOff)
