@@ -277,7 +277,8 @@ public class MarketScript : MonoBehaviour
 					
 						
 
-				// Clears startTimer after timerDuration so the buff can be bought again.
+				// Ends the timer after timerDuration; the item's next MyUpdate then removes the boost
+				// and clears startTimer, so the buff can be bought again.
 				itemScript.timer = itemScript.timerDuration;
 				itemScript.startTimer = true;
 				StartCoroutine(TurnOffPowerUp(itemScript));
@@ -382,7 +383,6 @@ public class MarketScript : MonoBehaviour
 	{
 		yield return new WaitForSeconds(item.timerDuration);
 		item.timer = 0;
-		item.startTimer = false;
 		
 	}
 

@@ -124,12 +124,13 @@ public class PlayerStats : MonoBehaviour {
 
     public void IncreaseCritLevel() {
         critLevel++;
+        ApplyCritLevel();
         SaveCritInfo();
     }
 
     public void SaveCritInfo() {
       
-        // Saving only stores critLevel. criticalChance changes only when ApplyCritLevel runs.
+        // Saving only stores critLevel; LoadCritInfo applies it again at the next start.
         PlayerPrefs.SetInt("critsav", critLevel);
 
     }
