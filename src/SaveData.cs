@@ -105,7 +105,7 @@ public class SaveData : MonoBehaviour {
 
         // Shop item prefs are keyed by list index plus itemName, so reordering
         // itemScrollContainer.itemList changes the keys. An item with no pref adds an empty entry,
-        // and the restore split drops it.
+        // which the restore split keeps in place.
         for (int i = 0; i < itemScrollContainer.itemList.Count; i++)
         {           
             Items ii = itemScrollContainer.itemList[i].GetComponent<Items>();
@@ -297,14 +297,15 @@ public class SaveData : MonoBehaviour {
     }
 
     /// <summary>
-    /// Reads field 2, the level, from the cached snapshot without applying anything.
+    /// Reads field 2, the level, from the cached snapshot without applying anything. With nothing
+    /// cached it returns 0, so RestoreWarning keeps waiting quietly.
     /// </summary>
     public int GetGoogleLevel(){
         int lvl = 0;
 
         string strLoaded = GPGSEventListener.stringLoaded;
         if(strLoaded.Length <= 0){
-            RewardNotification.singletonInstance.UpdateNotification("No Data Cached, please try again",NotiRewardType.none);
+            return lvl;
         }
 
         var CoreInfoSep = new string [] { strSepCore };
@@ -407,9 +408,9 @@ public class SaveData : MonoBehaviour {
                 print("items : ");
                 string curItems = restoredStr[6];
                 var ItemInfoSep = new string [] { strSepItem };
-                // Empty entries are dropped, so prefInfoItemListTemp holds only the non-empty
-                // entries, in order. Load(false) applies them by list index.
-                string[] restoredPrefInfo = curItems.Split(ItemInfoSep,System.StringSplitOptions.RemoveEmptyEntries);
+                // Empty entries are kept, so entry m stays with item m. Load(false) applies them by
+                // list index.
+                string[] restoredPrefInfo = curItems.Split(ItemInfoSep,System.StringSplitOptions.None);
                 prefInfoItemListTemp.Clear();
                 for (int m = 0; m < restoredPrefInfo.Length; m++)
                 {
@@ -421,13 +422,15 @@ public class SaveData : MonoBehaviour {
             if(i == 7){
                 string curEquip = restoredStr[i];
                 var EquipInfoSep = new string [] { strSepItem };
-                string[] restoredPrefInfo = curEquip.Split(EquipInfoSep,System.StringSplitOptions.RemoveEmptyEntries);
+                string[] restoredPrefInfo = curEquip.Split(EquipInfoSep,System.StringSplitOptions.None);
                 prefInfoEquipListTemp.Clear();
                 for (int j = 0; j < restoredPrefInfo.Length; j++)
                 {
                     print ("Individual Equipment " + j + " : " + restoredPrefInfo[j]);
 
                     prefInfoEquipListTemp.Add(restoredPrefInfo[j]); 
+                    // An empty entry is equipment with no pref, or the end of the list.
+                    if(restoredPrefInfo[j] == string.Empty) continue;
 
                     // Entry j is written to the pref of equipScrollContainer.itemList[j], so this
                     // list must keep the order it had when the snapshot was saved.
@@ -458,13 +461,13 @@ public class SaveData : MonoBehaviour {
             if(i == 9){                
                 string curCosEquip = restoredStr[i];
                 var CosInfoSep = new string [] { strSepItem };
-                string[] restoredPrefInfo = curCosEquip.Split(CosInfoSep,StringSplitOptions.RemoveEmptyEntries);
+                string[] restoredPrefInfo = curCosEquip.Split(CosInfoSep,StringSplitOptions.None);
                 print("comestics : ");
 
                 print(restoredStr [i]);
 
-                // Walks every cosmetic, not only the restored entries. Items past the restored
-                // count lose their pref, and LoadEquipment then marks them unpurchased and
+                // Walks every cosmetic, not only the restored entries. Items with no restored
+                // entry lose their pref, and LoadEquipment then marks them unpurchased and
                 // unequips them.
                 for (int j = 0; j < cosScrollContainer.itemList.Count; j++)
                 {
@@ -475,7 +478,7 @@ public class SaveData : MonoBehaviour {
                     string itemId = itemInstance.equiptId.ToString(); 
                     string itemStr = itemType+itemId;
 
-                    if(restoredPrefInfo.Length > j){
+                    if(restoredPrefInfo.Length > j && restoredPrefInfo[j] != string.Empty){
                        PlayerPrefs.SetString(itemStr, restoredPrefInfo[j]);
                         LoadEquipment(itemInstance);
                     }else{
@@ -489,7 +492,7 @@ public class SaveData : MonoBehaviour {
                 string curSkin = restoredStr[i];
 
                 var SkinInfoSep = new string [] { strSepItem };
-                string[] restoredPrefInfo = curSkin.Split(SkinInfoSep,StringSplitOptions.RemoveEmptyEntries);
+                string[] restoredPrefInfo = curSkin.Split(SkinInfoSep,StringSplitOptions.None);
                 // Filled here and read by Load(false) after the loop.
                 prefInfoSkinListTemp.Clear();
                 for (int k = 0; k < restoredPrefInfo.Length; k++)
@@ -656,7 +659,7 @@ public class SaveData : MonoBehaviour {
 
                     if (PlayerPrefs.HasKey(itemId + itemName))
                     {
-                        if ("ip" ==(lockInfo))
+                        if ("True" ==(lockInfo))
                         {
                             ii.purchased = true;
                         }
@@ -729,7 +732,7 @@ public class SaveData : MonoBehaviour {
 
                     if (fromPlayerPrefs == false)
                     {
-                        PlayerPrefs.SetString(itemId + itemName, "il" + stringSeperator + "ip" + stringSeperator + "mil");
+                        PlayerPrefs.SetString(itemId + itemName, lockInfo + stringSeperator + purchasableInfo + stringSeperator + maxLvl);
                     }
 
                     if (PlayerPrefs.HasKey(itemId + itemName))
@@ -933,6 +936,10 @@ public class SaveData : MonoBehaviour {
         if (PlayerPrefs.HasKey("cs"))
         {
             GameController.singletonInstance.coinsSpent = PlayerPrefs.GetInt("cs");
+        }
+        if (PlayerPrefs.HasKey("rd"))
+        {
+            GameController.singletonInstance.repDone = PlayerPrefs.GetInt("rd");
         }
         if (PlayerPrefs.HasKey("dpc"))
         {
