@@ -18,11 +18,12 @@ public static class GameScene
     static readonly string[][] Objects =
     {
         new[] { "Main Camera", "Camera" },
+        // GameController wakes first: the others' Awake reach it, and its own Awake loads the worn character.
+        new[] { "GameController", "GameController" },
         new[] { "LibraryInfo", "LibraryInfo" },
         new[] { "GameUi", "GameUi" },
         new[] { "GemStoreManager", "GemStoreManager" },
         new[] { "SaveData", "SaveData", "QuestManager", "QuestGUI", "SpeechManager" },
-        new[] { "GameController", "GameController" },
         new[] { "PlayerStats", "PlayerStats" },
         new[] { "PlayerGameStatus", "PlayerGameStatus" },
         new[] { "PlayerAnimation", "PlayerAnimation", "Animator" },
@@ -70,9 +71,15 @@ public static class GameScene
         new[] { "ChallengeManager/allButtons/stage3", "Button", "Image", "ChallengeLevelInfo" },
         new[] { "challBossController", "challBossController" },
         new[] { "SurpriseEventManager", "SurpriseEventManager" },
-        // The bonus round's lobby: "ENTER" once the cooldown is over, else the time left.
-        new[] { "SurpriseEventManager/event1/textTimeToEvent", "Text" },
-        new[] { "SurpriseEventManager/event2/textTimeToEvent2", "Text" },
+        // The bonus round's lobby, hidden during a round: "ENTER" once the cooldown is over, else
+        // the time left.
+        new[] { "SurpriseEventManager/displayEvent/event1/textTimeToEvent", "Text" },
+        new[] { "SurpriseEventManager/displayEvent/event2/textTimeToEvent2", "Text" },
+        // The round's result window: hits, misses, and the coins and gem won.
+        new[] { "SurpriseEventManager/eventResultWindow/textHit", "Text" },
+        new[] { "SurpriseEventManager/eventResultWindow/textMissed", "Text" },
+        new[] { "SurpriseEventManager/eventResultWindow/textToken", "Text" },
+        new[] { "SurpriseEventManager/eventResultWindow/textGem", "Text" },
         new[] { "EventGameController", "EventGameController" },
         new[] { "tutorial", "tutorial" },
         new[] { "MileStone", "MileStoneMananger" },
@@ -145,7 +152,7 @@ public static class GameScene
         "PlayerGameStatus.coinBagContainer", "PlayerGameStatus.gemContainer", "PlayerGameStatus.uICoinTextContainer",
         "RestoreWarning/restoreBox", "RestoreWarning/restoreBox/confirmationBox", "PromptManager",
         "challBossController.characters", "ChallengeManager.ResultPage", "ChallengeManager.GameObjectivePage", "ChallengeLevelInfo.textCleared",
-        "SurpriseEventManager.eventResultWindow", "EventGameController.groupBlue", "EventGameController.textGroup",
+        "SurpriseEventManager/eventResultWindow", "EventGameController.groupBlue", "EventGameController.textGroup",
         "menuSetting",
         "GameController/beltIntro", "GameController.skillIntro", "GameController.skillIntroUpgrade", "GameController.rewardCoinButton",
         "GameController.animationGrowObject", "PlayerGameStatus.gemTutorial", "tutorial.blocker", "tutorial.blockerLeft",
@@ -221,10 +228,16 @@ public static class GameScene
         ["EventPlateScript.myScript"] = ".",
         ["EventPlateScript.myImage"] = ".",
         ["EventPlateScript.myAnim"] = ".",
-        ["SurpriseEventManager.event1"] = "SurpriseEventManager/event1",
-        ["SurpriseEventManager.event2"] = "SurpriseEventManager/event2",
-        ["SurpriseEventManager.textTimeToEvent"] = "SurpriseEventManager/event1/textTimeToEvent",
-        ["SurpriseEventManager.textTimeToEvent2"] = "SurpriseEventManager/event2/textTimeToEvent2",
+        ["SurpriseEventManager.displayEvent"] = "SurpriseEventManager/displayEvent",
+        ["SurpriseEventManager.event1"] = "SurpriseEventManager/displayEvent/event1",
+        ["SurpriseEventManager.event2"] = "SurpriseEventManager/displayEvent/event2",
+        ["SurpriseEventManager.textTimeToEvent"] = "SurpriseEventManager/displayEvent/event1/textTimeToEvent",
+        ["SurpriseEventManager.textTimeToEvent2"] = "SurpriseEventManager/displayEvent/event2/textTimeToEvent2",
+        ["SurpriseEventManager.eventResultWindow"] = "SurpriseEventManager/eventResultWindow",
+        ["EventGameController.textHit"] = "SurpriseEventManager/eventResultWindow/textHit",
+        ["EventGameController.textMissed"] = "SurpriseEventManager/eventResultWindow/textMissed",
+        ["EventGameController.textToken"] = "SurpriseEventManager/eventResultWindow/textToken",
+        ["EventGameController.textGem"] = "SurpriseEventManager/eventResultWindow/textGem",
     };
 
     /// What a made child, or each of a list's children, carries: "[count[:x+step]*][/]Script,Script[@layer]";
@@ -259,7 +272,7 @@ public static class GameScene
         ["HeroesManager.heroesContainer"] = "4*HeroInfo,newPop",
         ["PlayerGameStatus.coinBagContainer"] = "12*coinBag,Rigidbody,SpriteRenderer@8",
         ["PlayerGameStatus.gemContainer"] = "1*coinBag,Rigidbody,SpriteRenderer@8",
-        ["PlayerGameStatus.pickUpContainer"] = "2*Items,coinBag,Rigidbody,SpriteRenderer@8",
+        ["PlayerGameStatus.pickUpContainer"] = "2:10+10*Items,coinBag,Rigidbody,SpriteRenderer@8",
         ["PowerUpSystem.powerUpInstancesParent"] = "3*PowerUpInfo",
         ["PlayerGameStatus.uICoinTextContainer"] = "12*Text,coinBagText",
         ["UnityAdControl.imageUnityBox2"] = "Button",

@@ -22,9 +22,11 @@ public class AwayCoinsTests
     public void CoinsEarnedWhileAwayAreBankedAndPaidOnce()
     {
         using var play = new Play();
-        // A saved game at level 22 with auto damage: the first gem drops on the next rep.
+        // A saved game at level 22 with auto damage (and coins enough for the coin quest, which
+        // pays at once): the first gem drops on the next rep.
         Relaunch(play, () =>
         {
+            PlayerPrefs.SetFloat("c", 1000);
             PlayerPrefs.SetInt("tl", 22);
             PlayerPrefs.SetInt("cl", 22);
             PlayerPrefs.SetFloat("dpc", 100000);

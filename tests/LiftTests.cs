@@ -25,7 +25,7 @@ public class LiftTests
         play.Run("wait 11");
         Assert.True(Session.FindObject("buttonEnterBoss").activeSelf);
         Assert.False(Session.FindObject("bossTimer").activeSelf);
-        play.Run("press buttonEnterBoss");
+        play.Run("press buttonEnterBoss", "wait 0.1");
         Assert.Equal(MonsterRepState.BossRep, PlayerGameStatus.singletonInstance.monsterRepState);
         Assert.True(Session.FindObject("bossTimer").activeSelf);
 

@@ -11,6 +11,7 @@ public class TutorialTests
     {
         for (int i = 0; i < 600 && PlayerStats.singletonInstance.level < level; i++)
             play.Run(Session.FindObject("buttonEnterBoss").activeInHierarchy ? "press buttonEnterBoss" : "tap");
+        play.Run("wait 0.1");
         Assert.Equal("Total Level: " + level, play.Text("GameUi/textLevel"));
     }
 
