@@ -13,10 +13,7 @@ public class AdsTests
     public void RewardedVideosPayAfterTheCooldownAndInterstitialsShowUntilAdsAreBought()
     {
         using var play = new Play();
-        PlayerPrefs.SetInt("tl", 30);
-        PlayerPrefs.SetInt("cl", 30);
-        PlayerPrefs.Save();
-        play.Restart();
+        play.SavedGame(30);
         TextWriter stdout = Console.Out;
         var printed = new StringWriter();
         Console.SetOut(printed);
@@ -55,12 +52,10 @@ public class AdsTests
             Assert.Contains("[AdMob] interstitial ad shown", printed.ToString());
 
             // Any purchase, even one from an earlier session, keeps interstitials away.
-            play.Run("quit");
-            PlayerPrefs.SetInt("tl", 30);
-            PlayerPrefs.SetInt("cl", 30);
-            PlayerPrefs.SetString("inapp", "True");
-            PlayerPrefs.Save();
-            play.Restart();
+            play.SavedGame(30, () =>
+            {
+                PlayerPrefs.SetString("inapp", "True");
+            });
             printed.GetStringBuilder().Clear();
             play.Run("wait 121", "press PlayerStats LevelUp", "press MileStone StartAdMob");
             Assert.True(Session.FindObject("MileStone").activeSelf);

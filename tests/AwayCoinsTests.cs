@@ -4,15 +4,6 @@ using Xunit;
 
 public class AwayCoinsTests
 {
-    /// Quits, changes the saved game, and starts again.
-    static void Relaunch(Play play, Action change)
-    {
-        play.Run("quit");
-        change();
-        PlayerPrefs.Save();
-        play.Restart();
-    }
-
     static void HourEarlier()
     {
         PlayerPrefs.SetString("tmme", DateTime.Parse(PlayerPrefs.GetString("tmme")).AddHours(-1).ToString());
@@ -24,11 +15,9 @@ public class AwayCoinsTests
         using var play = new Play();
         // A saved game at level 22 with auto damage (and coins enough for the coin quest, which
         // pays at once): the first gem drops on the next rep.
-        Relaunch(play, () =>
+        play.SavedGame(22, () =>
         {
             PlayerPrefs.SetFloat("c", 1000);
-            PlayerPrefs.SetInt("tl", 22);
-            PlayerPrefs.SetInt("cl", 22);
             PlayerPrefs.SetFloat("dpc", 100000);
             PlayerPrefs.SetFloat("dps", 100000);
         });
@@ -46,7 +35,7 @@ public class AwayCoinsTests
         Assert.False(GameController.singletonInstance.pausePlay);
 
         // An hour after quitting, the start shows the collect button; it pays the bank once.
-        Relaunch(play, HourEarlier);
+        play.Relaunch(HourEarlier);
         Assert.True(Session.FindObject("rewardCoinButton").activeSelf);
         float coins = GameController.singletonInstance.coins;
         float banked = GameController.singletonInstance.coinsInMyBank;

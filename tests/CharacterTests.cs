@@ -5,13 +5,11 @@ public class CharacterTests
 {
     static void SavedGame(Play play, int level, float coins)
     {
-        play.Run("quit");
-        PlayerPrefs.SetInt("tl", level);
-        PlayerPrefs.SetInt("cl", level);
-        PlayerPrefs.SetFloat("c", coins);
-        PlayerPrefs.SetInt("tutstack", 4);
-        PlayerPrefs.Save();
-        play.Restart();
+        play.SavedGame(level, () =>
+        {
+            PlayerPrefs.SetFloat("c", coins);
+            PlayerPrefs.SetInt("tutstack", 4);
+        });
     }
 
     /// How far one tap lifts the bar, in taps of the base damage.

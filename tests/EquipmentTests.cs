@@ -18,13 +18,11 @@ public class EquipmentTests
     public void BuyEquipSwapUnequipAndStillWornAfterRestart()
     {
         using var play = new Play();
-        play.Run("quit");
-        PlayerPrefs.SetInt("tl", 5);
-        PlayerPrefs.SetInt("cl", 5);
-        PlayerPrefs.SetFloat("c", 600);
-        PlayerPrefs.SetInt("tutstack", 4);
-        PlayerPrefs.Save();
-        play.Restart();
+        play.SavedGame(5, () =>
+        {
+            PlayerPrefs.SetFloat("c", 600);
+            PlayerPrefs.SetInt("tutstack", 4);
+        });
         play.StartPlay();
         play.Run("press itemMenu ActivateEquipTab");
         characterBodyParts lifter = Session.FindObject("Lifter").GetComponent<characterBodyParts>();

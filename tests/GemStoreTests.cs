@@ -10,13 +10,11 @@ public class GemStoreTests
     {
         using var play = new Play();
         // A saved game past its first gem, so the store is out, with 9 gems.
-        play.Run("quit");
-        PlayerPrefs.SetInt("tl", 25);
-        PlayerPrefs.SetInt("cl", 25);
-        PlayerPrefs.SetInt("ghbus0", 1);
-        PlayerPrefs.SetFloat("gemsav", 9);
-        PlayerPrefs.Save();
-        play.Restart();
+        play.SavedGame(25, () =>
+        {
+            PlayerPrefs.SetInt("ghbus0", 1);
+            PlayerPrefs.SetFloat("gemsav", 9);
+        });
         play.StartPlay();
         Assert.Equal("9", play.Text("GemStoreManager/textGemOutside"));
         GameController.singletonInstance.UpdateCoin(100000000000f - GameController.singletonInstance.coins);

@@ -13,13 +13,12 @@ public class HeroesTests
     {
         using var play = new Play();
         // A saved game at level 5 with an auto lifter and some gems.
-        PlayerPrefs.SetInt("tl", 5);
-        PlayerPrefs.SetInt("cl", 5);
-        PlayerPrefs.SetFloat("c", 1000);
-        PlayerPrefs.SetFloat("dps", 1);
-        PlayerPrefs.SetFloat("gemsav", 15);
-        PlayerPrefs.Save();
-        play.Restart();
+        play.SavedGame(5, () =>
+        {
+            PlayerPrefs.SetFloat("c", 1000);
+            PlayerPrefs.SetFloat("dps", 1);
+            PlayerPrefs.SetFloat("gemsav", 15);
+        });
         play.StartPlay();
         play.Run("press DailyRewardManager CloseBox", "press itemMenu ActivateHeroesTab");
         Assert.Equal(MenuTypes.heroes, GameController.singletonInstance.popMenu.myMenuIs);

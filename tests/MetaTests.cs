@@ -7,16 +7,6 @@ using Xunit;
 
 public class MetaTests
 {
-    /// A saved game at a level, started again.
-    static void Saved(Play play, int level)
-    {
-        play.Run("quit");
-        PlayerPrefs.SetInt("tl", level);
-        PlayerPrefs.SetInt("cl", level);
-        PlayerPrefs.Save();
-        play.Restart();
-    }
-
     /// What the outside services' stand-ins print while the commands run.
     static string Printed(Play play, params string[] commands)
     {
@@ -199,7 +189,7 @@ public class MetaTests
     public void GiftOpensOnceItsCooldownHasRunPaysAndRestartsTheCooldown()
     {
         using var play = new Play();
-        Saved(play, 10);
+        play.SavedGame(10);
         play.Run("wait 1");
         Assert.StartsWith("(GiftManager/buttonGift is not enabled)", play.Run("press buttonGift"));
         play.Run("wait 60");
@@ -222,7 +212,7 @@ public class MetaTests
     public void VendingMachinePaysTheTappedCardOnceThenReturnsToPlay()
     {
         using var play = new Play();
-        Saved(play, 10);
+        play.SavedGame(10);
         play.Run("wait 1", "press vendController EnterVendMachine", "wait 5");
         var cards = Enumerable.Range(0, 9).Select(i => Session.FindObject("groupCard" + i).GetComponent<CardScript>()).ToList();
         Assert.DoesNotContain(cards, c => c.vendTypes == VendTypes.unassigned);

@@ -68,12 +68,10 @@ public class ModesTests
     {
         using var play = new Play();
         // A saved game at level 20, where the round's coin reward is above 0, strong enough to lift.
-        play.Run("quit");
-        PlayerPrefs.SetInt("tl", 20);
-        PlayerPrefs.SetInt("cl", 20);
-        PlayerPrefs.SetFloat("dpc", 2000);
-        PlayerPrefs.Save();
-        play.Restart();
+        play.SavedGame(20, () =>
+        {
+            PlayerPrefs.SetFloat("dpc", 2000);
+        });
         play.StartPlay();
 
         play.Run("press SurpriseEventManager EnterEvent");

@@ -21,6 +21,26 @@ public class Play : IDisposable
         session.Start();
     }
 
+    /// Quits, changes the saved game, and starts again.
+    public void Relaunch(Action change)
+    {
+        Run("quit");
+        change();
+        PlayerPrefs.Save();
+        Restart();
+    }
+
+    /// A saved game at that level (with what else change writes), started again.
+    public void SavedGame(int level, Action change = null)
+    {
+        Relaunch(() =>
+        {
+            PlayerPrefs.SetInt("tl", level);
+            PlayerPrefs.SetInt("cl", level);
+            change?.Invoke();
+        });
+    }
+
     /// Runs typed commands, one a line, and returns what the host printed.
     public string Run(params string[] commands)
     {

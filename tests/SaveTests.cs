@@ -6,15 +6,6 @@ using Xunit;
 
 public class SaveTests
 {
-    /// Quits, changes the saved game, and starts again.
-    static void Relaunch(Play play, Action change)
-    {
-        play.Run("quit");
-        change();
-        PlayerPrefs.Save();
-        play.Restart();
-    }
-
     /// A saved game at level 4 with coins and a strong tap, so a level goes by in a few taps.
     static void StrongAtLevel4()
     {
@@ -40,7 +31,7 @@ public class SaveTests
     public void LevelCoinsGemsItemsAndTheWornCharacterSurviveARestart()
     {
         using var play = new Play();
-        Relaunch(play, StrongAtLevel4);
+        play.Relaunch(StrongAtLevel4);
         play.StartPlay();
         LevelUpAndLift(play, 5);
         GameController.singletonInstance.AddGem(3);
@@ -77,7 +68,7 @@ public class SaveTests
     public void SignedInProgressIsSavedToTheCloudAndRestoredOnANewDevice()
     {
         using var play = new Play();
-        Relaunch(play, StrongAtLevel4);
+        play.Relaunch(StrongAtLevel4);
         play.StartPlay();
         Assert.True(Session.FindObject("googlePrompt").activeSelf);
         string shown = play.Run("press googlePrompt Yes");

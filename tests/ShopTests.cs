@@ -5,15 +5,6 @@ using Xunit;
 
 public class ShopTests
 {
-    /// Quits, changes the saved game, and starts again.
-    static void Relaunch(Play play, Action change)
-    {
-        play.Run("quit");
-        change();
-        PlayerPrefs.Save();
-        play.Restart();
-    }
-
     /// What one tap adds to the bar.
     static float Lift(Play play)
     {
@@ -31,7 +22,7 @@ public class ShopTests
     public void TapUpgradesCostCoinsRepeatWhileHeldAndBoostsWearOff()
     {
         using var play = new Play();
-        Relaunch(play, () => { PlayerPrefs.SetInt("tl", 5); PlayerPrefs.SetInt("cl", 5); });
+        play.SavedGame(5);
         play.StartPlay();
         GameController.singletonInstance.UpdateCoin(100 - GameController.singletonInstance.coins);
         play.Run("press itemMenu ActivateItemTab");
@@ -49,7 +40,7 @@ public class ShopTests
         Assert.Equal("4", play.Text("TapPower/textLvl"));
 
         // The level and the tap damage are saved.
-        Relaunch(play, () => { });
+        play.Relaunch(() => { });
         play.StartPlay();
         Assert.Equal("7 TAP", play.Text("GameUi/textDpc"));
         Assert.Equal("4", play.Text("TapPower/textLvl"));
@@ -86,7 +77,7 @@ public class ShopTests
     public void APickupDroppedInPlayBoostsTapsForItsTimeOnly()
     {
         using var play = new Play();
-        Relaunch(play, () => { PlayerPrefs.SetInt("tl", 12); PlayerPrefs.SetInt("cl", 12); PlayerPrefs.SetFloat("dpc", 1000000); });
+        play.SavedGame(12, () => PlayerPrefs.SetFloat("dpc", 1000000));
         play.StartPlay();
 
         // From level 10 boss reps drop pickups among the coin bags.

@@ -10,13 +10,12 @@ public class SkillsTests
     public void ASkillUnlocksAtItsLevelMultipliesPowerForItsTimeAndItsCooldownOutlastsARestart()
     {
         using var play = new Play();
-        PlayerPrefs.SetInt("tl", 9);
-        PlayerPrefs.SetInt("cl", 9);
-        PlayerPrefs.SetFloat("c", 100000);
-        PlayerPrefs.SetFloat("dpc", 100);
-        PlayerPrefs.SetFloat("dps", 100);
-        PlayerPrefs.Save();
-        play.Restart();
+        play.SavedGame(9, () =>
+        {
+            PlayerPrefs.SetFloat("c", 100000);
+            PlayerPrefs.SetFloat("dpc", 100);
+            PlayerPrefs.SetFloat("dps", 100);
+        });
         play.StartPlay();
         play.Run("press DailyRewardManager CloseBox");
         Skills tapSkill = SkillManager.singletonInstance.skillList[0];
@@ -52,11 +51,7 @@ public class SkillsTests
         Assert.Equal("100 TAP", play.Text("GameUi/textDpc"));
 
         // After a restart (now at level 15) the cooldown still runs; x2 auto power doubles it.
-        play.Run("quit");
-        PlayerPrefs.SetInt("tl", 15);
-        PlayerPrefs.SetInt("cl", 15);
-        PlayerPrefs.Save();
-        play.Restart();
+        play.SavedGame(15);
         play.StartPlay();
         play.Run("press DailyRewardManager CloseBox", "press skillList0 UseSkill");
         Assert.StartsWith("4:5", play.Text("skillList0/textTime"));

@@ -45,12 +45,10 @@ public class TutorialTests
         Assert.True(Rep(play) > 0);
 
         // A saved game at level 9 with strong taps: level 10 offers the first belt for free.
-        play.Run("quit");
-        PlayerPrefs.SetInt("tl", 9);
-        PlayerPrefs.SetInt("cl", 9);
-        PlayerPrefs.SetFloat("dpc", 10000000);
-        PlayerPrefs.Save();
-        play.Restart();
+        play.SavedGame(9, () =>
+        {
+            PlayerPrefs.SetFloat("dpc", 10000000);
+        });
         play.StartPlay();
         play.Run("press DailyRewardManager CloseBox");
         LiftTo(play, 10);
