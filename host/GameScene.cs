@@ -137,6 +137,8 @@ public static class GameScene
         new[] { "GemStoreManager/storePanel/buyGem", "BuyGemWithMoney" },
         new[] { "GameController/NotEnoughGemBox/notEnoughGemsText", "Text" },
         new[] { "inAppUi", "inAppUi" },
+        // The vending machine's button, which no script names.
+        new[] { "buttonVend", "Button" },
         // The lifter's rig: each bicep is its forearm's grandparent.
         new[] { "Lifter", "characterBodyParts", "AddAccessory", "Animator" },
         new[] { "Lifter/bicepLeft/elbowLeft/forearmLeft" },
@@ -271,7 +273,7 @@ public static class GameScene
         ["tutorial.HideGameObjects"] = "7*",
         ["HeroesManager.heroesContainer"] = "4*HeroInfo,newPop",
         ["PlayerGameStatus.coinBagContainer"] = "12*coinBag,Rigidbody,SpriteRenderer@8",
-        ["PlayerGameStatus.gemContainer"] = "1*coinBag,Rigidbody,SpriteRenderer@8",
+        ["PlayerGameStatus.gemContainer"] = "1:-300+0*coinBag,Rigidbody,SpriteRenderer@8",
         ["PlayerGameStatus.pickUpContainer"] = "2:10+10*Items,coinBag,Rigidbody,SpriteRenderer@8",
         ["PowerUpSystem.powerUpInstancesParent"] = "3*PowerUpInfo",
         ["PlayerGameStatus.uICoinTextContainer"] = "12*Text,coinBagText",
@@ -302,11 +304,10 @@ public static class GameScene
         ["challBossController.characters"] = "7*Animator",
         ["EventGameController.groupBlue"] = "9*Image,Animator,Button,EventPlateScript",
         ["EventGameController.textGroup"] = "3*Text",
-        ["EventGameController.sprites"] = "4*",
         ["SoundManager.plateClickSounds"] = "4*",
     };
 
-    /// Buttons' onClick (and an input field's on-change): the button (the object a field points at)
+    /// Buttons' onClick (and an input field's on-change): the button (the object a field points at, or its path)
     /// -> "Script.Method [argument]", several listeners separated by "; ".
     static readonly Dictionary<string, string> Clicks = new Dictionary<string, string>
     {
@@ -323,13 +324,39 @@ public static class GameScene
         ["GoToLink@linkRate.rateButton"] = "linkRate.GoToGooglePage",
         ["GameController.rewardCoinButton"] = "GameController.ReceivedCoinsYouEarned",
         ["GameController.gemStoreObject"] = "GemStoreManager/storePanel.SetActive true",
+        ["buttonVend"] = "vendController.EnterVendMachine",
     };
+
+    /// What the scene's other buttons call on the script of the object they press ("Script.Method"):
+    /// its button handlers, never a callback that the game or a service calls itself.
+    public static readonly HashSet<string> Buttons = new HashSet<string>
+    {
+        "PopUpMenu.ActivateItemTab", "PopUpMenu.ActivateEquipTab", "PopUpMenu.ActivateHeroesTab", "PopUpMenu.ActivateSkinTab",
+        "PopUpMenu.ActivateComesticTab", "PopUpMenu.SwitchToSkin", "PopUpMenu.SwitchToCos",
+        "Items.UseItem", "Items.IAPPurhcaseItem", "GemInfo.UseButton", "BuyGemWithMoney.BuyGem", "Skills.UseSkill", "HeroInfo.UseSkill",
+        "CharacterSelButton.UseButton", "CharacterSettingController.ButtonSkipLeg", "CharacterSettingController.ButtonBigHead",
+        "CharacterSettingController.ButtonBabyArms", "CharacterSettingController.ButtonJacked", "Inputs.NextFunction",
+        "DailyRewardInfo.ButtonUsed", "DailyRewardManager.CloseBox", "CouponController.RequestCoupon", "CouponController.Submit",
+        "ChallengeLevelInfo.UseButton", "ChallengeManager.StartChallenge", "ChallengeManager.CloseLevel", "ChallengeManager.EndChallenge",
+        "ChallengeManager.ReplayLevel", "SurpriseEventManager.EnterEvent", "SurpriseEventManager.TerminateEvent", "EventPlateScript.ButtonHit",
+        "MySocialInfo.FacebookScreenshot", "MySocialInfo.TwitterScreenshot", "MySocialInfo.InstaScreenshot",
+        "GoToLink.GoToFacebookPage", "GoToLink.GoToTwitterPage", "GoToLink.GoToInstaPage", "GoToLink.GoToGooglePage", "GoToLink.GoToApplePage",
+        "GameServiceController.ShowAchievements", "GameServiceController.ShowLeaderboard", "GoogleServiceSignButtonUI.UseButton",
+        "googlePrompt.Yes", "googlePrompt.No", "RestoreWarning.ChooseType", "RestorePrompt.PromptCheck", "PromptManager.UseButton",
+        "MileStoneMananger.StartAdMob", "MileStoneMananger.TurnOffTarget", "TouchInput.QuitApp", "QuestGUI.UpdateQuestGUI", "QuestGUI.QuestToggle",
+    };
+
+    /// The panels that a button shows or hides itself (GameObject.SetActive).
+    public static readonly HashSet<string> Panels = new HashSet<string> { "picker", "GemStoreManager/storePanel" };
+
+    /// What the game makes appear during play for a player to tap or press, by the script it carries.
+    public static readonly HashSet<string> Tappables = new HashSet<string> { "coinBag", "CardScript", "EventPlateScript" };
 
     /// What pressing each button runs, as the scene wired it.
     public static readonly Dictionary<GameObject, string> onClick = new Dictionary<GameObject, string>();
 
-    /// Fields the scene leaves empty: the game fills them at run time.
-    static readonly HashSet<string> Empty = new HashSet<string> { "GiftManager.selectedItem", "ChallengeManager.thisLevelInfo", "CharacterScrollScript.selectedItem", "Skills.myItemLink", "Items.mySkillScript" };
+    /// Fields the scene leaves empty: the game fills them at run time, or never reads them.
+    static readonly HashSet<string> Empty = new HashSet<string> { "coinBagText.cBag", "GiftManager.selectedItem", "ChallengeManager.thisLevelInfo", "CharacterScrollScript.selectedItem", "Skills.myItemLink", "Items.mySkillScript" };
 
     /// Inspector values; "Text@object.text" is the text a Text starts with.
     static readonly Dictionary<string, object> Values = new Dictionary<string, object>
@@ -398,6 +425,8 @@ public static class GameScene
         ["ChallengeLevelInfo@stage3.rewardAmount"] = 2500, ["ChallengeLevelInfo@stage3.bgIndex"] = 2,
         ["EventGameController.timeOffs"] = new[] { 1f, 0.8f, 0.6f, 1f },
         ["EventPlateScript.endSize"] = Vector3.one,
+        // The plates' placeholder sprites by type: three plates and the bomb.
+        ["EventGameController.sprites"] = new[] { "plate0", "plate1", "plate2", "bomb" },
         // The heroes in catalog order, each at the base attack interval; the skills by skillList index:
         // tap power, auto power, super lift, gold rush (whose value the cooldown reducer sets).
         ["HeroInfo@heroesContainer1.id"] = 1, ["HeroInfo@heroesContainer2.id"] = 2, ["HeroInfo@heroesContainer3.id"] = 3,
@@ -426,6 +455,7 @@ public static class GameScene
             foreach (string script in spec.Skip(1)) sceneScripts.Add(Object(spec[0]).AddComponent(FindType(script)));
         Object("Main Camera").tag = "MainCamera";
         foreach (Component c in sceneScripts.ToList()) Wire(c);
+        foreach (var pair in Clicks) if (objects.TryGetValue(pair.Key, out GameObject button)) onClick[button] = pair.Value;
         foreach (var pair in objects) if (Inactive.Contains(pair.Key)) pair.Value.SetActive(false);
         Engine.LoadScene();
     }
@@ -494,6 +524,7 @@ public static class GameScene
     {
         if (type.IsEnum) return Enum.Parse(type, (string)value);
         if (type == typeof(LayerMask)) return (LayerMask)(int)value;
+        if (value is string[] names && type == typeof(Sprite[])) return names.Select(n => new Sprite { name = n }).ToArray();
         if (value is Array items && type.IsGenericType) return Activator.CreateInstance(type, items);
         return System.Convert.ChangeType(value, type);
     }

@@ -8,12 +8,14 @@ using System.Linq;
 using System.Reflection;
 using System.Text;
 using UnityEngine;
+using UnityEngine.EventSystems;
 using UnityEngine.UI;
 
 public class Session
 {
     readonly string saveDir;
     Dictionary<string, string> shown = new Dictionary<string, string>();
+    List<string> shownTappables = new List<string>();
     public bool Ended { get; private set; }
 
     /// The lift: a point on screen that no game object covers.
@@ -65,21 +67,23 @@ public class Session
                     for (int i = 0; i < n; i++) { Input.AddTouch(TouchPhase.Began, LiftPoint); Frame(); Wait(0.1f); }
                     return "";
                 }
-                Input.AddTouch(TouchPhase.Began, ScreenPoint(FindObject(args[0])));
+                Input.AddTouch(TouchPhase.Began, ScreenPoint(Shown(args[0])));
                 Frame();
                 return "";
             case "swipe":
-                Input.AddTouch(TouchPhase.Moved, ScreenPoint(FindObject(args[0])));
+                Input.AddTouch(TouchPhase.Moved, ScreenPoint(Shown(args[0])));
                 Frame();
                 return "";
             case "drag":
-                return Drag(FindObject(args[0]).transform, float.Parse(args.Length > 1 ? args[1] : "0", CultureInfo.InvariantCulture));
+                return Drag(Shown(args[0]).transform, float.Parse(args.Length > 1 ? args[1] : "0", CultureInfo.InvariantCulture));
+            case "hold":
+                return Hold(Shown(args.FirstOrDefault() ?? ""), float.Parse(args.Length > 1 ? args[1] : "1", CultureInfo.InvariantCulture));
             case "press":
                 if (args.Length == 0) throw new CommandException("press OBJECT [METHOD [ARG]]");
                 return Press(FindObject(args[0]), args.Length > 1 ? args[1] : null, args.Length > 2 ? string.Join(" ", args.Skip(2)) : null);
             case "type":
                 if (args.Length == 0) throw new CommandException("type OBJECT [TEXT]");
-                return Type(FindObject(args[0]), string.Join(" ", args.Skip(1)));
+                return Type(Shown(args[0]), string.Join(" ", args.Skip(1)));
             case "wait":
                 Wait(float.Parse(args.FirstOrDefault() ?? "1", CultureInfo.InvariantCulture));
                 return "";
@@ -103,11 +107,30 @@ public class Session
                 Ended = true;
                 return "[quit]\n";
             default:
-                throw new CommandException("commands: tap [N|OBJECT], swipe OBJECT, drag OBJECT DX, press OBJECT METHOD [ARG], type OBJECT TEXT, wait SECONDS, key NAME, pause, resume, show [OBJECT], quit");
+                throw new CommandException("commands: tap [N|OBJECT], swipe OBJECT, drag OBJECT DX, hold OBJECT SECONDS, press OBJECT METHOD [ARG], type OBJECT TEXT, wait SECONDS, key NAME, pause, resume, show [OBJECT], quit");
         }
     }
 
     static Vector2 ScreenPoint(GameObject go) { return go.transform.position; }
+
+    /// An object that is on screen: what isn't shown can't be tapped, pressed or typed into.
+    static GameObject Shown(string name)
+    {
+        GameObject go = FindObject(name);
+        if (!go.activeInHierarchy) throw new CommandException(Path(go.transform) + " is not shown");
+        return go;
+    }
+
+    /// A finger put down on the object and lifted after the given time, through its pointer handlers.
+    string Hold(GameObject go, float seconds)
+    {
+        var data = new PointerEventData { position = ScreenPoint(go) };
+        foreach (IPointerDownHandler h in go.GetComponents<Component>().OfType<IPointerDownHandler>()) h.OnPointerDown(data);
+        Wait(seconds);
+        foreach (IPointerUpHandler h in go.GetComponents<Component>().OfType<IPointerUpHandler>()) h.OnPointerUp(data);
+        Frame();
+        return "";
+    }
 
     /// A finger held on a scroll view's content drags it sideways by dx, 10 pixels a frame, and
     /// lifts: the content follows the finger, as a ScrollRect moves its content.
@@ -124,25 +147,51 @@ public class Session
         return "";
     }
 
-    /// A press on a button runs its onClick, each listener in turn; a press naming a method calls
-    /// that public method on the object's script, as a button wired to it would. A button that is
-    /// not enabled refuses.
+    /// A press on a shown button runs its onClick, each listener in turn; a press naming a method
+    /// calls that public method on the object's script, as a button wired to it would: only a
+    /// button handler of the scene's (or SetActive on a panel a button shows or hides). A button
+    /// that is not enabled refuses.
     string Press(GameObject go, string methodName, string arg)
     {
+        string path = Path(go.transform);
+        if (methodName == "SetActive" && !GameScene.Panels.Contains(path)) return "(no button shows or hides " + path + ")\n";
+        if (methodName != "SetActive" && !go.activeInHierarchy) return "(" + path + " is not shown)\n";
         Button button = go.GetComponent<Button>();
-        if (button != null && !button.enabled) return "(" + Path(go.transform) + " is not enabled)\n";
+        if (button != null && !button.enabled) return "(" + path + " is not enabled)\n";
         if (methodName == null)
         {
-            if (!GameScene.onClick.TryGetValue(go, out string clicks)) throw new CommandException(Path(go.transform) + " is not a button");
+            if (!GameScene.onClick.TryGetValue(go, out string clicks)) throw new CommandException(path + " is not a button");
             string result = "";
             foreach (string click in clicks.Split(';'))
             {
                 string[] words = click.Trim().Split(' ');
                 string[] target = words[0].Split('.');
-                result += Press(FindObject(target[0]), target[1], words.Length > 1 ? words[1] : null);
+                result += Call(FindObject(target[0]), target[1], words.Length > 1 ? words[1] : null);
             }
             return result;
         }
+        if (methodName != "SetActive" && !Handlers(go).Any(h => h.EndsWith("." + methodName)))
+            return "(no button of " + path + " calls " + methodName + ")\n";
+        return Call(go, methodName, arg);
+    }
+
+    /// The button handlers that the scene's buttons call on this object's scripts: none on a thing
+    /// that is tapped, not pressed (a coin bag and its item, a card).
+    static IEnumerable<string> Handlers(GameObject go)
+    {
+        if (Tapped(go.transform)) return Enumerable.Empty<string>();
+        return go.GetComponents<Component>().SelectMany(c => c.GetType().GetMethods().Select(m => c.GetType().Name + "." + m.Name))
+            .Where(GameScene.Buttons.Contains).Distinct();
+    }
+
+    static bool Tapped(Transform t)
+    {
+        return t != null && (t.GetComponent<Button>() == null && t.GetComponents<Component>().Any(c => GameScene.Tappables.Contains(c.GetType().Name)) || Tapped(t.parent));
+    }
+
+    /// Calls a public method of the object's script, or SetActive on the object, then runs a frame.
+    string Call(GameObject go, string methodName, string arg)
+    {
         foreach (Component c in go.GetComponents<Component>())
         {
             MethodInfo m = c.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public)
@@ -220,10 +269,28 @@ public class Session
         return go.GetComponent<Text>()?.text ?? go.GetComponent<TextMesh>()?.text ?? go.GetComponent<InputField>()?.text;
     }
 
+    /// What the game makes appear for a player to tap (coin bags, gems, plates, cards): its path,
+    /// and the sprite it shows where that has a name.
+    public static List<string> Tappables(GameObject under = null)
+    {
+        return Engine.Objects().Where(g => g.activeInHierarchy && (under == null || g.transform.IsChildOf(under.transform))
+                && g.GetComponents<Component>().Any(c => GameScene.Tappables.Contains(c.GetType().Name)))
+            .Select(g => Path(g.transform) + Named(g.GetComponent<Image>()?.sprite ?? g.GetComponent<SpriteRenderer>()?.sprite)).ToList();
+    }
+
+    static string Named(Sprite sprite) { return sprite != null && sprite.name != "" ? " (" + sprite.name + ")" : ""; }
+
+    /// The texts on screen, the shown buttons (with the handler a button calls), and what can be tapped.
     string Show(GameObject under)
     {
         var sb = new StringBuilder();
         foreach (var pair in Texts(under).Where(p => p.Value.Length > 0)) sb.Append(pair.Key).Append(": ").Append(pair.Value.Replace("\n", " | ")).Append('\n');
+        foreach (GameObject go in Engine.Objects().Where(g => g.activeInHierarchy && (under == null || g.transform.IsChildOf(under.transform))))
+        {
+            if (GameScene.onClick.ContainsKey(go)) sb.Append("[button] ").Append(Path(go.transform)).Append('\n');
+            foreach (string handler in Handlers(go)) sb.Append("[button] ").Append(Path(go.transform)).Append(' ').Append(handler.Split('.')[1]).Append('\n');
+        }
+        foreach (string tappable in Tappables(under)) sb.Append("[tap] ").Append(tappable).Append('\n');
         return sb.ToString();
     }
 
@@ -235,6 +302,10 @@ public class Session
             if (pair.Value.Length > 0 && (!shown.TryGetValue(pair.Key, out string was) || was != pair.Value))
                 sb.Append(pair.Key).Append(": ").Append(pair.Value.Replace("\n", " | ")).Append('\n');
         shown = now;
+        var tappables = Tappables();
+        foreach (string gone in shownTappables.Except(tappables)) sb.Append("- ").Append(gone).Append('\n');
+        foreach (string appeared in tappables.Except(shownTappables)) sb.Append("+ ").Append(appeared).Append('\n');
+        shownTappables = tappables;
         return sb.ToString();
     }
 

@@ -46,7 +46,8 @@ public class AdsTests
             Assert.Equal("Rewarded 1 gem!", play.Text("RewardNotification/textReward"));
 
             // The milestone at level 31 preloads an interstitial; it shows once two minutes passed.
-            play.Run("wait 121", "press PlayerStats LevelUp");
+            play.Run("wait 121");
+            PlayerStats.singletonInstance.LevelUp();
             Assert.True(Session.FindObject("MileStone").activeSelf);
             play.Run("press MileStone StartAdMob");
             Assert.Contains("[AdMob] interstitial ad shown", printed.ToString());
@@ -57,7 +58,9 @@ public class AdsTests
                 PlayerPrefs.SetString("inapp", "True");
             });
             printed.GetStringBuilder().Clear();
-            play.Run("wait 121", "press PlayerStats LevelUp", "press MileStone StartAdMob");
+            play.Run("wait 121");
+            PlayerStats.singletonInstance.LevelUp();
+            play.Run("wait 0.1", "press MileStone StartAdMob");
             Assert.True(Session.FindObject("MileStone").activeSelf);
             Assert.DoesNotContain("interstitial", printed.ToString());
             Assert.DoesNotContain(Engine.exceptions, Mine);

@@ -18,6 +18,7 @@ public class HeroesTests
             PlayerPrefs.SetFloat("c", 1000);
             PlayerPrefs.SetFloat("dps", 1);
             PlayerPrefs.SetFloat("gemsav", 15);
+            PlayerPrefs.SetInt("ghbus0", 1);
         });
         play.StartPlay();
         play.Run("press DailyRewardManager CloseBox", "press itemMenu ActivateHeroesTab");

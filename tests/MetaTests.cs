@@ -8,12 +8,14 @@ using Xunit;
 public class MetaTests
 {
     /// What the outside services' stand-ins print while the commands run.
-    static string Printed(Play play, params string[] commands)
+    static string Printed(Play play, params string[] commands) { return Printed(() => play.Run(commands)); }
+
+    static string Printed(Action run)
     {
         TextWriter console = Console.Out;
         var printed = new StringWriter();
         Console.SetOut(printed);
-        try { play.Run(commands); }
+        try { run(); }
         finally { Console.SetOut(console); }
         return printed.ToString();
     }
@@ -37,7 +39,8 @@ public class MetaTests
         Assert.Same(Cup(3).incompleteSprite, Cup(3).thisImage.sprite);
 
         // Piggy Bank asks for 1000 coins held and pays 250.
-        play.Run("press GameController UpdateCoin 1000", "wait 1");
+        GameController.singletonInstance.UpdateCoin(1000);
+        play.Run("wait 1");
         Assert.Equal("1.250K", play.Text("GameUi/textCoin"));
         Assert.Equal("Piggy Bank\nRewarded 250 Coins", play.Text("SaveData/textQuestNotification"));
         Assert.True(Session.FindObject("SaveData/questNotification").GetComponent<PopUpMenu>().popUpBool);
@@ -107,7 +110,7 @@ public class MetaTests
         Assert.Contains("achievement unlocked: ACHIEVEMENT_ID_0", printed);
         // The saved 9000-tap flag unlocks its own achievement on that sync.
         Assert.Contains("achievement unlocked: ACHIEVEMENT_ID_1", printed);
-        Assert.Contains("achievement unlocked: ACHIEVEMENT_ID_5", Printed(play, "press GameController UpdateCoin 1000000"));
+        Assert.Contains("achievement unlocked: ACHIEVEMENT_ID_5", Printed(() => GameController.singletonInstance.UpdateCoin(1000000)));
         Assert.Equal("1/1/0/0/0/1/0/0/0/0", PlayerPrefs.GetString("achrem"));
         Assert.Contains("achievements unlocked (3): ACHIEVEMENT_ID_0, ACHIEVEMENT_ID_1, ACHIEVEMENT_ID_5",
             Printed(play, "press gameServiceController ShowAchievements"));
@@ -213,7 +216,7 @@ public class MetaTests
     {
         using var play = new Play();
         play.SavedGame(10);
-        play.Run("wait 1", "press vendController EnterVendMachine", "wait 5");
+        play.Run("wait 1", "press buttonVend", "wait 5");
         var cards = Enumerable.Range(0, 9).Select(i => Session.FindObject("groupCard" + i).GetComponent<CardScript>()).ToList();
         Assert.DoesNotContain(cards, c => c.vendTypes == VendTypes.unassigned);
         // A coin card (else a gem card), whose payment shows in the counts.

@@ -48,7 +48,7 @@ public class ShopTests
 
         // Held, the button buys after 1 s, then 0.92 s later, then 0.84 s; released, it stops.
         GameController.singletonInstance.UpdateCoin(10000);
-        play.Run("press TapPower PointerDown", "wait 3", "press TapPower PointerUp", "wait 2");
+        play.Run("hold TapPower 3", "wait 2");
         Assert.Equal("7", play.Text("TapPower/textLvl"));
         Assert.Equal("22 TAP", play.Text("GameUi/textDpc"));
 

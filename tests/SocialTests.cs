@@ -83,7 +83,9 @@ public class SocialTests
             Environment.SetEnvironmentVariable("FACEBOOK_PLAYER", null);
             play.Run("quit");
             play.Restart();
-            play.Run("wait 1", "press PlayerStats LevelUp", "wait 1");
+            play.Run("wait 1");
+            PlayerStats.singletonInstance.LevelUp();
+            play.Run("wait 1");
             Assert.Equal(3, PlayerStats.singletonInstance.level);
             Assert.False(Session.FindObject("groupOfUsers0").activeSelf);
             Environment.SetEnvironmentVariable("FACEBOOK_PLAYER", "Alex Lifter");
