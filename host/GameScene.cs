@@ -109,6 +109,10 @@ public static class GameScene
         new[] { "itemMenu", "PopUpMenu" },
         new[] { "GameController/beltIntro" },
         new[] { "GameController/beltIntro/beltIntroText", "Text" },
+        // The grow at levels 21 and 51: it holds play and shows the grown character on its blue
+        // scene, and leaves by itself or when tapped.
+        new[] { "GameController/animationGrowObject", "PauseWhileActive", "newPop", "GrowAnimationScriptChar", "Button" },
+        new[] { "GameController/characterGrowScene" },
         new[] { "RemindScript", "RemindScript" },
         // The gem store's rows, opened by the gem tutorial: the earn-while-away upgrade.
         new[] { "GemStoreManager/storePanel" },
@@ -155,7 +159,7 @@ public static class GameScene
         "SurpriseEventManager/eventResultWindow", "EventGameController.groupBlue", "EventGameController.textGroup",
         "menuSetting",
         "GameController/beltIntro", "GameController.skillIntro", "GameController.skillIntroUpgrade", "GameController.rewardCoinButton",
-        "GameController.animationGrowObject", "PlayerGameStatus.gemTutorial", "tutorial.blocker", "tutorial.blockerLeft",
+        "GameController/animationGrowObject", "GameController/characterGrowScene", "GameController.growCharsTransform", "PlayerGameStatus.gemTutorial", "tutorial.blocker", "tutorial.blockerLeft",
         "PopUpMenu.DpcSpeech", "PopUpMenu.DpsSpeech", "RemindScript.bossIntro", "RemindScript.spendIntro", "MileStoneMananger.unlockObject",
         "CharacterSelection", "picker", "MainMenu.allCharactersParent",
         "GemStoreManager/storePanel",
@@ -212,6 +216,10 @@ public static class GameScene
         ["GameController.popMenu"] = "itemMenu",
         ["GameController.beltIntro"] = "GameController/beltIntro",
         ["GameController.beltIntroText"] = "GameController/beltIntro/beltIntroText",
+        ["GameController.animationGrowObject"] = "GameController/animationGrowObject",
+        ["PauseWhileActive.blueBg"] = "GameController/characterGrowScene",
+        ["newPop@animationGrowObject.characterGrowScene"] = "GameController/characterGrowScene",
+        ["GrowAnimationScriptChar.nPop"] = ".",
         ["MileStoneMananger.target"] = "MileStone",
         ["GemStoreManager.storeItems"] = "GemStoreManager/storePanel",
         ["GameController.gemStoreObject"] = "GemStoreManager",
@@ -253,6 +261,8 @@ public static class GameScene
         ["questScrollArea.cupImage"] = "cupScript",
         ["AccessoryManager.accHeadSlot"] = "3*", ["AccessoryManager.accEyeSlot"] = "2*", ["AccessoryManager.accWaistSlot"] = "2*",
         ["AccessoryManager.accGloveLSlot"] = "1*", ["AccessoryManager.accGloveRSlot"] = "1*",
+        // The grown characters at levels 21 and 51, one per character of the catalog.
+        ["GameController.growCharsTransform"] = "44*Animator",
         ["CharacterSelectionManager.characterSet"] = "44:300+150*/Animator,AddAccessory,characterBodyParts,CharacterSelectionInfo",
         ["MainMenu.allCharactersParent"] = "44*",
         ["LevelScrollMenu.curLevel"] = "LvlButtonUI",
@@ -323,6 +333,7 @@ public static class GameScene
         ["GoToLink@linkRate.rateButton"] = "linkRate.GoToGooglePage",
         ["GameController.rewardCoinButton"] = "GameController.ReceivedCoinsYouEarned",
         ["GameController.gemStoreObject"] = "GemStoreManager/storePanel.SetActive true",
+        ["GameController.animationGrowObject"] = "GrowAnimationScriptChar.Close",
     };
 
     /// What pressing each button runs, as the scene wired it.
@@ -350,6 +361,8 @@ public static class GameScene
         ["characterBodyParts@characterSet.isCharacter"] = false,
         ["AddAccessory@characterSet.isCharacterSelection"] = true,
         ["MySocialInfo.rewardAmount"] = 250,
+        ["PauseWhileActive.isGrowAnimation"] = true,
+        ["newPop@animationGrowObject.isCharGrow"] = true, ["newPop@animationGrowObject.autoLeave"] = true,
         ["coinBag@coinBagContainer.itemType"] = "itemCoins",
         ["coinBag@gemContainer.itemType"] = "itemCoins",
         ["coinBag@gemContainer.isGem"] = true,
