@@ -49,23 +49,24 @@ public class LevelScroll : MonoBehaviour {
 	
 	void FixedUpdate () {
 		SetLimitArea ();
+		SelectItem ();
+		ShowSelectItem ();
 		HiddenNonSelectItems ();
-		// A level change throws away every item and rebuilds the strip; items are built first so
-		// the strip size below counts the new list.
-		if (lastLevel != PlayerInfo.singletonInstance.level) {
+		// A level change throws away every item and rebuilds the strip as Start does.
+		if (lastLevel != PlayerStats.singletonInstance.level) {
 			for (int i = 0; i < itemList.Count; i++) {
 				Destroy (itemList [i]);
 			}
 			itemList.Clear ();
-			GenerateItems ();
-			SetScrollArea ();
+			startStuff ();
 		}
 	}
 
 	void SetScrollArea () {
-		// Strip width is items times item width plus the gaps between them, e.g. 8 items: 8*150 +
-		// 20*7 = 1340.
-		scrollArea.sizeDelta = new Vector2 (itemList.Count * itemWidth + padding*(itemList.Count -1), itemHeight);
+		// Strip width is one item per level times item width plus the gaps between them, sized
+		// before the items are made, e.g. 8 items: 8*150 + 20*7 = 1340.
+		int count = PlayerStats.singletonInstance.level;
+		scrollArea.sizeDelta = new Vector2 (count * itemWidth + padding*(count -1), itemHeight);
 		// limitX is how far the strip may move either way so an end item can sit at the centre,
 		// e.g. 1340/2 - 75 = 595.
 		limitX = scrollArea.sizeDelta.x / 2 - itemWidth / 2;
@@ -73,7 +74,7 @@ public class LevelScroll : MonoBehaviour {
 		scrollArea.anchoredPosition = scrollStartPos + new Vector2(limitX,0);
 	}
 	void GenerateItems () {
-		for (int i = 0; i < PlayerInfo.singletonInstance.level; i++) {
+		for (int i = 0; i < PlayerStats.singletonInstance.level; i++) {
 			// Every entry is a copy of the first prefab in the chosen list, so that list must not
 			// be empty when the level is above zero.
 			GameObject newObj = Instantiate (itemListTemp [0]);
@@ -95,7 +96,7 @@ public class LevelScroll : MonoBehaviour {
 			startX = itemList [0].transform.position.x;
 
 		}
-		lastLevel = PlayerInfo.singletonInstance.level;
+		lastLevel = PlayerStats.singletonInstance.level;
 	}
 
 	void SetLimitArea () {
