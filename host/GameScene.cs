@@ -58,12 +58,15 @@ public static class GameScene
         new[] { "PlayerEffects", "PlayerEffects" },
         new[] { "AccessoryManager", "AccessoryManager" },
         // The character carousel, whose models are its characterSet's grandchildren, and the button
-        // that opens it; the level badge; the character picker (of the picker scene) and its store.
+        // that opens it; the level badge; the character and weight pickers (of the picker scene) and
+        // their store; the level strip.
         new[] { "CharacterSelection", "CharacterSelectionManager" },
         new[] { "characterButton", "CharacterSelButton" },
         new[] { "LevelScrollMenu", "LevelScrollMenu" },
         new[] { "SaveInfo", "SaveInfo" },
         new[] { "picker", "CharacterScrollScript", "Inputs" },
+        new[] { "weightPicker", "CharacterScrollScript", "Inputs" },
+        new[] { "LevelScroll", "LevelScroll" },
         new[] { "ChallengeManager", "ChallengeManager" },
         // The challenge tree's stages, among the buttons a level hides and its result shows again.
         new[] { "ChallengeManager/allButtons/stage1", "Button", "Image", "ChallengeLevelInfo" },
@@ -157,7 +160,7 @@ public static class GameScene
         "GameController/beltIntro", "GameController.skillIntro", "GameController.skillIntroUpgrade", "GameController.rewardCoinButton",
         "GameController.animationGrowObject", "PlayerGameStatus.gemTutorial", "tutorial.blocker", "tutorial.blockerLeft",
         "PopUpMenu.DpcSpeech", "PopUpMenu.DpsSpeech", "RemindScript.bossIntro", "RemindScript.spendIntro", "MileStoneMananger.unlockObject",
-        "CharacterSelection", "picker", "MainMenu.allCharactersParent",
+        "CharacterSelection", "picker", "weightPicker", "LevelScroll", "MainMenu.allCharactersParent",
         "GemStoreManager/storePanel",
         "GameController/NotEnoughGemBox", "PlayerGameStatus.pickUpContainer", "PowerUpSystem.powerUpInstancesParent",
         "GameUi.screenshotSplash", "GameController.screenshotGameObject", "SocialMediaController.socialSection",
@@ -257,6 +260,7 @@ public static class GameScene
         ["MainMenu.allCharactersParent"] = "44*",
         ["LevelScrollMenu.curLevel"] = "LvlButtonUI",
         ["CharacterScrollScript.container"] = "ScrollRect",
+        ["LevelScroll.container"] = "ScrollRect",
         ["TouchInput.myTouchTimer"] = "3*",
         ["HeroesManager.heroesDpsValue"] = "4*",
         ["HeroesManager.heroBoostedDpsList"] = "4*",
@@ -329,7 +333,7 @@ public static class GameScene
     public static readonly Dictionary<GameObject, string> onClick = new Dictionary<GameObject, string>();
 
     /// Fields the scene leaves empty: the game fills them at run time.
-    static readonly HashSet<string> Empty = new HashSet<string> { "GiftManager.selectedItem", "ChallengeManager.thisLevelInfo", "CharacterScrollScript.selectedItem", "Skills.myItemLink", "Items.mySkillScript" };
+    static readonly HashSet<string> Empty = new HashSet<string> { "GiftManager.selectedItem", "ChallengeManager.thisLevelInfo", "CharacterScrollScript.selectedItem", "LevelScroll.selectedItem", "Skills.myItemLink", "Items.mySkillScript" };
 
     /// Inspector values; "Text@object.text" is the text a Text starts with.
     static readonly Dictionary<string, object> Values = new Dictionary<string, object>
@@ -346,6 +350,7 @@ public static class GameScene
         ["ScrollArea@scrollEquip.targetThisItem"] = "UseEquipList",
         ["ScrollArea@scrollHeroes.targetThisItem"] = "UseHeroesList",
         ["ScrollArea@scrollCos.targetThisItem"] = "UseComesticList",
+        ["CharacterScrollScript@weightPicker.targetThisItem"] = "UseWeightList",
         ["characterBodyParts.isCharacter"] = true,
         ["characterBodyParts@characterSet.isCharacter"] = false,
         ["AddAccessory@characterSet.isCharacterSelection"] = true,

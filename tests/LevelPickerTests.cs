@@ -35,4 +35,32 @@ public class LevelPickerTests
         Assert.Equal("goku", play.Text("picker/lastSelectedText"));
         Assert.Empty(Engine.exceptions);
     }
+
+    [Fact]
+    public void LevelStripHoldsAnEntryPerLevelAndWeightPickerSavesTheChosenWeight()
+    {
+        using var play = new Play();
+        play.SavedGame(3, () => PlayerPrefs.SetFloat("dpc", 10000000));
+        play.StartPlay();
+        play.Run("press LevelScroll SetActive true", "wait 0.5");
+        LevelScroll strip = Session.FindObject("LevelScroll").GetComponent<LevelScroll>();
+        Assert.Equal(3, strip.itemList.Count);
+        Assert.Equal("genericModel", play.Text("LevelScroll/itemText"));
+
+        // Dragging one entry's width centres the second entry, which grows; a level-up adds an entry.
+        play.Run("drag LevelScroll/scrollArea -170", "wait 0.5");
+        Assert.Same(strip.itemList[1], strip.selectedItem);
+        Assert.True(strip.itemList[1].transform.localScale.x > 1f);
+        for (int i = 0; i < 100 && PlayerStats.singletonInstance.level < 4; i++)
+            play.Run(Session.FindObject("buttonEnterBoss").activeInHierarchy ? "press buttonEnterBoss" : "tap");
+        play.Run("wait 0.5");
+        Assert.Equal(4, strip.itemList.Count);
+
+        // The weight picker saves the weight at its centre and asks for the next scene.
+        play.Run("press LevelScroll SetActive false", "press weightPicker SetActive true", "drag weightPicker/scrollArea -170", "wait 0.5");
+        Assert.Equal("Barbell", play.Text("weightPicker/itemText"));
+        Assert.Contains("[load scene 1]", play.Run("press weightPicker NextFunction"));
+        Assert.Equal("Barbell", PlayerPrefs.GetString("prefWeightSelected"));
+        Assert.Empty(Engine.exceptions);
+    }
 }
