@@ -340,6 +340,8 @@ public static class GameScene
         ["DailyRewardInfo@day1.id"] = 1, ["DailyRewardInfo@day1.secondsToWait"] = 86400, ["DailyRewardInfo@day1.typeOfItem"] = "coins", ["DailyRewardInfo@day1.amount"] = 500,
         ["DailyRewardInfo@day2.id"] = 2, ["DailyRewardInfo@day2.secondsToWait"] = 172800, ["DailyRewardInfo@day2.typeOfItem"] = "gems", ["DailyRewardInfo@day2.amount"] = 5,
         ["DailyRewardInfo@day3.id"] = 3, ["DailyRewardInfo@day3.secondsToWait"] = 259200, ["DailyRewardInfo@day3.typeOfItem"] = "characters", ["DailyRewardInfo@day3.index"] = 4,
+        // A boss's weight factor below level 10, which setWeightValue leaves as the scene set it.
+        ["GameController.bossDifficultyRate"] = 25,
         ["PopUpMenu@questNotification.autoLeave"] = true,
         ["ScrollArea@scrollItem.targetThisItem"] = "UseItemList",
         ["ScrollArea@scrollChar.targetThisItem"] = "UseCharacterList",

@@ -322,6 +322,7 @@ public class PlayerGameStatus : MonoBehaviour
         PlayerStats.singletonInstance.LevelUp();
 
         monsterRepState = MonsterRepState.MinionRep;
+        GameController.singletonInstance.setWeightValue();
         string lastValue = PlayerStats.singletonInstance.level.ToString()[PlayerStats.singletonInstance.level.ToString().Length - 1].ToString();
         if (lastValue == "1") {SoundManager.singletonInstance.soundBeatBigBossF(); }
         else {SoundManager.singletonInstance.soundBossDefeated(); }

@@ -5,6 +5,14 @@ public class LiftTests
 {
     static int Rep(Play play) { return int.Parse(play.Text("GameUi/textSet").Split(' ')[0]); }
 
+    /// Taps one at a time until done: how many it took.
+    static int TapsUntil(Play play, System.Func<bool> done)
+    {
+        int taps = 0;
+        for (; taps < 200 && !done(); taps++) play.Run("tap");
+        return taps;
+    }
+
     [Fact]
     public void TapsLiftRepsPayCoinsTheBossLevelsUpAndAutoLifts()
     {
@@ -18,7 +26,7 @@ public class LiftTests
         play.Run("swipe coinBagContainer0");
         Assert.NotEqual("0", play.Text("GameUi/textCoin"));
 
-        play.Run("tap 60");
+        play.Run("tap 80");
         Assert.Equal("Total Level: 2", play.Text("GameUi/textLevel"));
         play.Run("tap 150");
         Assert.True(Session.FindObject("bossTimer").activeSelf);
@@ -33,5 +41,33 @@ public class LiftTests
         play.Run("press buttonLeaveBoss", "wait 10");
         Assert.True(Rep(play) >= 5);
         Assert.Empty(Engine.exceptions);
+    }
+
+    [Fact]
+    public void TheLevelOneBossTakesMoreTapsThanALevelOneRep()
+    {
+        using var play = new Play();
+        play.StartPlay();
+        PlayerStats.singletonInstance.criticalChance = 0; // no crits: every tap lifts the same
+        int rep = TapsUntil(play, () => Rep(play) == 1);
+        // A rep: 1 + level³ × lvlRateMulti, plus weightBase; a boss: 5 + level³ × lvlRateMulti ×
+        // bossDifficultyRate, plus weightBase.
+        Assert.Equal(1 + 1.2f + 3, GameController.singletonInstance.weight, 3);
+        TapsUntil(play, () => PlayerGameStatus.singletonInstance.monsterRepState == MonsterRepState.BossRep);
+        Assert.Equal(5 + 1.2f * 25 + 3, GameController.singletonInstance.weight, 3);
+        int boss = TapsUntil(play, () => PlayerStats.singletonInstance.level == 2);
+        Assert.True(boss > 5 * rep, boss + " taps for the boss, " + rep + " for a rep");
+    }
+
+    [Fact]
+    public void TheFirstRepAfterALevelUpWeighsTheNewLevelsRep()
+    {
+        using var play = new Play();
+        play.StartPlay();
+        PlayerStats.singletonInstance.criticalChance = 0;
+        TapsUntil(play, () => PlayerStats.singletonInstance.level == 2);
+        // A level-2 rep, not the boss just beaten.
+        Assert.Equal(1 + 8 * 1.2f + 3, GameController.singletonInstance.weight, 3);
+        Assert.InRange(TapsUntil(play, () => Rep(play) == 1), 13, 14);
     }
 }

@@ -86,7 +86,7 @@ public class MetaTests
         using var play = new Play();
         play.StartPlay();
         Assert.Equal("SIGN IN", play.Text("googleSign/textSign"));
-        play.Run("press googleSign UseButton", "tap 80");
+        play.Run("press googleSign UseButton", "tap 95");
         Assert.Equal("SIGN OUT", play.Text("googleSign/textSign"));
         Assert.Equal("Total Level: 2", play.Text("GameUi/textLevel"));
         Assert.Contains("leaderboard YOUR_LEADERBOARD_ID: Local Player best score 2", Printed(play, "press gameServiceController ShowLeaderboard"));

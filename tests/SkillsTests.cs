@@ -25,9 +25,11 @@ public class SkillsTests
         Assert.Equal("The skill is locked", play.Text("RewardNotification/textReward"));
         Assert.Equal(coins, GameController.singletonInstance.coins);
 
-        // Beating the level-9 boss unlocks the tap skill.
+        // Beating the level-9 boss (23,700) unlocks the tap skill.
+        PlayerStats.singletonInstance.dps = 5000;
         for (int i = 0; i < 600 && PlayerStats.singletonInstance.level < 10; i++)
             play.Run(Session.FindObject("buttonEnterBoss").activeInHierarchy ? "press buttonEnterBoss" : "tap");
+        PlayerStats.singletonInstance.dps = 100;
         Assert.Equal("Skill Unlocked!", play.Text("RewardNotification/textReward"));
         Assert.True(tapSkill.gameObject.activeSelf);
         play.Run("wait 0.2");

@@ -71,7 +71,7 @@ public class SocialTests
 
             // A level-up posts the new level; the rows take it at the next start.
             play.StartPlay();
-            play.Run("tap 60");
+            play.Run("tap 95");
             Assert.Equal("Total Level: 2", play.Text("GameUi/textLevel"));
             Assert.Equal(2, Scores().Single(s => s.Name == "Alex Lifter").Score);
             play.Run("quit");
