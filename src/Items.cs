@@ -1317,6 +1317,7 @@ public class Items : MonoBehaviour {
 				PlayerPrefs.SetInt ("cccid", myId);
 				PlayerPrefs.SetInt ("sc", myId);
 				PlayerAnimation.singletonInstance.SwitchCharacters (characterNames);
+				GenerateCharBuff ();
 			}
 		}
 
@@ -1342,8 +1343,8 @@ public class Items : MonoBehaviour {
 			// held, and only while the item is not yet owned. In either case the full cost is
 			// deducted.
 			if (GameController.singletonInstance.coins >= cost && purchased == false || purchased == false && GameController.singletonInstance.coinsBillion >= 1) {
-				GameController.singletonInstance.UpdateCoin (-cost);
 				GameController.singletonInstance.coinsSpent += (int)cost;
+				GameController.singletonInstance.UpdateCoin (-cost);
 				purchased = true;
 				SaveData.singletonInstance.SaveEquipment (GetComponent<Items> ());
 				if (isComesmetic) {

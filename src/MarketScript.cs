@@ -285,10 +285,10 @@ public class MarketScript : MonoBehaviour
 			}
 			
 			
-			// Coins are taken only after the effects above are applied.
-			GameController.singletonInstance.UpdateCoin(-cost);
 			// The int cast drops any fraction of the cost from the spent total.
 			GameController.singletonInstance.coinsSpent += (int)cost;
+			// Coins are taken only after the effects above are applied, and saved with the spent total.
+			GameController.singletonInstance.UpdateCoin(-cost);
 
 			
 			if (itemScript.expoBool)

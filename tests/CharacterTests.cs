@@ -64,6 +64,12 @@ public class CharacterTests
         Assert.False(Session.FindObject("allCharactersParent0").activeSelf);
         play.StartPlay();
         Assert.Equal(1.05f, OneTap(play), 3);
+
+        // Worn from the shop's character list, a character brings its buff at once.
+        play.Run("press itemMenu ActivateSkinTab", "press genericModel UseItem");
+        Assert.Equal(1f, OneTap(play), 3);
+        play.Run("press robotcop UseItem");
+        Assert.Equal(1.05f, OneTap(play), 3);
         play.Run("press characterButton UseButton");
         Assert.Equal("robotcop", play.Text("CharacterSelection/textCharacterName"));
         Assert.Equal("Purchased", play.Text("CharacterSelection/textCost"));

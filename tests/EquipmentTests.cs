@@ -75,6 +75,7 @@ public class EquipmentTests
         play.Restart();
         play.StartPlay();
         lifter = Session.FindObject("Lifter").GetComponent<characterBodyParts>();
+        Assert.Equal(spent + 200, GameController.singletonInstance.coinsSpent);
         Assert.Equal("21 TAP", play.Text("GameUi/textDpc"));
         Assert.Equal("3 AUTO TAP", play.Text("GameUi/textDps"));
         Assert.Equal(1, Shown(Slots.accWaistSlot));

@@ -39,9 +39,10 @@ public class ShopTests
         Assert.Equal("15", play.Text("GameUi/textCoin"));
         Assert.Equal("4", play.Text("TapPower/textLvl"));
 
-        // The level and the tap damage are saved.
+        // The level, the tap damage and the coins spent are saved.
         play.Relaunch(() => { });
         play.StartPlay();
+        Assert.Equal(85, GameController.singletonInstance.coinsSpent);
         Assert.Equal("7 TAP", play.Text("GameUi/textDpc"));
         Assert.Equal("4", play.Text("TapPower/textLvl"));
         Assert.Equal("85", play.Text("TapPower/coinSpot/textCost"));
