@@ -21,7 +21,10 @@ public static class GameScene
         // GameController wakes first: the others' Awake reach it, and its own Awake loads the worn character.
         new[] { "GameController", "GameController" },
         new[] { "LibraryInfo", "LibraryInfo" },
-        new[] { "GameUi", "GameUi" },
+        // The HUD, which a challenge hides, and apart from it the script that fills it (its refresh
+        // loop would end with the hiding).
+        new[] { "GameUi" },
+        new[] { "GameUiManager", "GameUi" },
         new[] { "GemStoreManager", "GemStoreManager" },
         new[] { "SaveData", "SaveData", "QuestManager", "QuestGUI", "SpeechManager" },
         new[] { "PlayerStats", "PlayerStats" },
@@ -69,6 +72,9 @@ public static class GameScene
         new[] { "ChallengeManager/allButtons/stage1", "Button", "Image", "ChallengeLevelInfo" },
         new[] { "ChallengeManager/allButtons/stage2", "Button", "Image", "ChallengeLevelInfo" },
         new[] { "ChallengeManager/allButtons/stage3", "Button", "Image", "ChallengeLevelInfo" },
+        // A stage's own rep count and time bar, shown while it runs.
+        new[] { "ChallengeManager/levelUI/textRep", "Text" },
+        new[] { "ChallengeManager/levelUI/levelFillBar", "Image" },
         new[] { "challBossController", "challBossController" },
         new[] { "SurpriseEventManager", "SurpriseEventManager" },
         // The bonus round's lobby, hidden during a round: "ENTER" once the cooldown is over, else
@@ -87,6 +93,9 @@ public static class GameScene
         // The share buttons with their one-time rewards, the shop's social section, the networks'
         // panels, and the Facebook friends' leaderboard.
         new[] { "MySocialInfo", "MySocialInfo" },
+        new[] { "MySocialInfo/fbReward/textFbReward", "Text" },
+        new[] { "MySocialInfo/twitReward/textTwitReward", "Text" },
+        new[] { "MySocialInfo/instaReward/textInstaReward", "Text" },
         new[] { "SocialMediaController", "SocialMediaController" },
         new[] { "socialPanels", "FacebookUI", "twitterUI", "InstaUI" },
         new[] { "FBbGameManager", "FBbGameManager" },
@@ -152,6 +161,7 @@ public static class GameScene
         "PlayerGameStatus.coinBagContainer", "PlayerGameStatus.gemContainer", "PlayerGameStatus.uICoinTextContainer",
         "RestoreWarning/restoreBox", "RestoreWarning/restoreBox/confirmationBox", "PromptManager",
         "challBossController.characters", "ChallengeManager.ResultPage", "ChallengeManager.GameObjectivePage", "ChallengeLevelInfo.textCleared",
+        "ChallengeManager/levelUI",
         "SurpriseEventManager/eventResultWindow", "EventGameController.groupBlue", "EventGameController.textGroup",
         "menuSetting",
         "GameController/beltIntro", "GameController.skillIntro", "GameController.skillIntroUpgrade", "GameController.rewardCoinButton",
@@ -166,7 +176,8 @@ public static class GameScene
     };
 
     /// Inspector links no rule can guess: the object path (or paths, for a list) a field points at;
-    /// "." is the script's own object (its other component of the field's type).
+    /// "." is the script's own object (its other component of the field's type). "Script.*" is the
+    /// object that holds the parts made for a script, where that is not the script's own.
     static readonly Dictionary<string, string> Links = new Dictionary<string, string>
     {
         ["GiftManager.itemScrollContainer"] = "scrollItem",
@@ -201,6 +212,10 @@ public static class GameScene
         ["characterBodyParts.forearmLeft"] = "Lifter/bicepLeft/elbowLeft/forearmLeft",
         ["characterBodyParts.forearmRight"] = "Lifter/bicepRight/elbowRight/forearmRight",
         ["MySocialInfo.myMenus"] = "itemMenu",
+        // Each share's reward amount is on its reward badge, which hides once the reward is claimed.
+        ["MySocialInfo.fbReward"] = "MySocialInfo/fbReward", ["MySocialInfo.textFbReward"] = "MySocialInfo/fbReward/textFbReward",
+        ["MySocialInfo.twitReward"] = "MySocialInfo/twitReward", ["MySocialInfo.textTwitReward"] = "MySocialInfo/twitReward/textTwitReward",
+        ["MySocialInfo.instaReward"] = "MySocialInfo/instaReward", ["MySocialInfo.textInstaReward"] = "MySocialInfo/instaReward/textInstaReward",
         ["RestoreWarning.restoreBox"] = "RestoreWarning/restoreBox",
         ["RestoreWarning.textInfo"] = "RestoreWarning/restoreBox/restoreText",
         ["RestoreWarning.confirmationBox"] = "RestoreWarning/restoreBox/confirmationBox",
@@ -220,6 +235,9 @@ public static class GameScene
         ["inAppUi.myInAppItem"] = "GemStoreManager/storePanel/gemPack0,GemStoreManager/storePanel/gemPack1,GemStoreManager/storePanel/gemPack2",
         ["coinBag@pickUpContainer.iScript"] = ".",
         ["ChallengeManager.allButtons"] = "ChallengeManager/allButtons",
+        ["GameUi.*"] = "GameUi",
+        ["ChallengeManager.levelUI"] = "ChallengeManager/levelUI", ["ChallengeManager.hideTheseOnActive"] = "GameUi",
+        ["ChallengeManager.textRep"] = "ChallengeManager/levelUI/textRep", ["ChallengeManager.levelFillBar"] = "ChallengeManager/levelUI/levelFillBar",
         ["ChallengeManager.levelInfoScripts"] = "ChallengeManager/allButtons/stage1,ChallengeManager/allButtons/stage2,ChallengeManager/allButtons/stage3",
         ["ChallengeLevelInfo.myButton"] = ".",
         ["ChallengeLevelInfo.buttonImage"] = ".",
@@ -546,6 +564,7 @@ public static class GameScene
 
     static Transform Child(Transform parent, Component owner, string name)
     {
+        if (parent == owner.transform && Links.TryGetValue(owner.GetType().Name + ".*", out string holder)) parent = Object(holder).transform;
         var go = new GameObject(name);
         go.AddComponent<RectTransform>();
         go.transform.SetParent(parent, false);
