@@ -701,10 +701,11 @@ public class SaveData : MonoBehaviour {
             string getSperdString = PlayerPrefs.GetString(itemId+itemName);
 
                 // Skins past the end of the restored list are reset to unlocked and unpurchased
-                // and end up with no pref.
+                // and end up with no pref. The list's last part, after the final strSepItem, is
+                // no entry.
                 if (fromPlayerPrefs == false)
                 {
-                    if(prefInfoSkinListTemp.Count > i){
+                    if(prefInfoSkinListTemp.Count - 1 > i){
                         Debug.Log("Restored " + itemName);
                         getSperdString = prefInfoSkinListTemp[i];
                         
@@ -715,6 +716,7 @@ public class SaveData : MonoBehaviour {
                         ii.purchased = false;
                         PlayerPrefs.SetString(itemId+itemName, "il" + stringSeperator + "ip" + stringSeperator + "mil");
                         PlayerPrefs.DeleteKey(itemId+itemName);
+                        getSperdString = string.Empty;
                     }
 
                 }

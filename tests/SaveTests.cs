@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Text.Json;
 using UnityEngine;
 using Xunit;
 
@@ -119,6 +120,30 @@ public class SaveTests
         Assert.Equal(before["GameUi/textLevel"], play.Text("GameUi/textLevel"));
         Assert.Equal("2", play.Text("scrollItem/scrollArea/AutoTap/textLvl"));
         Assert.True(HeroesManager.singletonInstance.heroesPurchaseState[0]);
+        Assert.Empty(Engine.exceptions);
+    }
+
+    [Fact]
+    public void ACloudSaveWithFewerCharactersRestoresTheOthersAsNotBought()
+    {
+        using var play = new Play();
+        play.Relaunch(StrongAtLevel4);
+        play.StartPlay();
+        play.Run("press scrollChar/scrollArea/robotcop UseItem");
+        Assert.True(Item("scrollChar/scrollArea/robotcop").purchased);
+        // A level-6 cloud save from a version that listed only the first character.
+        string[] fields = SaveData.singletonInstance.GenerateStrToSaveForRestoration().Split("*^t*");
+        fields[2] = "6";
+        fields[10] = fields[10].Substring(0, fields[10].IndexOf("*^it*") + "*^it*".Length);
+        play.Relaunch(() => File.WriteAllText(Path.Combine(play.saveDir, "cloud.json"),
+            JsonSerializer.Serialize(new { snapshot = string.Join("*^t*", fields) })));
+        play.Run("wait 1", "press googlePrompt Yes", "press RestoreWarning ChooseType 0");
+        Assert.Contains("Data loaded", play.Run("press RestoreWarning ChooseType 2", "wait 1"));
+        Assert.Equal("Total Level: 6", play.Text("GameUi/textLevel"));
+        Assert.False(Item("scrollChar/scrollArea/robotcop").purchased);
+        play.Run("quit");
+        play.Restart();
+        Assert.False(Item("scrollChar/scrollArea/robotcop").purchased);
         Assert.Empty(Engine.exceptions);
     }
 }
