@@ -326,6 +326,7 @@ public class SaveData : MonoBehaviour {
         string strLoaded = GPGSEventListener.stringLoaded;
         if(strLoaded.Length <= 0){
             RewardNotification.singletonInstance.UpdateNotification("No Data Cached, please try again",NotiRewardType.none);
+            return;
         }
 
         Debug.Log("Compressed string "+ strLoaded);
