@@ -66,9 +66,9 @@ public class LibraryInfo : MonoBehaviour
 
 	void Awake () {
     
-		// The first instance caches every catalog; any later copy destroys its own object, so
-		// lists are loaded once.
-		if (_instance == null) {
+		// The first instance caches every catalog, also when the getter found it before this
+		// Awake; any later copy destroys its own object, so lists are loaded once.
+		if (_instance == null || _instance == this) {
 			_instance = this;
 			DontDestroyOnLoad (this);
 
