@@ -124,6 +124,7 @@ public class SkillManager : MonoBehaviour {
 		// loop bound skips. An empty string gives one entry and no iterations.
 		List< string > myList = new List< string > (loadedString.Split (","[0]));
 
+		bool wasReset = false;
 		// Entries are matched to skills by position, so a saved string with more entries than
 		// skillList throws.
 		for (int i = 0; i < myList.Count - 1; i++) {
@@ -155,13 +156,16 @@ public class SkillManager : MonoBehaviour {
 			}
 
 			// A remaining time longer than the skill's cooldown, such as one left by a later
-			// device clock, resets the skill to ready and saves at once.
+			// device clock, resets the skill to ready, saved once every skill is loaded.
 			if(tSDouble > skillList[i].coolDown){
 				skillList [i].dateTimeCanUseSkill = DateTime.Now;
 				skillList [i].secondsRemaining = 0;
 				skillList [i].canUseSkill = true;
-				SaveSkills ();
+				wasReset = true;
 			}
+		}
+		if (wasReset) {
+			SaveSkills ();
 		}
 	}
 
