@@ -1,6 +1,7 @@
 using System.Collections;
 using System.Collections.Generic;
 using System;
+using System.Globalization;
 using UnityEngine;
 
 /// <summary>
@@ -60,14 +61,14 @@ public class SkillManager : MonoBehaviour {
 
 	/// <summary>
 	/// Saved format is "index-datetime," for each skill, with a trailing comma, for example
-	/// "0-&lt;time&gt;,1-&lt;time&gt;,". The time uses the current culture's DateTime.ToString
-	/// format.
+	/// "0-&lt;time&gt;,1-&lt;time&gt;,". The time uses the invariant culture's DateTime.ToString
+	/// format, so a change of the device's culture doesn't stop it loading.
 	/// </summary>
 	public void SaveSkills() {
 		string stringToSave = string.Empty;
 
 		for (int i = 0; i < skillList.Count; i++) {
-			stringToSave += i.ToString() + "-" + skillList[i].dateTimeCanUseSkill.ToString () + ",";
+			stringToSave += i.ToString() + "-" + skillList[i].dateTimeCanUseSkill.ToString (CultureInfo.InvariantCulture) + ",";
 		}
 
 		PlayerPrefs.SetString ("scdown", stringToSave);
@@ -130,9 +131,12 @@ public class SkillManager : MonoBehaviour {
 		for (int i = 0; i < myList.Count - 1; i++) {
 			List<string> javaList = new List<string>(myList [i].Split (new char[] { '-' }, 2));
 
-			// Parsing uses the current culture, so a time saved under another culture can fail to
-			// parse.
-			DateTime fileTime = DateTime.Parse (javaList [1]);
+			// A time saved before in the device's culture, which the invariant one can't read, is read
+			// in the device's culture.
+			DateTime fileTime;
+			if (!DateTime.TryParse (javaList [1], CultureInfo.InvariantCulture, DateTimeStyles.None, out fileTime)) {
+				fileTime = DateTime.Parse (javaList [1]);
+			}
 
 			skillList [i].dateTimeCanUseSkill = fileTime;
 
