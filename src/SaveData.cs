@@ -326,6 +326,7 @@ public class SaveData : MonoBehaviour {
         string strLoaded = GPGSEventListener.stringLoaded;
         if(strLoaded.Length <= 0){
             RewardNotification.singletonInstance.UpdateNotification("No Data Cached, please try again",NotiRewardType.none);
+            return;
         }
 
         Debug.Log("Compressed string "+ strLoaded);
@@ -701,10 +702,11 @@ public class SaveData : MonoBehaviour {
             string getSperdString = PlayerPrefs.GetString(itemId+itemName);
 
                 // Skins past the end of the restored list are reset to unlocked and unpurchased
-                // and end up with no pref.
+                // and end up with no pref. The list's last part, after the final strSepItem, is
+                // no entry.
                 if (fromPlayerPrefs == false)
                 {
-                    if(prefInfoSkinListTemp.Count > i){
+                    if(prefInfoSkinListTemp.Count - 1 > i){
                         Debug.Log("Restored " + itemName);
                         getSperdString = prefInfoSkinListTemp[i];
                         
@@ -715,6 +717,7 @@ public class SaveData : MonoBehaviour {
                         ii.purchased = false;
                         PlayerPrefs.SetString(itemId+itemName, "il" + stringSeperator + "ip" + stringSeperator + "mil");
                         PlayerPrefs.DeleteKey(itemId+itemName);
+                        getSperdString = string.Empty;
                     }
 
                 }
