@@ -6,10 +6,10 @@ public class SetCameraRatio : MonoBehaviour {
 	/// Letterboxes or pillarboxes the camera rect so the screen's aspect matches targetAspect.
 	/// </summary>
 	void Start(){
-		float targetAspect = 0;
+		float targetAspect = 9f / 16f;
 		float windowaspect = (float)Screen.width / (float)Screen.height;
-		// Since targetAspect is 0, this division yields positive infinity for any positive screen
-		// size, which always takes the pillarbox branch.
+		// For example, 720x1280 matches the 9:16 target and keeps the whole screen; a taller screen
+		// gets a letterbox and a wider one a pillarbox.
 		float scaleheight = windowaspect / targetAspect;
 
 		Camera camera = GetComponent<Camera>();
