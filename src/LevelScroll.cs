@@ -75,9 +75,9 @@ public class LevelScroll : MonoBehaviour {
 	}
 	void GenerateItems () {
 		for (int i = 0; i < PlayerStats.singletonInstance.level; i++) {
-			// Every entry is a copy of the first prefab in the chosen list, so that list must not
-			// be empty when the level is above zero.
-			GameObject newObj = Instantiate (itemListTemp [0]);
+			// Entry i is a copy of the chosen list's prefab i, starting over from the first after
+			// the last, so that list must not be empty when the level is above zero.
+			GameObject newObj = Instantiate (itemListTemp [i % itemListTemp.Count]);
 			newObj.transform.SetParent (scrollArea.transform);
 			RectTransform itemRect = newObj.GetComponent<RectTransform> ();
 			itemRect.anchoredPosition = Vector3.zero;

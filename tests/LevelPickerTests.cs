@@ -47,9 +47,11 @@ public class LevelPickerTests
         Assert.Equal(3, strip.itemList.Count);
         Assert.Equal("genericModel", play.Text("LevelScroll/itemText"));
 
-        // Dragging one entry's width centres the second entry, which grows; a level-up adds an entry.
+        // Dragging one entry's width centres the second entry, the list's second character, which
+        // grows; a level-up adds an entry.
         play.Run("drag LevelScroll/scrollArea -170", "wait 0.5");
         Assert.Same(strip.itemList[1], strip.selectedItem);
+        Assert.Equal("robotcop", play.Text("LevelScroll/itemText"));
         Assert.True(strip.itemList[1].transform.localScale.x > 1f);
         for (int i = 0; i < 100 && PlayerStats.singletonInstance.level < 4; i++)
             play.Run(Session.FindObject("buttonEnterBoss").activeInHierarchy ? "press buttonEnterBoss" : "tap");
