@@ -299,6 +299,16 @@ public class SceneArtAwareness : MonoBehaviour {
         }
         chaBossController.ShowBoss (indexN);
 
+		// The normal themes' objects are turned off too; UpdateMyBackground turns them on again.
+		if(activeOnGreen != null){
+			activeOnGreen.SetActive (false);
+		}
+		if(activeOnBlue != null){
+			activeOnBlue.SetActive (false);
+		}
+		if(activeOnenvir3 != null){
+			activeOnenvir3.SetActive (false);
+		}
 
 		if(challengeBgTypes == ChallengeBgTypes.ironForge){
 			SetIronForge ();

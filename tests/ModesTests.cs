@@ -21,9 +21,11 @@ public class ModesTests
         play.Run("tap 3", "press ChallengeManager StartChallenge", "tap 2", "wait 3");
         Assert.Contains("is not enabled", play.Run("press stage2 UseButton"));
 
-        // Stage 1: 20 reps in 30 s against its boss pay its 100 coins and open stage 2.
+        // Stage 1 (its backdrop in place of the green one): 20 reps in 30 s against its boss pay its
+        // 100 coins and open stage 2.
         play.Run("press stage1 UseButton", "wait 6");
         Assert.True(Session.FindObject("challBossController").activeSelf);
+        Assert.False(Session.FindObject("activeOnGreen").activeSelf);
         play.Run("tap 100");
         Assert.Equal("Stage Clear!!", play.Text("textResultWinLose"));
         Assert.Contains(play.Text("textResultRank"), new[] { "S", "A", "B", "C", "D" });
@@ -50,10 +52,11 @@ public class ModesTests
         Assert.False(Session.FindObject("ResultPage").activeSelf);
         Assert.Equal("Stage Clear!!", play.Text("textResultWinLose"));
 
-        // Back to normal lifting, the boss gone.
+        // Back to normal lifting and the green backdrop, the boss gone.
         play.Run("press ChallengeManager EndChallenge", "wait 4", "tap 20");
         Assert.NotEqual("0 / 10", play.Text("GameUi/textSet"));
         Assert.False(Session.FindObject("challBossController").activeSelf);
+        Assert.True(Session.FindObject("activeOnGreen").activeSelf);
         Assert.Empty(Mine("Challenge", "SceneArtAwareness", "challBoss"));
 
         play.Run("quit");
