@@ -153,6 +153,7 @@ public class ObjectManagers : MonoBehaviour
 			machineBench.SetActive (true);
 			machineBenchAddon.SetActive (true);
 			machineBenchBar.SetActive (true);
+			ObjectManagers.singletonInstance.machineBenchBar.GetComponent<Pop>().popUpBool = true;
 		}
 
 		if(PlayerAnimation.singletonInstance.myLiftStyles == liftStyles.squat)
@@ -276,6 +277,7 @@ public class ObjectManagers : MonoBehaviour
 		if(PlayerAnimation.singletonInstance.myLiftStyles == liftStyles.squat)
 		{
 			Vector3 tempPos = squatBar.transform.localPosition;
+			squatBar.transform.parent = charAnimator.gameObject.GetComponent<characterBodyParts>().forearmRight.transform;
 			squatBar.transform.localPosition = tempPos;
 		}
 		
