@@ -236,6 +236,8 @@ public class AddAccessory : MonoBehaviour
             }
             else
             {
+                // The bar starts at its saved position; a torso size below moves only its x.
+                AccessoryManager.singletonInstance.splashGymBar.transform.localPosition = v3ogPos;
 
                 if(GetComponent<characterBodyParts>().smallTorso)
                 {
@@ -254,10 +256,6 @@ public class AddAccessory : MonoBehaviour
                     AccessoryManager.singletonInstance.splashGymBar.transform.localPosition = new Vector3(17.64f, v3ogPos.y, v3ogPos.z);
                     AccessoryManager.singletonInstance.splashGymBar.transform.localScale = new Vector3( 1.1f, AccessoryManager.singletonInstance.splashGymBar.transform.localScale.y, AccessoryManager.singletonInstance.splashGymBar.transform.localScale.z);
                 }
-
-                // This puts the bar back at its starting position, so the x values set above are
-                // not kept.
-                AccessoryManager.singletonInstance.splashGymBar.transform.localPosition = v3ogPos;
             }
         }
     }

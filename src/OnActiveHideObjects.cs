@@ -14,7 +14,10 @@ public class OnActiveHideObjects : MonoBehaviour
 	{
 		for(int i = 0;i<hideThese.Length;i++)
 		{
-			hideThese[i].SetActive(false);
+			if(hideThese[i] != null)
+			{
+				hideThese[i].SetActive(false);
+			}
 		}
 	}
 	
