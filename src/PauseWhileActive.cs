@@ -35,7 +35,11 @@ public class PauseWhileActive : MonoBehaviour
 
 		if(isGrowAnimation == true)
 		{
-			GameController.singletonInstance.growChars[PlayerPrefs.GetInt("sc")].SetActive(false);
+			if(GameController.singletonInstance != null)
+			{
+				GameController.singletonInstance.growChars[PlayerPrefs.GetInt("sc")].SetActive(false);
+			}
+			blueBg.SetActive(false);
 			canvas2D.enabled = true;
 			canvas3D1.enabled = true;
 			canvas3D2.enabled = true;

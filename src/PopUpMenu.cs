@@ -392,7 +392,10 @@ public class PopUpMenu : MonoBehaviour {
 	
 
 	void OnEnable () {
-		transform.position = lerpFromPosition;
+		if(!useLocal)
+			transform.position = lerpFromPosition;
+		else
+			transform.localPosition = lerpFromPosition;
 		
 		if (special)
 			popUpBool = true;

@@ -14,13 +14,15 @@ public class ScreenShotUIController : MonoBehaviour {
     void OnEnable () {
 		mainMenu.gameCamera.SetActive (false);
 		mainMenu.canvasQuest.SetActive (false);
-		// With no saved key GetInt returns 0, so the first child is shown. Other children are left
-		// as they were, and characters grows on every enable.
+		// With no saved key GetInt returns 0, so the first child is shown. Other children are
+		// hidden, and characters grows on every enable.
 		int ind = PlayerPrefs.GetInt ("sc");
 		int i = 0;
 		foreach (Transform tris in allCharactersParent.transform) {
 			if (i == ind) {
 				tris.gameObject.SetActive (true);
+			} else {
+				tris.gameObject.SetActive (false);
 			}
 			characters.Add (tris.gameObject);
 			i++;

@@ -216,11 +216,16 @@ public class VendingController : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Called both at the end of the showcase and from OnDisable.
+	/// Called both at the end of the showcase and from OnDisable. From the showcase it only turns
+	/// the object off, and OnDisable calls it again to finish once.
 	/// </summary>
 	public void ExitVending ()
 	{
-		gameObject.SetActive(false);
+		if (gameObject.activeInHierarchy)
+		{
+			gameObject.SetActive(false);
+			return;
+		}
 		foreach (GameObject thing in HideThese)
 		{
 			thing.SetActive(true);
