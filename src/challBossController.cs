@@ -6,18 +6,19 @@ public class challBossController : MonoBehaviour {
 	public int indexToLoad;
 
 	/// <summary>
-	/// indexToLoad must be set before activation, because OnEnable shows that character.
+	/// indexToLoad must be set before activation, because OnEnable shows that character. An Exit
+	/// left from its last stage is cleared first.
 	/// </summary>
 	public void ShowBoss (int index)
 	{
 		indexToLoad = index;
+		characters[indexToLoad].GetComponent<Animator>().ResetTrigger("Exit");
 		gameObject.SetActive(true);
 	}
 
 	public void ExitBoss ()
 	{
 		characters[indexToLoad].GetComponent<Animator>().SetTrigger("Exit");
-		characters[indexToLoad].GetComponent<Animator>().ResetTrigger("Exit");
 	}
 
 	void OnEnable ()

@@ -26,6 +26,8 @@ public class ModesTests
         Assert.True(Session.FindObject("challBossController").activeSelf);
         play.Run("tap 100");
         Assert.Equal("Stage Clear!!", play.Text("textResultWinLose"));
+        var boss = Session.FindObject("challBossController").GetComponent<challBossController>();
+        Assert.Contains("Exit", boss.characters[boss.indexToLoad].GetComponent<Animator>().triggers);
         Assert.Contains(play.Text("textResultRank"), new[] { "S", "A", "B", "C", "D" });
         Assert.Equal("100", play.Text("GameUi/textCoin"));
         Assert.True(Unlocked("stage2"));
