@@ -39,6 +39,8 @@ public class ChallengeManager : MonoBehaviour {
     public Coroutine   challengeStartCoroutine;
     public Coroutine               disableNormalCorutine;
     public Coroutine                   backToNormalCoroutine;
+    public Coroutine   beginLevelCoroutine;
+    public Coroutine   gameTimerCoroutine;
 
     public bool           canEnterLevel = false;
     public Coroutine disableEnteringLevelCourtine;
@@ -218,7 +220,7 @@ public class ChallengeManager : MonoBehaviour {
         StartCoroutine(ChangeToLevelBackground());
         if(challengeStates == ChallengeStates.started){
             dontAdvanceAnimation = false;
-            StartCoroutine(BeginLevel());
+            beginLevelCoroutine = StartCoroutine(BeginLevel());
 
             challengeStates = ChallengeStates.inLevel;
 
@@ -287,7 +289,7 @@ public class ChallengeManager : MonoBehaviour {
         TapMeter.SetActive(true);
         yield return new WaitForSeconds(1.5f);
         ResultPage.SetActive(false);
-        StartCoroutine(StartGameTimer());
+        gameTimerCoroutine = StartCoroutine(StartGameTimer());
     }
     /// <summary>
     /// Goes back from a stage to the tree. EnterChallengeAnimation sets the state back to started
@@ -299,6 +301,13 @@ public class ChallengeManager : MonoBehaviour {
         }
         repCur = 0;
         levelTimerActive = false;
+        // A level still starting, or its timer still in its first wait, is stopped too.
+        if(beginLevelCoroutine != null){
+            StopCoroutine(beginLevelCoroutine);
+        }
+        if(gameTimerCoroutine != null){
+            StopCoroutine(gameTimerCoroutine);
+        }
         ReturnPlayerToIdle();
         StartCoroutine(EnterChallengeAnimation());
 
@@ -428,7 +437,7 @@ public class ChallengeManager : MonoBehaviour {
     }
     public void ReplayLevel(){
         dontAdvanceAnimation = false;
-        StartCoroutine(BeginLevel());
+        beginLevelCoroutine = StartCoroutine(BeginLevel());
         CloseResultPage();
     }
     public void CloseResultPage(){

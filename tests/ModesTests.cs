@@ -47,6 +47,11 @@ public class ModesTests
         string rank = play.Text("stage2/textRank");
         Assert.Equal(play.Text("textResultRank"), rank);
 
+        // Leaving a replay before its timer starts ends it: no late failure, the stage buttons stay.
+        play.Run("press ChallengeManager ReplayLevel", "wait 1", "press ChallengeManager CloseLevel", "wait 40");
+        Assert.False(Session.FindObject("ResultPage").activeSelf);
+        Assert.True(Session.FindObject("stage1").activeInHierarchy);
+
         // Leaving a stage mid-level ends it: no late failure.
         play.Run("press ChallengeManager CloseLevel", "wait 4", "press stage1 UseButton", "wait 7", "press ChallengeManager CloseLevel", "wait 40");
         Assert.False(Session.FindObject("ResultPage").activeSelf);
