@@ -385,7 +385,7 @@ public class ChallengeManager : MonoBehaviour {
             }
         }
         if(thisLevelInfo.myRank == "D"){
-            if(rank == "S" || rank == "A" || rank == "B"){
+            if(rank == "S" || rank == "A" || rank == "B" || rank == "C"){
                 saveTheRank = true;
             }
         }
