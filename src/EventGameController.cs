@@ -101,11 +101,13 @@ public class EventGameController : MonoBehaviour {
 			rewardTokenX=0;
 			rewardGemsX=0;
 			imageCoin.color=new Color32(255,255,255,150);
+			imageGem.color=new Color32(255,255,255,150);
 		}else if(num<=70){
 			textRank.text="C";
 			rewardTokenX=.2f;
 			rewardGemsX=0;
 			imageCoin.color=new Color32(255,255,255,255);
+			imageGem.color=new Color32(255,255,255,150);
 		}else if(num<=90){
 			textRank.text="B";
 			rewardTokenX=.50f;
