@@ -36,6 +36,7 @@ public class FBbGameManager : MonoBehaviour {
 	public bool SortedFriendsAfterLoggedIn;
 	public Transform groupOfUsers;
 	public List<GameObject> listOfUsers;
+	private string scoresError;
     void Start()
     {
 		foreach(Transform tr in groupOfUsers){
@@ -96,10 +97,13 @@ public class FBbGameManager : MonoBehaviour {
 									lbEntry.Picture = texture;
 								},
 								error => {
+									// A blank picture, so the row and the rows after it are still filled.
+									lbEntry.Picture = new Texture2D(64,64);
 							});
 						}
 					},
 					error => {
+						scoresError = error;
 				}          
 				);   
 				
@@ -108,14 +112,18 @@ public class FBbGameManager : MonoBehaviour {
 	}
 	private IEnumerator LoadEntries ()
 	{
-		// If the request fails, mLeaderboard stays null and this loop waits forever.
-		while (mLeaderboard == null) {
+		// If the request fails, mLeaderboard stays null and the failure is logged below.
+		while (mLeaderboard == null && scoresError == null) {
 			yield return 0;
 		}
 		// set lb table
 		if (mLeaderboard != null) {
 			int LUC=0;//list user count
 			foreach (LeaderboardEntry entry in mLeaderboard) {
+				// Entries beyond the row objects are not shown.
+				if (LUC >= listOfUsers.Count) {
+					break;
+				}
 				//Wait until the profile picture has been loaded
 				while (entry.Picture == null) {
 					yield return 0;
@@ -125,7 +133,6 @@ public class FBbGameManager : MonoBehaviour {
 				string[] coreInfo = entry.Name.Split (coreSep);
 				// Keeps only the first name and overwrites the cached entry.
 				entry.Name = coreInfo [0];
-				// Needs at least as many row objects as there are entries.
 				listOfUsers [LUC].SetActive (true);
 				listOfUsers[LUC].GetComponent<FBUserInfo>().imageProfile.sprite=Sprite.Create(
 					entry.Picture,
@@ -137,7 +144,7 @@ public class FBbGameManager : MonoBehaviour {
 				LUC++;
 			}
 		} else {
-			Debug.LogError ("leaderboard still not loaded from FB servers. Edit WaitForSeconds above to longer period.");
+			Debug.LogError ("leaderboard not loaded from FB servers: " + scoresError);
 		}
 	}
 	/// <summary>
