@@ -28,6 +28,8 @@ public class ModesTests
         Assert.False(Session.FindObject("activeOnGreen").activeSelf);
         play.Run("tap 100");
         Assert.Equal("Stage Clear!!", play.Text("textResultWinLose"));
+        var boss = Session.FindObject("challBossController").GetComponent<challBossController>();
+        Assert.Contains("Exit", boss.characters[boss.indexToLoad].GetComponent<Animator>().triggers);
         Assert.Contains(play.Text("textResultRank"), new[] { "S", "A", "B", "C", "D" });
         Assert.Equal("100", play.Text("GameUi/textCoin"));
         Assert.True(Unlocked("stage2"));
@@ -46,6 +48,11 @@ public class ModesTests
         Assert.Equal(5f, GameController.singletonInstance.gem);
         string rank = play.Text("stage2/textRank");
         Assert.Equal(play.Text("textResultRank"), rank);
+
+        // Leaving a replay before its timer starts ends it: no late failure, the stage buttons stay.
+        play.Run("press ChallengeManager ReplayLevel", "wait 1", "press ChallengeManager CloseLevel", "wait 40");
+        Assert.False(Session.FindObject("ResultPage").activeSelf);
+        Assert.True(Session.FindObject("stage1").activeInHierarchy);
 
         // Leaving a stage mid-level ends it: no late failure.
         play.Run("press ChallengeManager CloseLevel", "wait 4", "press stage1 UseButton", "wait 7", "press ChallengeManager CloseLevel", "wait 40");
