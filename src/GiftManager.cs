@@ -98,7 +98,7 @@ public class GiftManager : MonoBehaviour {
 
     /// <summary>
     /// Turns both gift buttons off, then counts currentSeconds down once per second. The buttons
-    /// come back on only when the count reaches 0.
+    /// come back on once the count is at 0, at once if it starts there.
     /// </summary>
     IEnumerator UpdateGiftTime(bool state) {
         buttonGift.enabled = false;
@@ -119,18 +119,18 @@ public class GiftManager : MonoBehaviour {
             strDisplay = string.Format("{0:0}:{1:00}", minutes, seconds);
             timeText.text = strDisplay;
             timeText2.text = strDisplay;
-            if(currentSeconds <= 0) {
-                // Clamped to exactly 0 because OpenGift only pays a random gift when
-                // currentSeconds == 0.
-                currentSeconds = 0;
-                buttonGift.enabled = true;
-                buttonGift2.enabled = true;
-                buttonPulse.enabled = true;
-                timeText.enabled = false;
-                buttonImage.color = ColorOn;
-                buttonImage2.color = ColorOn;
+        }
+        if(currentSeconds <= 0) {
+            // Clamped to exactly 0 because OpenGift only pays a random gift when
+            // currentSeconds == 0.
+            currentSeconds = 0;
+            buttonGift.enabled = true;
+            buttonGift2.enabled = true;
+            buttonPulse.enabled = true;
+            timeText.enabled = false;
+            buttonImage.color = ColorOn;
+            buttonImage2.color = ColorOn;
 
-            }
         }
     }
 

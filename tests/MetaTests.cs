@@ -209,6 +209,13 @@ public class MetaTests
         Assert.Matches(@"^4:5\d$", play.Text("GiftManager/timeText"));
         Assert.False(Session.FindObject("GiftManager/gift").activeSelf);
         NoneThrown();
+
+        // A scene whose first cooldown is the field's own default, 0: the gift is ready at once.
+        play.Run("quit");
+        GameScene.Build(play.saveDir);
+        GiftManager.singletonInstance.currentSeconds = 0;
+        play.Run("wait 1");
+        Assert.True(Session.FindObject("buttonGift").GetComponent<Button>().enabled);
     }
 
     [Fact]
