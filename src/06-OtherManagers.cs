@@ -3,6 +3,7 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 using System;
+using System.Globalization;
 using UnityEngine.UI;
 using System.Linq;
 
@@ -825,9 +826,9 @@ public class DailyRewardManager : MonoBehaviour
 		// and sessions.
 		if (!PlayerPrefs.HasKey("daiTmL"))
 		{
-			PlayerPrefs.SetString("daiTmL", thisDateTime.ToString());
+			PlayerPrefs.SetString("daiTmL", thisDateTime.ToString(CultureInfo.InvariantCulture));
 		}
-		DateTime longTerm = DateTime.Parse(PlayerPrefs.GetString("daiTmL"));
+		DateTime longTerm = DateTime.Parse(PlayerPrefs.GetString("daiTmL"), CultureInfo.InvariantCulture);
 		TimeSpan timeSpan = thisDateTime - longTerm;
 
 		totalSecsPassed = thisDateTime.TimeOfDay.TotalSeconds - longTerm.TimeOfDay.TotalSeconds;

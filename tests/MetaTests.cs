@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using UnityEngine;
@@ -154,6 +155,13 @@ public class MetaTests
         play.Run("press day1 ButtonUsed", "wait 3");
         Assert.Equal("500", play.Text("GameUi/textCoin"));
         Assert.True(Session.FindObject("dailyReward/window").activeInHierarchy);
+        Assert.Matches(@"^23:\d\d:\d\d$", play.Text("day3/textTimeLeft"));
+
+        // The device's culture changes while the game is away: the stored time reads the same.
+        CultureInfo.CurrentCulture = new CultureInfo("th-TH");
+        play.Run("pause", "resume", "wait 1");
+        CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
+        Assert.Matches(@"^23:\d\d:\d\d$", play.Text("day3/textTimeLeft"));
         NoneThrown();
     }
 
