@@ -322,7 +322,7 @@ public class GameUi : MonoBehaviour
     public static string simplifiedMyCurrency(string strSimplified)
     {
         float convValue = float.Parse(strSimplified);
-        strSimplified = ((int)convValue).ToString();
+        strSimplified = System.Math.Truncate(convValue).ToString("F0");
         //add K char
         if (strSimplified.Length >= 4 && strSimplified.Length < 7)
         {

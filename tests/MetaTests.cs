@@ -59,6 +59,11 @@ public class MetaTests
         play.Run("wait 1");
         Assert.Equal("1.250K", play.Text("GameUi/textCoin"));
         Assert.Same(Cup(3).completedSprite, Cup(3).thisImage.sprite);
+
+        // A goal in the billions reads as such in the list.
+        Session.FindObject("SaveData").GetComponent<QuestManager>().myQuestInfos[1].questConditionList[0].value = -5000000000f;
+        play.Run("press SaveData UpdateQuestGUI");
+        Assert.Contains("Big Spender\nSpend 5B</color>", play.Text("SaveData/listOfQuests"));
         NoneThrown();
     }
 
