@@ -407,6 +407,7 @@ public class ConvertValues : MonoBehaviour
 			strCurrency = "T";
 			// For example, 2500 billions gives bankBill 2.5.
 			bankBill = (numberOfBills / 1000f);
+			endValueToAdd = "";
 		}
 
 		if (numberOfBills <= 0) {
