@@ -287,7 +287,7 @@ public class CharacterSettingController : MonoBehaviour
 	public void CheckAndSetLocks()
 	{
 
-		if (PlayerStats.singletonInstance.level >= 101)
+		if (PlayerStats.singletonInstance.level >= 101 || cheatIsOn)
 		{
 			unlocked[0] = true;
 			lockLeg.SetActive(false);
@@ -297,7 +297,7 @@ public class CharacterSettingController : MonoBehaviour
 			lockLeg.SetActive(true);
 		}
 
-		if (PlayerStats.singletonInstance.level >= 121)
+		if (PlayerStats.singletonInstance.level >= 121 || cheatIsOn)
 		{
 			lockFace.SetActive(false);
 			unlocked[1] = true;
@@ -307,7 +307,7 @@ public class CharacterSettingController : MonoBehaviour
 			lockFace.SetActive(true);
 		}
 
-		if (PlayerStats.singletonInstance.level >= 151)
+		if (PlayerStats.singletonInstance.level >= 151 || cheatIsOn)
 		{
 			unlocked[2] = true;
 			lockArm.SetActive(false);
@@ -317,7 +317,7 @@ public class CharacterSettingController : MonoBehaviour
 			lockArm.SetActive(true);
 		}
 
-		if (PlayerStats.singletonInstance.level >= 201)
+		if (PlayerStats.singletonInstance.level >= 201 || cheatIsOn)
 		{
 			unlocked[3] = true;
 			lockPlates.SetActive(false);

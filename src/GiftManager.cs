@@ -598,7 +598,7 @@ public class GiftManager : MonoBehaviour {
                 }
              
             }
-            if (Compare == 3)
+            else if (Compare == 3)
             {
                 bool nevermindgiveacoin = false;
                 int cosRan = Random.Range(0, cosmeticList.Count);
