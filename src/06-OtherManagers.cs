@@ -829,7 +829,13 @@ public class DailyRewardManager : MonoBehaviour
 		{
 			PlayerPrefs.SetString("daiTmL", thisDateTime.ToString(CultureInfo.InvariantCulture));
 		}
-		DateTime longTerm = DateTime.Parse(PlayerPrefs.GetString("daiTmL"), CultureInfo.InvariantCulture);
+		// A time saved before in the device's culture, which the invariant one can't read, is read
+		// in the device's culture.
+		DateTime longTerm;
+		if (!DateTime.TryParse(PlayerPrefs.GetString("daiTmL"), CultureInfo.InvariantCulture, DateTimeStyles.None, out longTerm))
+		{
+			longTerm = DateTime.Parse(PlayerPrefs.GetString("daiTmL"));
+		}
 		TimeSpan timeSpan = thisDateTime - longTerm;
 
 		totalSecsPassed = thisDateTime.TimeOfDay.TotalSeconds - longTerm.TimeOfDay.TotalSeconds;
