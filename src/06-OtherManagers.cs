@@ -3,6 +3,7 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 using System;
+using System.Globalization;
 using UnityEngine.UI;
 using System.Linq;
 
@@ -286,7 +287,7 @@ public class CharacterSettingController : MonoBehaviour
 	public void CheckAndSetLocks()
 	{
 
-		if (PlayerStats.singletonInstance.level >= 101)
+		if (PlayerStats.singletonInstance.level >= 101 || cheatIsOn)
 		{
 			unlocked[0] = true;
 			lockLeg.SetActive(false);
@@ -296,7 +297,7 @@ public class CharacterSettingController : MonoBehaviour
 			lockLeg.SetActive(true);
 		}
 
-		if (PlayerStats.singletonInstance.level >= 121)
+		if (PlayerStats.singletonInstance.level >= 121 || cheatIsOn)
 		{
 			lockFace.SetActive(false);
 			unlocked[1] = true;
@@ -306,7 +307,7 @@ public class CharacterSettingController : MonoBehaviour
 			lockFace.SetActive(true);
 		}
 
-		if (PlayerStats.singletonInstance.level >= 151)
+		if (PlayerStats.singletonInstance.level >= 151 || cheatIsOn)
 		{
 			unlocked[2] = true;
 			lockArm.SetActive(false);
@@ -316,7 +317,7 @@ public class CharacterSettingController : MonoBehaviour
 			lockArm.SetActive(true);
 		}
 
-		if (PlayerStats.singletonInstance.level >= 201)
+		if (PlayerStats.singletonInstance.level >= 201 || cheatIsOn)
 		{
 			unlocked[3] = true;
 			lockPlates.SetActive(false);
@@ -406,6 +407,7 @@ public class ConvertValues : MonoBehaviour
 			strCurrency = "T";
 			// For example, 2500 billions gives bankBill 2.5.
 			bankBill = (numberOfBills / 1000f);
+			endValueToAdd = "";
 		}
 
 		if (numberOfBills <= 0) {
@@ -825,9 +827,15 @@ public class DailyRewardManager : MonoBehaviour
 		// and sessions.
 		if (!PlayerPrefs.HasKey("daiTmL"))
 		{
-			PlayerPrefs.SetString("daiTmL", thisDateTime.ToString());
+			PlayerPrefs.SetString("daiTmL", thisDateTime.ToString(CultureInfo.InvariantCulture));
 		}
-		DateTime longTerm = DateTime.Parse(PlayerPrefs.GetString("daiTmL"));
+		// A time saved before in the device's culture, which the invariant one can't read, is read
+		// in the device's culture.
+		DateTime longTerm;
+		if (!DateTime.TryParse(PlayerPrefs.GetString("daiTmL"), CultureInfo.InvariantCulture, DateTimeStyles.None, out longTerm))
+		{
+			longTerm = DateTime.Parse(PlayerPrefs.GetString("daiTmL"));
+		}
 		TimeSpan timeSpan = thisDateTime - longTerm;
 
 		totalSecsPassed = thisDateTime.TimeOfDay.TotalSeconds - longTerm.TimeOfDay.TotalSeconds;

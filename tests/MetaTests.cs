@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using UnityEngine;
@@ -58,6 +59,11 @@ public class MetaTests
         play.Run("wait 1");
         Assert.Equal("1.250K", play.Text("GameUi/textCoin"));
         Assert.Same(Cup(3).completedSprite, Cup(3).thisImage.sprite);
+
+        // A goal in the billions reads as such in the list.
+        Session.FindObject("SaveData").GetComponent<QuestManager>().myQuestInfos[1].questConditionList[0].value = -5000000000f;
+        play.Run("press SaveData UpdateQuestGUI");
+        Assert.Contains("Big Spender\nSpend 5B</color>", play.Text("SaveData/listOfQuests"));
         NoneThrown();
     }
 
@@ -154,6 +160,13 @@ public class MetaTests
         play.Run("press day1 ButtonUsed", "wait 3");
         Assert.Equal("500", play.Text("GameUi/textCoin"));
         Assert.True(Session.FindObject("dailyReward/window").activeInHierarchy);
+        Assert.Matches(@"^23:\d\d:\d\d$", play.Text("day3/textTimeLeft"));
+
+        // The device's culture changes while the game is away: the stored time reads the same.
+        CultureInfo.CurrentCulture = new CultureInfo("th-TH");
+        play.Run("pause", "resume", "wait 1");
+        CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
+        Assert.Matches(@"^23:\d\d:\d\d$", play.Text("day3/textTimeLeft"));
         NoneThrown();
     }
 
@@ -209,6 +222,13 @@ public class MetaTests
         Assert.Matches(@"^4:5\d$", play.Text("GiftManager/timeText"));
         Assert.False(Session.FindObject("GiftManager/gift").activeSelf);
         NoneThrown();
+
+        // A scene whose first cooldown is the field's own default, 0: the gift is ready at once.
+        play.Run("quit");
+        GameScene.Build(play.saveDir);
+        GiftManager.singletonInstance.currentSeconds = 0;
+        play.Run("wait 1");
+        Assert.True(Session.FindObject("buttonGift").GetComponent<Button>().enabled);
     }
 
     [Fact]
