@@ -130,10 +130,10 @@ public class Skills : MonoBehaviour
 
 
             // canUseSkill is set true right after, so ApplySkill(false) runs only once per
-            // cooldown.
+            // cooldown. While the active phase still counts down, its end removes the effect.
             if (secondsRemaining <= 0)
             {
-                if (!canUseSkill)
+                if (!canUseSkill && !skillTimer)
                 {
                     ApplySkill(false);
                 }
@@ -316,6 +316,7 @@ public class Skills : MonoBehaviour
         ApplySkill(true);
 
         canUseSkill = false;
+        skillCounter = skillsLastFor;
         dateTimeCanUseSkill = DateTime.Now;
 
         dateTimeCanUseSkill = dateTimeCanUseSkill.AddSeconds(coolDown);

@@ -53,7 +53,11 @@ public class SkillsTests
         Assert.Equal("100 TAP", play.Text("GameUi/textDpc"));
 
         // After a restart (now at level 15) the cooldown still runs; x2 auto power doubles it.
-        play.SavedGame(15);
+        play.SavedGame(15, () =>
+        {
+            PlayerPrefs.SetInt("ghbus0", 1);
+            PlayerPrefs.SetFloat("gemsav", 5);
+        });
         play.StartPlay();
         play.Run("press DailyRewardManager CloseBox", "press skillList0 UseSkill");
         Assert.StartsWith("4:5", play.Text("skillList0/textTime"));
@@ -61,6 +65,15 @@ public class SkillsTests
         Assert.Equal("100 AUTO TAP", play.Text("GameUi/textDps"));
         play.Run("press skillList1 UseSkill");
         Assert.Equal("200 AUTO TAP", play.Text("GameUi/textDps"));
+
+        // The gem store's refresh ends the cooldown but not the running effect; used again, the
+        // skill runs its full 5 s from then.
+        play.Run("wait 1", "press GemStoreManager", "press refreshSkills UseButton", "press storePanel SetActive false", "wait 0.5");
+        Assert.Equal("200 AUTO TAP", play.Text("GameUi/textDps"));
+        play.Run("press skillList1 UseSkill", "wait 4");
+        Assert.Equal("200 AUTO TAP", play.Text("GameUi/textDps"));
+        play.Run("wait 1.2");
+        Assert.Equal("100 AUTO TAP", play.Text("GameUi/textDps"));
         Assert.DoesNotContain(Engine.exceptions, Mine);
     }
 }
