@@ -501,17 +501,16 @@ public class Items : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Pressing C unequips this item. It removes its stats, flashes the outline, re-evaluates the
-	/// equipped state, and then clears the slot's on flag.
+	/// Pressing C unequips this item. It removes its stats, flashes the outline, clears the slot's
+	/// on flag, and then re-evaluates the equipped state.
 	/// </summary>
-	void FixedUpdate() {
+	void Update() {
 		if (Input.GetKeyDown (KeyCode.C)) {
 			if (wasEquipped) {
 				wasEquipped = false;
 				AddEquipStats (equipType, equipBoost, false);
 				StartCoroutine (EnableOutlineInfo ());
 
-				FindCurrentlyEquipped ();
 				if (equipType == EquipmentType.wasit) {
 					AccessoryManager.singletonInstance.accessoryWasitOn = false;
 				}
@@ -527,6 +526,7 @@ public class Items : MonoBehaviour {
 				if (equipType == EquipmentType.eyes) {
 					AccessoryManager.singletonInstance.accessoryEyesOn = false;
 				}
+				FindCurrentlyEquipped ();
 
 			}
 		}

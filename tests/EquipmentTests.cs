@@ -82,6 +82,12 @@ public class EquipmentTests
         Assert.Equal(1, Shown(Slots.accHeadSlot));
         Assert.True(WornOn(Slots.accWaistSlot, lifter.lowerBody) && WornOn(Slots.accHeadSlot, lifter.head) && WornOn(Slots.accGloveLSlot, lifter.forearmLeft));
         Assert.False(Session.FindObject("PowerBelt/coinSpot").activeSelf);
+
+        // C takes off what is worn, and its stats with it.
+        play.Run("press itemMenu ActivateEquipTab", "key C", "wait 0.2");
+        Assert.False(Slots.accessoryWasitOn || Slots.accessoryGlovesOn);
+        Assert.Equal("1 TAP", play.Text("GameUi/textDpc"));
+        Assert.Equal("0 AUTO TAP", play.Text("GameUi/textDps"));
         Assert.Empty(Engine.exceptions);
     }
 }
