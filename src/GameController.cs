@@ -649,8 +649,8 @@ public class GameController : MonoBehaviour
 
 
     /// <summary>
-    /// Skipped while the hero barrier is on. A running spell routine is stopped first so only one
-    /// runs at a time.
+    /// Skipped while the hero barrier is on. A running spell routine is stopped first, and its
+    /// bigBoss cleared, so only one runs at a time.
     /// </summary>
     public void CastSpellsOnHeroes()
     {
@@ -662,6 +662,7 @@ public class GameController : MonoBehaviour
         if(spellCor != null)
         {
             StopCoroutine(spellCor);
+            bigBoss = false;
         }
            spellCor = StartCoroutine(BossCastSpellsOnHeroes());
         
