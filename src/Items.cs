@@ -386,29 +386,27 @@ public class Items : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Rounds cost down to its two leading digits before display: e.g. 123456 has 6 characters, so
-	/// the divisor is 10^4 and cost becomes 120000. The length is taken from the float's string
-	/// form, so it only matches the digit count while that form has no decimals or exponent.
+	/// Rounds cost down to its two leading digits before display: e.g. 123456 has 6 digits, so
+	/// the divisor is 10^4 and cost becomes 120000. The digits are counted in the fixed-point form,
+	/// which has no exponent.
 	/// </summary>
 	void UpdateMyCost() {
 		if (textCost != null) {
 			if (cost >= 1000) {
-				int len = cost.ToString().Length;
+				int len = cost.ToString("F0").Length;
 				int nVal = len - 2;
 
-				int myDiv = 1000;
+				float myDiv = 1000;
 				string innerValues = string.Empty;
 				for (int i = 0; i < nVal; i++) {
 					innerValues += "0";
 				}
 
 				string generateValue = "1" + innerValues;
-				myDiv = int.Parse (generateValue);
+				myDiv = float.Parse (generateValue);
 
-				// Float division does not truncate, so the rounding depends on the divide and
-				// multiply pair as written; reordering or dropping either line changes the
-				// displayed cost.
-				cost = cost / myDiv;
+				// The int cast drops the digits below the two leading ones.
+				cost = (int)(cost / myDiv);
 				cost = cost * myDiv;
 			}
 
