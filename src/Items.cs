@@ -1167,7 +1167,9 @@ public class Items : MonoBehaviour {
 		}
 
 
-		UseAdditionalSkill ();
+		if (isSkillAdditional) {
+			UseAdditionalSkill ();
+		}
 
 
 	}
