@@ -608,6 +608,8 @@ public class HeroesManager : MonoBehaviour{
 		string[] heroesItemInfo = myData.Split (lvlSeperator, System.StringSplitOptions.RemoveEmptyEntries);
 		List<GameObject> hList = TouchInput.singletonInstance.scrollHeroes.GetComponent<ScrollArea>().itemList;
 
+		UpdateHeroCapInfo();
+		UpdateHeroUnlockedLevels();
 		for(int i=0;i<heroesItemInfo.Length;i++){
 
 			Items items = hList[i].GetComponent<Items>();
@@ -617,9 +619,6 @@ public class HeroesManager : MonoBehaviour{
 			
 			heroesPurchaseState[i] = bool.Parse(itemInfo[1]);
 			heroesPurchaseLvl[i] = int.Parse(itemInfo[2]);
-
-			UpdateHeroCapInfo();
-			UpdateHeroUnlockedLevels();
 
 			// Saved levels above the current cap are lowered to heroMaxLevel.
 			if(heroesPurchaseLvl [i] >= heroMaxLevel){
