@@ -645,7 +645,7 @@ public class PlayerGameStatus : MonoBehaviour
 
             if (rcd <= gemDropRate)
             {
-                randCoin = 0;
+                randCoin = 1;
 
                 for (int i = 0; i < gemDropList.Count; i++)
                 {
