@@ -1264,7 +1264,7 @@ public class Items : MonoBehaviour {
 			if (imageBg.gameObject != null) {
 				if (imageBg.GetComponent<Outline> ()) {
 					StopCoroutine ("EnableOutlineInfo");
-					StartCoroutine (EnableOutlineInfo ());
+					StartCoroutine ("EnableOutlineInfo");
 				}
 			}
 
