@@ -386,29 +386,27 @@ public class Items : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Rounds cost down to its two leading digits before display: e.g. 123456 has 6 characters, so
-	/// the divisor is 10^4 and cost becomes 120000. The length is taken from the float's string
-	/// form, so it only matches the digit count while that form has no decimals or exponent.
+	/// Rounds cost down to its two leading digits before display: e.g. 123456 has 6 digits, so
+	/// the divisor is 10^4 and cost becomes 120000. The digits are counted in the fixed-point form,
+	/// which has no exponent.
 	/// </summary>
 	void UpdateMyCost() {
 		if (textCost != null) {
 			if (cost >= 1000) {
-				int len = cost.ToString().Length;
+				int len = cost.ToString("F0").Length;
 				int nVal = len - 2;
 
-				int myDiv = 1000;
+				float myDiv = 1000;
 				string innerValues = string.Empty;
 				for (int i = 0; i < nVal; i++) {
 					innerValues += "0";
 				}
 
 				string generateValue = "1" + innerValues;
-				myDiv = int.Parse (generateValue);
+				myDiv = float.Parse (generateValue);
 
-				// Float division does not truncate, so the rounding depends on the divide and
-				// multiply pair as written; reordering or dropping either line changes the
-				// displayed cost.
-				cost = cost / myDiv;
+				// The int cast drops the digits below the two leading ones.
+				cost = (int)(cost / myDiv);
 				cost = cost * myDiv;
 			}
 
@@ -501,17 +499,16 @@ public class Items : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Pressing C unequips this item. It removes its stats, flashes the outline, re-evaluates the
-	/// equipped state, and then clears the slot's on flag.
+	/// Pressing C unequips this item. It removes its stats, flashes the outline, clears the slot's
+	/// on flag, and then re-evaluates the equipped state.
 	/// </summary>
-	void FixedUpdate() {
+	void Update() {
 		if (Input.GetKeyDown (KeyCode.C)) {
 			if (wasEquipped) {
 				wasEquipped = false;
 				AddEquipStats (equipType, equipBoost, false);
 				StartCoroutine (EnableOutlineInfo ());
 
-				FindCurrentlyEquipped ();
 				if (equipType == EquipmentType.wasit) {
 					AccessoryManager.singletonInstance.accessoryWasitOn = false;
 				}
@@ -527,6 +524,7 @@ public class Items : MonoBehaviour {
 				if (equipType == EquipmentType.eyes) {
 					AccessoryManager.singletonInstance.accessoryEyesOn = false;
 				}
+				FindCurrentlyEquipped ();
 
 			}
 		}
@@ -1169,7 +1167,9 @@ public class Items : MonoBehaviour {
 		}
 
 
-		UseAdditionalSkill ();
+		if (isSkillAdditional) {
+			UseAdditionalSkill ();
+		}
 
 
 	}
@@ -1264,7 +1264,7 @@ public class Items : MonoBehaviour {
 			if (imageBg.gameObject != null) {
 				if (imageBg.GetComponent<Outline> ()) {
 					StopCoroutine ("EnableOutlineInfo");
-					StartCoroutine (EnableOutlineInfo ());
+					StartCoroutine ("EnableOutlineInfo");
 				}
 			}
 
