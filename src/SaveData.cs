@@ -57,13 +57,13 @@ public class SaveData : MonoBehaviour {
     /// </summary>
     void Start(){
         playGS.strForMeToSave = GenerateStrToSaveForRestoration();
-        StartCoroutine(LE());
+        StartCoroutine(LoadEquippedEquipmentLater());
     }
 
     /// <summary>
     /// Runs LoadEquippedEquipment one second after Start instead of in the same frame.
     /// </summary>
-    IEnumerator LE(){
+    IEnumerator LoadEquippedEquipmentLater(){
         yield return new WaitForSeconds(1);
         LoadEquippedEquipment();
     }
