@@ -108,12 +108,12 @@ public class SaveData : MonoBehaviour {
         // which the restore split keeps in place.
         for (int i = 0; i < itemScrollContainer.itemList.Count; i++)
         {           
-            Items ii = itemScrollContainer.itemList[i].GetComponent<Items>();
-            string itemName = ii.itemName ;
+            Items item = itemScrollContainer.itemList[i].GetComponent<Items>();
+            string itemName = item.itemName ;
             string itemId = i.ToString(); ;
 
-            string getSperdString = PlayerPrefs.GetString(itemId + itemName);
-            strToSave += getSperdString;
+            string itemPref = PlayerPrefs.GetString(itemId + itemName);
+            strToSave += itemPref;
             strToSave += strSepItem;
         }
 
@@ -126,13 +126,13 @@ public class SaveData : MonoBehaviour {
         // position.
         for (int i = 0; i < equipScrollContainer.itemList.Count; i++)
         {   
-                Items ii = equipScrollContainer.itemList[i].GetComponent<Items>();
-                Items iiContent = ii;
+                Items item = equipScrollContainer.itemList[i].GetComponent<Items>();
+                Items iiContent = item;
                 string itemType = iiContent.equipType.ToString();
                 string itemId = iiContent.equiptId.ToString();    
 
-                string getSperdString = PlayerPrefs.GetString(itemType+itemId);
-                strToSave += getSperdString;
+                string itemPref = PlayerPrefs.GetString(itemType+itemId);
+                strToSave += itemPref;
                 strToSave += strSepItem;
         }
 
@@ -150,13 +150,13 @@ public class SaveData : MonoBehaviour {
 
         for (int i = 0; i < cosScrollContainer.itemList.Count; i++)
         {   
-            Items ii = cosScrollContainer.itemList[i].GetComponent<Items>();
-            Items iiContent = ii;
+            Items item = cosScrollContainer.itemList[i].GetComponent<Items>();
+            Items iiContent = item;
             string itemType = iiContent.equipType.ToString();
             string itemId = iiContent.equiptId.ToString();    
 
-            string getSperdString = PlayerPrefs.GetString(itemType+itemId);
-            strToSave += getSperdString;
+            string itemPref = PlayerPrefs.GetString(itemType+itemId);
+            strToSave += itemPref;
             strToSave += strSepItem;
         }
 
@@ -165,12 +165,12 @@ public class SaveData : MonoBehaviour {
         // Skin prefs use the same key of index plus itemName as shop items.
         for (int i = 0; i < skinScrollContainer.itemList.Count; i++)
         {          
-            Items ii = skinScrollContainer.itemList[i].GetComponent<Items>();
-            string itemName = ii.itemName ;
+            Items item = skinScrollContainer.itemList[i].GetComponent<Items>();
+            string itemName = item.itemName ;
             string itemId = i.ToString(); ;
 
-            string getSperdString = PlayerPrefs.GetString(itemId + itemName);
-            strToSave += getSperdString;
+            string itemPref = PlayerPrefs.GetString(itemId + itemName);
+            strToSave += itemPref;
             strToSave += strSepItem;
         }
 
@@ -214,13 +214,13 @@ public class SaveData : MonoBehaviour {
 
         for (int i = 0; i < itemScrollContainer.itemList.Count; i++)
         {           
-            Items ii = itemScrollContainer.itemList[i].GetComponent<Items>();
-            string itemName = ii.itemName ;
+            Items item = itemScrollContainer.itemList[i].GetComponent<Items>();
+            string itemName = item.itemName ;
             string itemId = i.ToString(); ;
 
-            string getSperdString = PlayerPrefs.GetString(itemId + itemName);
-            print("ITEM " + ii.itemName + getSperdString);
-            strToSave += getSperdString;
+            string itemPref = PlayerPrefs.GetString(itemId + itemName);
+            print("ITEM " + item.itemName + itemPref);
+            strToSave += itemPref;
             strToSave += strSepItem;
         }
 
@@ -228,14 +228,14 @@ public class SaveData : MonoBehaviour {
 
         for (int i = 0; i < equipScrollContainer.itemList.Count; i++)
         {   
-            Items ii = equipScrollContainer.itemList[i].GetComponent<Items>();
-            Items iiContent = ii;
+            Items item = equipScrollContainer.itemList[i].GetComponent<Items>();
+            Items iiContent = item;
             string itemType = iiContent.equipType.ToString();
             string itemId = iiContent.equiptId.ToString();    
 
-            string getSperdString = PlayerPrefs.GetString(itemType+itemId);
-            print (iiContent.itemName + " " + ii.purchased);
-            strToSave += getSperdString;
+            string itemPref = PlayerPrefs.GetString(itemType+itemId);
+            print (iiContent.itemName + " " + item.purchased);
+            strToSave += itemPref;
             strToSave += strSepItem;
         }
 
@@ -250,14 +250,14 @@ public class SaveData : MonoBehaviour {
 
         for (int i = 0; i < cosScrollContainer.itemList.Count; i++)
         {   
-            Items ii = cosScrollContainer.itemList[i].GetComponent<Items>();
-            Items iiContent = ii;
+            Items item = cosScrollContainer.itemList[i].GetComponent<Items>();
+            Items iiContent = item;
             string itemType = iiContent.equipType.ToString();
             string itemId = iiContent.equiptId.ToString();    
 
-            string getSperdString = PlayerPrefs.GetString(itemType+itemId);
-            print("Cos " + ii.itemName + " " + ii.purchased);
-            strToSave += getSperdString;
+            string itemPref = PlayerPrefs.GetString(itemType+itemId);
+            print("Cos " + item.itemName + " " + item.purchased);
+            strToSave += itemPref;
             strToSave += strSepItem;
         }
 
@@ -265,13 +265,13 @@ public class SaveData : MonoBehaviour {
 
         for (int i = 0; i < skinScrollContainer.itemList.Count; i++)
         {          
-            Items ii = skinScrollContainer.itemList[i].GetComponent<Items>();
-            string itemName = ii.itemName ;
+            Items item = skinScrollContainer.itemList[i].GetComponent<Items>();
+            string itemName = item.itemName ;
             string itemId = i.ToString(); ;
 
-            string getSperdString = PlayerPrefs.GetString(itemId + itemName);
-            print("Character " + ii.itemName + " " + ii.purchased);
-            strToSave += getSperdString;
+            string itemPref = PlayerPrefs.GetString(itemId + itemName);
+            print("Character " + item.itemName + " " + item.purchased);
+            strToSave += itemPref;
             strToSave += strSepItem;
         }
 
@@ -630,22 +630,22 @@ public class SaveData : MonoBehaviour {
 
         for (int i = 0; i < itemScrollContainer.itemList.Count; i++)
         {           
-            Items ii = itemScrollContainer.itemList[i].GetComponent<Items>();
-            string itemName = ii.itemName ;
+            Items item = itemScrollContainer.itemList[i].GetComponent<Items>();
+            string itemName = item.itemName ;
             string itemId = i.ToString(); ;
 
-            string getSperdString = PlayerPrefs.GetString(itemId + itemName);
+            string itemPref = PlayerPrefs.GetString(itemId + itemName);
 
                 // Falls back to the local pref when the restored list has no entry at this index.
                 if (fromPlayerPrefs == false && prefInfoItemListTemp.Count > i)
                 {
 
-                    getSperdString = prefInfoItemListTemp[i] ;
-                    print("item loaded from Restoration: " + getSperdString);
+                    itemPref = prefInfoItemListTemp[i] ;
+                    print("item loaded from Restoration: " + itemPref);
                 }
 
                 var saveInfoSep = new string[] { stringSeperator };
-                string[] getStr = getSperdString.Split(saveInfoSep,System.StringSplitOptions.RemoveEmptyEntries);
+                string[] getStr = itemPref.Split(saveInfoSep,System.StringSplitOptions.RemoveEmptyEntries);
 
                 if (getStr.Length > 0)
                 {
@@ -662,7 +662,7 @@ public class SaveData : MonoBehaviour {
                     {
                         if ("True" ==(lockInfo))
                         {
-                            ii.purchased = true;
+                            item.purchased = true;
                         }
 
                         int n;
@@ -670,7 +670,7 @@ public class SaveData : MonoBehaviour {
                         if (int.TryParse(myLevel, out n))
                         {
                             //skill level data
-                            ii.itemLevel = int.Parse(myLevel);
+                            item.itemLevel = int.Parse(myLevel);
                         }
                         
 
@@ -680,8 +680,8 @@ public class SaveData : MonoBehaviour {
                     {
                         if (fromPlayerPrefs == false)
                         {
-                            ii.purchased = false;
-                            ii.itemLevel = 1;
+                            item.purchased = false;
+                            item.itemLevel = 1;
                         }
 
                     }                   
@@ -689,17 +689,17 @@ public class SaveData : MonoBehaviour {
 
                 }
                 // Refreshes every item, including items with no saved entry.
-                ii.MyUpdate();
+                item.MyUpdate();
             
 
         }
 
         for (int i = 0; i < skinScrollContainer.itemList.Count; i++)
         {   
-            Items ii = skinScrollContainer.itemList[i].GetComponent<Items>();
-            string itemName = ii.itemName ;
+            Items item = skinScrollContainer.itemList[i].GetComponent<Items>();
+            string itemName = item.itemName ;
             string itemId = i.ToString();
-            string getSperdString = PlayerPrefs.GetString(itemId+itemName);
+            string itemPref = PlayerPrefs.GetString(itemId+itemName);
 
                 // Skins past the end of the restored list are reset to unlocked and unpurchased
                 // and end up with no pref. The list's last part, after the final strSepItem, is
@@ -708,22 +708,22 @@ public class SaveData : MonoBehaviour {
                 {
                     if(prefInfoSkinListTemp.Count - 1 > i){
                         Debug.Log("Restored " + itemName);
-                        getSperdString = prefInfoSkinListTemp[i];
+                        itemPref = prefInfoSkinListTemp[i];
                         
                     }else{
                         //It doesn't exist here, must be false, just delete
                         Debug.Log("Delete " + itemName);
-                        ii.lockState = LockState.unlocked ;
-                        ii.purchased = false;
+                        item.lockState = LockState.unlocked ;
+                        item.purchased = false;
                         PlayerPrefs.SetString(itemId+itemName, "il" + stringSeperator + "ip" + stringSeperator + "mil");
                         PlayerPrefs.DeleteKey(itemId+itemName);
-                        getSperdString = string.Empty;
+                        itemPref = string.Empty;
                     }
 
                 }
 
                 var saveInfoSep = new string[] { stringSeperator };
-                string[] getStr = getSperdString.Split(saveInfoSep,System.StringSplitOptions.RemoveEmptyEntries);
+                string[] getStr = itemPref.Split(saveInfoSep,System.StringSplitOptions.RemoveEmptyEntries);
 
                 // A skin entry has three parts: lock state, purchase state and a third part. "il"
                 // marks it unlocked and "ip" marks it purchased.
@@ -742,13 +742,13 @@ public class SaveData : MonoBehaviour {
                     {
                         if ("il" == (lockInfo))
                         {
-                            ii.lockState = LockState.unlocked ;
+                            item.lockState = LockState.unlocked ;
                         }
 
 
                         if ("ip" ==(purchasableInfo))
                         {
-                            ii.purchased = true;
+                            item.purchased = true;
                         }
 
 
@@ -857,14 +857,14 @@ public class SaveData : MonoBehaviour {
 
         for (int i = 0; i < itemScrollContainer.itemList.Count; i++)
         {           
-            Items ii = itemScrollContainer.itemList[i].GetComponent<Items>();
-            string itemName = ii.itemName ;
+            Items item = itemScrollContainer.itemList[i].GetComponent<Items>();
+            string itemName = item.itemName ;
             string itemId = i.ToString(); ;
 
             // Writes only the item whose name matches and whose expoBool is set. The value is the
             // purchase flag ("True" or "False") and the level, joined by stringSeperator.
-            if(itemName == msgItemName && ii.expoBool){
-                PlayerPrefs.SetString(itemId + itemName, ii.purchased + stringSeperator + ii.itemLevel );
+            if(itemName == msgItemName && item.expoBool){
+                PlayerPrefs.SetString(itemId + itemName, item.purchased + stringSeperator + item.itemLevel );
             }
         }      
     }
@@ -878,17 +878,17 @@ public class SaveData : MonoBehaviour {
     {
         for (int i = 0; i < skinScrollContainer.itemList.Count; i++)
         {   
-            Items ii = skinScrollContainer.itemList[i].GetComponent<Items>();
-            string itemName = ii.itemName ;
+            Items item = skinScrollContainer.itemList[i].GetComponent<Items>();
+            string itemName = item.itemName ;
             string itemId = i.ToString();           
             
             if(msgId == i){
-                if(ii.purchased){
+                if(item.purchased){
                     print("saved" + itemName);
                     PlayerPrefs.SetString(itemId+itemName, "il" + stringSeperator + "ip" + stringSeperator + "mil");
                 }
-                if(!ii.purchased){
-                    if(ii.lockState == LockState.unlocked){
+                if(!item.purchased){
+                    if(item.lockState == LockState.unlocked){
                         PlayerPrefs.SetString(itemId + itemName, "il" + stringSeperator + "np" + stringSeperator + "mil");
                     }
                 }
