@@ -110,7 +110,7 @@ public class SaveData : MonoBehaviour {
         {           
             Items item = itemScrollContainer.itemList[i].GetComponent<Items>();
             string itemName = item.itemName ;
-            string itemId = i.ToString(); ;
+            string itemId = i.ToString();
 
             string itemPref = PlayerPrefs.GetString(itemId + itemName);
             strToSave += itemPref;
@@ -127,9 +127,8 @@ public class SaveData : MonoBehaviour {
         for (int i = 0; i < equipScrollContainer.itemList.Count; i++)
         {   
                 Items item = equipScrollContainer.itemList[i].GetComponent<Items>();
-                Items iiContent = item;
-                string itemType = iiContent.equipType.ToString();
-                string itemId = iiContent.equiptId.ToString();    
+                string itemType = item.equipType.ToString();
+                string itemId = item.equiptId.ToString();    
 
                 string itemPref = PlayerPrefs.GetString(itemType+itemId);
                 strToSave += itemPref;
@@ -151,9 +150,8 @@ public class SaveData : MonoBehaviour {
         for (int i = 0; i < cosScrollContainer.itemList.Count; i++)
         {   
             Items item = cosScrollContainer.itemList[i].GetComponent<Items>();
-            Items iiContent = item;
-            string itemType = iiContent.equipType.ToString();
-            string itemId = iiContent.equiptId.ToString();    
+            string itemType = item.equipType.ToString();
+            string itemId = item.equiptId.ToString();    
 
             string itemPref = PlayerPrefs.GetString(itemType+itemId);
             strToSave += itemPref;
@@ -167,7 +165,7 @@ public class SaveData : MonoBehaviour {
         {          
             Items item = skinScrollContainer.itemList[i].GetComponent<Items>();
             string itemName = item.itemName ;
-            string itemId = i.ToString(); ;
+            string itemId = i.ToString();
 
             string itemPref = PlayerPrefs.GetString(itemId + itemName);
             strToSave += itemPref;
@@ -216,7 +214,7 @@ public class SaveData : MonoBehaviour {
         {           
             Items item = itemScrollContainer.itemList[i].GetComponent<Items>();
             string itemName = item.itemName ;
-            string itemId = i.ToString(); ;
+            string itemId = i.ToString();
 
             string itemPref = PlayerPrefs.GetString(itemId + itemName);
             print("ITEM " + item.itemName + itemPref);
@@ -229,12 +227,11 @@ public class SaveData : MonoBehaviour {
         for (int i = 0; i < equipScrollContainer.itemList.Count; i++)
         {   
             Items item = equipScrollContainer.itemList[i].GetComponent<Items>();
-            Items iiContent = item;
-            string itemType = iiContent.equipType.ToString();
-            string itemId = iiContent.equiptId.ToString();    
+            string itemType = item.equipType.ToString();
+            string itemId = item.equiptId.ToString();    
 
             string itemPref = PlayerPrefs.GetString(itemType+itemId);
-            print (iiContent.itemName + " " + item.purchased);
+            print (item.itemName + " " + item.purchased);
             strToSave += itemPref;
             strToSave += strSepItem;
         }
@@ -251,9 +248,8 @@ public class SaveData : MonoBehaviour {
         for (int i = 0; i < cosScrollContainer.itemList.Count; i++)
         {   
             Items item = cosScrollContainer.itemList[i].GetComponent<Items>();
-            Items iiContent = item;
-            string itemType = iiContent.equipType.ToString();
-            string itemId = iiContent.equiptId.ToString();    
+            string itemType = item.equipType.ToString();
+            string itemId = item.equiptId.ToString();    
 
             string itemPref = PlayerPrefs.GetString(itemType+itemId);
             print("Cos " + item.itemName + " " + item.purchased);
@@ -267,7 +263,7 @@ public class SaveData : MonoBehaviour {
         {          
             Items item = skinScrollContainer.itemList[i].GetComponent<Items>();
             string itemName = item.itemName ;
-            string itemId = i.ToString(); ;
+            string itemId = i.ToString();
 
             string itemPref = PlayerPrefs.GetString(itemId + itemName);
             print("Character " + item.itemName + " " + item.purchased);
@@ -632,7 +628,7 @@ public class SaveData : MonoBehaviour {
         {           
             Items item = itemScrollContainer.itemList[i].GetComponent<Items>();
             string itemName = item.itemName ;
-            string itemId = i.ToString(); ;
+            string itemId = i.ToString();
 
             string itemPref = PlayerPrefs.GetString(itemId + itemName);
 
@@ -859,7 +855,7 @@ public class SaveData : MonoBehaviour {
         {           
             Items item = itemScrollContainer.itemList[i].GetComponent<Items>();
             string itemName = item.itemName ;
-            string itemId = i.ToString(); ;
+            string itemId = i.ToString();
 
             // Writes only the item whose name matches and whose expoBool is set. The value is the
             // purchase flag ("True" or "False") and the level, joined by stringSeperator.
