@@ -111,7 +111,7 @@ public class QuestManager : MonoBehaviour {
 
     void LoadQuestData() {
         for (int i = 0; i < myQuestInfos.Count; i++) {
-            QuestStates tempQ = QuestStates.QuestNotStarted;
+            QuestStates tempState = QuestStates.QuestNotStarted;
             // The key is the id followed by the name, so id 3 named "Lift" uses "3Lift";
             // SaveQuestData must build the same key.
             string data = PlayerPrefs.GetString(myQuestInfos[i].id + myQuestInfos[i].questName);
@@ -123,48 +123,48 @@ public class QuestManager : MonoBehaviour {
 
                 continue;
             }
-            string word = words[0];
-            string cyc = words[1];
+            string stateName = words[0];
+            string cycleName = words[1];
 
             // State text that matches no case leaves the quest as QuestNotStarted.
-            if (word == string.Empty || word == QuestStates.QuestNotStarted.ToString()) {
-                tempQ = QuestStates.QuestNotStarted;
+            if (stateName == string.Empty || stateName == QuestStates.QuestNotStarted.ToString()) {
+                tempState = QuestStates.QuestNotStarted;
             }
-            if (word == QuestStates.QuestBegun.ToString()) {
-                tempQ = QuestStates.QuestBegun;
+            if (stateName == QuestStates.QuestBegun.ToString()) {
+                tempState = QuestStates.QuestBegun;
             }
-            if (word == QuestStates.QuestInProgress.ToString()) {
-                tempQ = QuestStates.QuestInProgress;
+            if (stateName == QuestStates.QuestInProgress.ToString()) {
+                tempState = QuestStates.QuestInProgress;
             }
-            if (word == QuestStates.QuestCompleted.ToString()) {
-                tempQ = QuestStates.QuestCompleted;
+            if (stateName == QuestStates.QuestCompleted.ToString()) {
+                tempState = QuestStates.QuestCompleted;
             }
 
             // Cycle text that matches no case leaves None, which stops all later validation of the
             // quest.
-            if (cyc == QuestCycles.None.ToString()) {
+            if (cycleName == QuestCycles.None.ToString()) {
                 tempCycle = QuestCycles.None;
             }
-            if (cyc == QuestCycles.Once.ToString()) {
+            if (cycleName == QuestCycles.Once.ToString()) {
                 tempCycle = QuestCycles.Once;
             }
-            if (cyc == QuestCycles.Cycle.ToString()) {
+            if (cycleName == QuestCycles.Cycle.ToString()) {
                 tempCycle = QuestCycles.Cycle;
             }
-            if (cyc == QuestCycles.Choose.ToString()) {
+            if (cycleName == QuestCycles.Choose.ToString()) {
                 tempCycle = QuestCycles.Choose;
             }
             myQuestInfos[i].questCycles = tempCycle;
-            myQuestInfos[i].questState = tempQ;
+            myQuestInfos[i].questState = tempState;
         }
     }
 
     void SaveQuestData() {
         for (int i = 0; i < myQuestInfos.Count; i++) {
             string state = myQuestInfos[i].questState.ToString();
-            string Cycle = myQuestInfos[i].questCycles.ToString();
+            string cycle = myQuestInfos[i].questCycles.ToString();
             // Every quest is written each time, not only the one that just completed.
-            PlayerPrefs.SetString(myQuestInfos[i].id + myQuestInfos[i].questName, state + stringSeperator + Cycle);
+            PlayerPrefs.SetString(myQuestInfos[i].id + myQuestInfos[i].questName, state + stringSeperator + cycle);
         }
 
     }
