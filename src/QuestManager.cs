@@ -196,8 +196,7 @@ public class QuestManager : MonoBehaviour {
                 // Zero or negative means coins spent; for example, -500 needs 500 spent, and 0 is
                 // met once coinsSpent is at least 0.
                 if (myQuestInfo.questConditionList[i].value <= 0) {
-                    float num2 = Mathf.Abs(myQuestInfo.questConditionList[i].value);
-                    if (GameController.singletonInstance.coinsSpent >= num2) {
+                    if (GameController.singletonInstance.coinsSpent >= Mathf.Abs(myQuestInfo.questConditionList[i].value)) {
                         satisfiedCondition += 1;
                     }
 
@@ -214,7 +213,6 @@ public class QuestManager : MonoBehaviour {
                 // questIndex indexes myQuestInfos, so reordering the ids changes which quest is
                 // required.
                 int tempNumber = myQuestInfo.questConditionList[i].questIndex;
-                string questNames = myQuestInfos[tempNumber].questName;
                 if (myQuestInfos[tempNumber].questState == QuestStates.QuestCompleted) {
                     satisfiedCondition += 1;
                 }
