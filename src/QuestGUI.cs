@@ -50,16 +50,16 @@ public class QuestGUI : MonoBehaviour {
                 if (questManager.myQuestInfos[i].questUnavailable == false) {
                     // Incomplete quests are grey and completed ones are black, written as
                     // rich-text color tags.
-                    string ogQ = "#7e7e7e";
-                    string cplQ = "#000000";
-                    string myQuestC = string.Empty;
+                    string incompleteColor = "#7e7e7e";
+                    string completedColor = "#000000";
+                    string questColor = string.Empty;
                     if (questManager.myQuestInfos[i].questState == QuestStates.QuestCompleted) {
-                        myQuestC = cplQ;
+                        questColor = completedColor;
                     }
                     else {
-                        myQuestC = ogQ;
+                        questColor = incompleteColor;
                     }
-                    textList.text += "<color=" + myQuestC + ">";
+                    textList.text += "<color=" + questColor + ">";
                     textList.text += questManager.myQuestInfos[i].questName;
                     textList.text += "\n";
                     if (questManager.myQuestInfos[i].questConditionList.Count > 0) {
