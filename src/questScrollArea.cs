@@ -61,12 +61,12 @@ public class questScrollArea : MonoBehaviour
 
         // Estimates row height as the text height divided by the quest count; about 10 rows fit
         // without scrolling.
-        float newGuy = preferHeight / numberOfQuests;
-        if ( preferHeight > (newGuy * 10))
+        float rowHeight = preferHeight / numberOfQuests;
+        if ( preferHeight > (rowHeight * 10))
         {
             // Scrolling stops after the rows beyond ten plus 150 extra units, e.g. 15 quests of 40
             // units give 5 × 40 + 150 = 350.
-            float limit = ((numberOfQuests - 10) * newGuy);
+            float limit = ((numberOfQuests - 10) * rowHeight);
 
             if (transform.localPosition.y > limit + extraDistance)
             {
