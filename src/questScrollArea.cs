@@ -49,8 +49,6 @@ public class questScrollArea : MonoBehaviour
     void Update()
     {
 
-        RectTransform myTrans = GetComponent<RectTransform>();
-
         if (transform.localPosition.y < startPosY)
         {
             transform.localPosition = new Vector3(0,startPosY,0);
