@@ -13,11 +13,11 @@ public class googlePrompt : MonoBehaviour {
 
     void Start()
     {
-        // Get my Bool
-        int rememberBool = PlayerPrefs.GetInt("remmeplz", 0);
+        // Get the remember setting
+        int rememberSetting = PlayerPrefs.GetInt("remmeplz", 0);
         // remmeplz records whether to remember, remmeplz2 the answer, with 1 meaning yes.
-        int rememberBool2 = PlayerPrefs.GetInt("remmeplz2", 0);
-        if (rememberBool == 0)
+        int savedAnswer = PlayerPrefs.GetInt("remmeplz2", 0);
+        if (rememberSetting == 0)
         {
             rememberToggle.isOn = false;
         }
@@ -29,7 +29,7 @@ public class googlePrompt : MonoBehaviour {
            
             rememberToggle.isOn = true;
 
-            if (rememberBool2 == 0)
+            if (savedAnswer == 0)
             {
 
                 No();
