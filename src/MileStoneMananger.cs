@@ -48,27 +48,27 @@ public class MileStoneMananger : MonoBehaviour
     /// Both general markers are always shown; at most one part marker is added, and none are
     /// cleared here.
     /// </summary>
-    public void ShowNewForCharacterSetting(CharacterSpecialUnlocks charS)
+    public void ShowNewForCharacterSetting(CharacterSpecialUnlocks specialUnlock)
     {
         new1.SetActive(true);
         new2.SetActive(true);
 
-        if (charS == CharacterSpecialUnlocks.SkipLeg)
+        if (specialUnlock == CharacterSpecialUnlocks.SkipLeg)
         {
             newLeg.SetActive(true);
         }
 
-        if (charS == CharacterSpecialUnlocks.BabyFace)
+        if (specialUnlock == CharacterSpecialUnlocks.BabyFace)
         {
             newFace.SetActive(true);
         }
 
-        if (charS == CharacterSpecialUnlocks.Arms)
+        if (specialUnlock == CharacterSpecialUnlocks.Arms)
         {
             newArm.SetActive(true);
         }
 
-        if (charS == CharacterSpecialUnlocks.Plates)
+        if (specialUnlock == CharacterSpecialUnlocks.Plates)
         {
             newPlates.SetActive(true);
         }
