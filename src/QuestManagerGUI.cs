@@ -40,8 +40,7 @@ public class QuestManagerGUI : MonoBehaviour {
             if (questInfo.questConditionList[i].questCondition == QuestConditions.QuestCompleted) {
                 int tempNumber = questInfo.questConditionList[i].questIndex;
                 // questIndex indexes the id-sorted list, the same way QuestManager reads it.
-                string questNames = myQuestInfos[tempNumber].questName;
-                textRequirement.text += "Need to finish quest ---- " + questNames + "\n";
+                textRequirement.text += "Need to finish quest ---- " + myQuestInfos[tempNumber].questName + "\n";
             }
 
 
