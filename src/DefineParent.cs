@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class DefineParent : MonoBehaviour
+{
+	public GameObject parent;
+}
