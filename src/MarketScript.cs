@@ -202,13 +202,13 @@ public class MarketScript : MonoBehaviour
 					if (itemScript.myItemType == ItemTypes.itemDpc)
 					{
 						// Percentage of current tap power, e.g. value 50 with dpc 200 gives 100.
-						float itemValue = (((float)itemScript.value/100) * (float)PlayerStats.singletonInstance.dpc);
+						float itemValue = ((itemScript.value/100) * PlayerStats.singletonInstance.dpc);
 
                         // With none set, equipment and hero tap totals are also scaled by the
                         // percentage; otherwise those totals are added in full.
                         if (itemScript.none)
                         {
-                            itemValue += ((float)itemScript.value / 100) * (PlayerStats.singletonInstance.equipmentDpcTotal + PlayerStats.singletonInstance.heroesDpcTotal);
+                            itemValue += (itemScript.value / 100) * (PlayerStats.singletonInstance.equipmentDpcTotal + PlayerStats.singletonInstance.heroesDpcTotal);
                         }
 
 
@@ -230,35 +230,35 @@ public class MarketScript : MonoBehaviour
 					{
 						// E.g. value 20 with dps 1000 gives 200. The same amount is subtracted
 						// again after timerDuration.
-						float itemValue = Mathf.RoundToInt(((float)itemScript.value/100) * (float)PlayerStats.singletonInstance.dps);
+						float itemValue = Mathf.RoundToInt((itemScript.value/100) * PlayerStats.singletonInstance.dps);
 						PlayerStats.singletonInstance.dpsTemp += itemValue;
 						float tt = itemScript.timerDuration;
                         StartCoroutine(RemovePowerStats(tt,itemValue,0,false));
 
                         
 						//HEROES INTERACT START
-						float heroItemT = Mathf.RoundToInt(((float)itemScript.value/100) * (float)HeroesManager.singletonInstance.heroesDpsValue[0]);
+						float heroItemT = Mathf.RoundToInt((itemScript.value/100) * HeroesManager.singletonInstance.heroesDpsValue[0]);
 						HeroesManager.singletonInstance.heroBoostedDpsList[0] += heroItemT;
                         StartCoroutine(RemovePowerStats(tt, heroItemT, 0,true));
 
                         
                         itemValue += heroItemT;
 
-                        heroItemT = Mathf.RoundToInt(((float)itemScript.value/100) * (float)HeroesManager.singletonInstance.heroesDpsValue[1]);
+                        heroItemT = Mathf.RoundToInt((itemScript.value/100) * HeroesManager.singletonInstance.heroesDpsValue[1]);
 						HeroesManager.singletonInstance.heroBoostedDpsList[1] += heroItemT;
                         StartCoroutine(RemovePowerStats(tt, heroItemT, 1, true));
 
                         
                         itemValue+= heroItemT;
 
-						heroItemT = Mathf.RoundToInt(((float)itemScript.value/100) * (float)HeroesManager.singletonInstance.heroesDpsValue[2]);
+						heroItemT = Mathf.RoundToInt((itemScript.value/100) * HeroesManager.singletonInstance.heroesDpsValue[2]);
 						HeroesManager.singletonInstance.heroBoostedDpsList[2] += heroItemT;
                         StartCoroutine(RemovePowerStats(tt, heroItemT, 2, true));
 
                         
                         itemValue += heroItemT;
 
-						heroItemT = Mathf.RoundToInt(((float)itemScript.value/100) * (float)HeroesManager.singletonInstance.heroesDpsValue[3]);
+						heroItemT = Mathf.RoundToInt((itemScript.value/100) * HeroesManager.singletonInstance.heroesDpsValue[3]);
 						HeroesManager.singletonInstance.heroBoostedDpsList[3] += heroItemT;
                         StartCoroutine(RemovePowerStats(tt, heroItemT, 3, true));
 
@@ -396,7 +396,7 @@ public class MarketScript : MonoBehaviour
 			
 			PlayerEffects.singletonInstance.UseSpecialEffect(myItemType,0);
 			
-			if (((int)myItemType == (int)ItemTypes.itemDpc))
+			if (myItemType == ItemTypes.itemDpc)
 			{
 				PlayerStats.singletonInstance.dpc += value;
 			}
