@@ -232,35 +232,35 @@ public class MarketScript : MonoBehaviour
 						// again after timerDuration.
 						float itemValue = Mathf.RoundToInt((itemScript.value/100) * PlayerStats.singletonInstance.dps);
 						PlayerStats.singletonInstance.dpsTemp += itemValue;
-						float tt = itemScript.timerDuration;
-                        StartCoroutine(RemovePowerStats(tt,itemValue,0,false));
+						float boostDuration = itemScript.timerDuration;
+                        StartCoroutine(RemovePowerStats(boostDuration,itemValue,0,false));
 
                         
 						//HEROES INTERACT START
 						float heroItemT = Mathf.RoundToInt((itemScript.value/100) * HeroesManager.singletonInstance.heroesDpsValue[0]);
 						HeroesManager.singletonInstance.heroBoostedDpsList[0] += heroItemT;
-                        StartCoroutine(RemovePowerStats(tt, heroItemT, 0,true));
+                        StartCoroutine(RemovePowerStats(boostDuration, heroItemT, 0,true));
 
                         
                         itemValue += heroItemT;
 
                         heroItemT = Mathf.RoundToInt((itemScript.value/100) * HeroesManager.singletonInstance.heroesDpsValue[1]);
 						HeroesManager.singletonInstance.heroBoostedDpsList[1] += heroItemT;
-                        StartCoroutine(RemovePowerStats(tt, heroItemT, 1, true));
+                        StartCoroutine(RemovePowerStats(boostDuration, heroItemT, 1, true));
 
                         
                         itemValue+= heroItemT;
 
 						heroItemT = Mathf.RoundToInt((itemScript.value/100) * HeroesManager.singletonInstance.heroesDpsValue[2]);
 						HeroesManager.singletonInstance.heroBoostedDpsList[2] += heroItemT;
-                        StartCoroutine(RemovePowerStats(tt, heroItemT, 2, true));
+                        StartCoroutine(RemovePowerStats(boostDuration, heroItemT, 2, true));
 
                         
                         itemValue += heroItemT;
 
 						heroItemT = Mathf.RoundToInt((itemScript.value/100) * HeroesManager.singletonInstance.heroesDpsValue[3]);
 						HeroesManager.singletonInstance.heroBoostedDpsList[3] += heroItemT;
-                        StartCoroutine(RemovePowerStats(tt, heroItemT, 3, true));
+                        StartCoroutine(RemovePowerStats(boostDuration, heroItemT, 3, true));
 
                         
                         itemValue += heroItemT;
