@@ -327,12 +327,12 @@ public class GiftManager : MonoBehaviour {
 
         // Roll odds: 0-59 gives coins (60%), 60-89 gives a cosmetic (30%), 90-99 gives a character
         // (10%). The value from the line below is always overwritten.
-        int GiftNumber = Random.Range(0, 100);
+        int giftRoll = Random.Range(0, 100);
         int whatGift = Random.Range(0, 3);
-        if(GiftNumber >= 90) {
+        if(giftRoll >= 90) {
             whatGift = 1;
         }
-        else if(GiftNumber >= 60) {
+        else if(giftRoll >= 60) {
             whatGift = 2;
         }
         else {
@@ -462,49 +462,49 @@ public class GiftManager : MonoBehaviour {
     public List<int> vendCharsCounter = new List<int>();
     public Transform vendCharGroup;
     /// <summary>
-    /// Fills a prize card. Compare picks coins, gems, character or cosmetic at 25% each. A
+    /// Fills a prize card. The roll picks coins, gems, character or cosmetic at 25% each. A
     /// character or cosmetic that can't be offered falls back to coins.
     /// </summary>
     public void GenerateAGift(CardScript card) {
-        VendTypes VendTypes = VendTypes.coins;
-        int Compare = Random.Range(0, 4);
-        float Amount = 0;
-        Sprite FrontSprite = new Sprite();
-        if (Compare == 0)
+        VendTypes vendType = VendTypes.coins;
+        int roll = Random.Range(0, 4);
+        float amount = 0;
+        Sprite frontSprite = new Sprite();
+        if (roll == 0)
         {
-            VendTypes = VendTypes.coins;
-            card.vendTypes = VendTypes;
+            vendType = VendTypes.coins;
+            card.vendTypes = vendType;
 
             // Rolls 0-3 (4 of 11) pay the full rewarded-coin value. The other 7 pay 20%, for
             // example 2000 becomes 400.
-            Compare = Random.Range(0,11);
-                if(Compare <= 3) {
-                    Amount = UnityAdControl.singletonInstance.GetRewardedCoin();
+            roll = Random.Range(0,11);
+                if(roll <= 3) {
+                    amount = UnityAdControl.singletonInstance.GetRewardedCoin();
                 }
                 else {
 
-                    Amount = UnityAdControl.singletonInstance.GetRewardedCoin();
-                    Amount *= 0.2f;
+                    amount = UnityAdControl.singletonInstance.GetRewardedCoin();
+                    amount *= 0.2f;
                 }
 
             card.spriteFront.sprite = spriteCoinsSmall;
             card.spriteFront.transform.localScale = new Vector3(.4f, .4f, 1);
 
             card.textValue.text = string.Empty;
-            card.textName.text = GameUi.singletonInstance.ConvertStr((Amount).ToString("n0"));
-            card.value = Amount;
+            card.textName.text = GameUi.singletonInstance.ConvertStr((amount).ToString("n0"));
+            card.value = amount;
         }
         else
         {
             // Every card that is not a coin card hides textValue.
             card.textValue.gameObject.SetActive(false);
-            if (Compare == 1)
+            if (roll == 1)
             {
-                VendTypes = VendTypes.gems;
+                vendType = VendTypes.gems;
                 card.vendTypes = VendTypes.gems;
-                Compare = Random.Range(0, 11);
+                roll = Random.Range(0, 11);
                 card.spriteFront.transform.localScale = new Vector3(.5f, .5f, 1);
-                if (Compare <= 3)
+                if (roll <= 3)
                 {
                     card.value = 3;
                     card.spriteFront.sprite = spriteGemBig;
@@ -522,9 +522,9 @@ public class GiftManager : MonoBehaviour {
                 // Gem cards stop here.
                 return;
             }
-            else if (Compare == 2)
+            else if (roll == 2)
             {
-                VendTypes = VendTypes.characters;
+                vendType = VendTypes.characters;
                 bool overrideC = false;
                 int charRan = Random.Range(0, charList.Count);
 
@@ -550,23 +550,23 @@ public class GiftManager : MonoBehaviour {
                 }
 
                 if (overrideC) {
-                    VendTypes = VendTypes.coins;
-                    card.vendTypes = VendTypes;
-                    Compare = Random.Range(0, 11);
-                    if(Compare <= 3) {
-                        Amount = UnityAdControl.singletonInstance.GetRewardedCoin();
+                    vendType = VendTypes.coins;
+                    card.vendTypes = vendType;
+                    roll = Random.Range(0, 11);
+                    if(roll <= 3) {
+                        amount = UnityAdControl.singletonInstance.GetRewardedCoin();
                     }
                     else {
-                        Amount = UnityAdControl.singletonInstance.GetRewardedCoin();
-                        Amount *= 0.2f;
+                        amount = UnityAdControl.singletonInstance.GetRewardedCoin();
+                        amount *= 0.2f;
                     }
 
                     card.spriteFront.sprite = spriteCoinsSmall;
                     card.spriteFront.transform.localScale = new Vector3(.4f, .4f, 1);
 
                     card.textValue.text = string.Empty;
-                    card.textName.text = GameUi.singletonInstance.ConvertStr((Amount).ToString("n0"));
-                    card.value = Amount;
+                    card.textName.text = GameUi.singletonInstance.ConvertStr((amount).ToString("n0"));
+                    card.value = amount;
                 } else if(vendCharsCounter[charRan] == 1) {
                     card.textValue.text = string.Empty;
                     card.vendTypes = VendTypes.characters;
@@ -578,27 +578,27 @@ public class GiftManager : MonoBehaviour {
                     vendCharsCounter[charRan] = 0;
                 }
                 else {
-                    VendTypes = VendTypes.coins;
-                    card.vendTypes = VendTypes;
-                    Compare = Random.Range(0, 11);
-                    if(Compare <= 3) {
-                        Amount = UnityAdControl.singletonInstance.GetRewardedCoin();
+                    vendType = VendTypes.coins;
+                    card.vendTypes = vendType;
+                    roll = Random.Range(0, 11);
+                    if(roll <= 3) {
+                        amount = UnityAdControl.singletonInstance.GetRewardedCoin();
                     }
                     else {
-                        Amount = UnityAdControl.singletonInstance.GetRewardedCoin();
-                        Amount *= 0.2f;
+                        amount = UnityAdControl.singletonInstance.GetRewardedCoin();
+                        amount *= 0.2f;
                     }
 
                     card.spriteFront.sprite = spriteCoinsSmall;
                     card.spriteFront.transform.localScale = new Vector3(.4f, .4f, 1);
 
                     card.textValue.text = string.Empty;
-                    card.textName.text = GameUi.singletonInstance.ConvertStr((Amount).ToString("n0"));
-                    card.value = Amount;
+                    card.textName.text = GameUi.singletonInstance.ConvertStr((amount).ToString("n0"));
+                    card.value = amount;
                 }
              
             }
-            else if (Compare == 3)
+            else if (roll == 3)
             {
                 bool nevermindgiveacoin = false;
                 int cosRan = Random.Range(0, cosmeticList.Count);
@@ -625,24 +625,24 @@ public class GiftManager : MonoBehaviour {
 
                 if (nevermindgiveacoin)
                 {
-                    VendTypes = VendTypes.coins;
-                    card.vendTypes = VendTypes;
-                    Compare = Random.Range(0, 11);
-                    if(Compare <= 3) {
-                        Amount = UnityAdControl.singletonInstance.GetRewardedCoin();
+                    vendType = VendTypes.coins;
+                    card.vendTypes = vendType;
+                    roll = Random.Range(0, 11);
+                    if(roll <= 3) {
+                        amount = UnityAdControl.singletonInstance.GetRewardedCoin();
                     }
                     else {
 
-                        Amount = UnityAdControl.singletonInstance.GetRewardedCoin();
-                        Amount *= 0.2f;
+                        amount = UnityAdControl.singletonInstance.GetRewardedCoin();
+                        amount *= 0.2f;
                     }
 
                     card.spriteFront.sprite = spriteCoinsSmall;
                     card.spriteFront.transform.localScale = new Vector3(.4f, .4f, 1);
 
                     card.textValue.text = string.Empty;
-                    card.textName.text = GameUi.singletonInstance.ConvertStr((Amount).ToString("n0"));
-                    card.value = Amount;
+                    card.textName.text = GameUi.singletonInstance.ConvertStr((amount).ToString("n0"));
+                    card.value = amount;
                 }
                 else
                 {
