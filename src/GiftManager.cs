@@ -204,7 +204,6 @@ public class GiftManager : MonoBehaviour {
     /// </summary>
     void GiftPlayer(GameObject myItemObject) {
         Items selected = myItemObject.GetComponent<Items>();
-        int index = 0;
         float value = selected.value;
         ItemTypes type = selected.myItemType;
         MarketScript.singletonInstance.ReceiveGift(value, type, selected);
@@ -709,18 +708,12 @@ public class GiftManager : MonoBehaviour {
 
         if (card.vendTypes == VendTypes.characters) {
             Items mySelected = charList[(int)card.value].GetComponent<Items>();
-            int index = 0;
-            float vvalue = mySelected.value;
-            ItemTypes type = mySelected.myItemType;
-            MarketScript.singletonInstance.ReceiveGift(vvalue, type, mySelected);
+            MarketScript.singletonInstance.ReceiveGift(mySelected.value, mySelected.myItemType, mySelected);
         }
 
         if (card.vendTypes == VendTypes.cosmetics) {
             Items mySelected = cosmeticList[(int)card.value].GetComponent<Items>();
-            int index = 0;
-            float vvalue = mySelected.value;
-            ItemTypes type = mySelected.myItemType;
-            MarketScript.singletonInstance.ReceiveGift(vvalue, type, mySelected);
+            MarketScript.singletonInstance.ReceiveGift(mySelected.value, mySelected.myItemType, mySelected);
         }
     }
 
