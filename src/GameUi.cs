@@ -267,27 +267,27 @@ public class GameUi : MonoBehaviour
         if (value >= Mathf.Pow(10, 18))
         {
             valueString = value.ToString();
-            char fsNum = valueString[valueString.Length - 2];
-            char lsNum = valueString[valueString.Length - 1];
-            string stMath = fsNum + "" + lsNum;
-            int iMath = int.Parse(stMath);
-            if (iMath <= 20)
+            char tensDigit = valueString[valueString.Length - 2];
+            char onesDigit = valueString[valueString.Length - 1];
+            string exponentText = tensDigit + "" + onesDigit;
+            int exponent = int.Parse(exponentText);
+            if (exponent <= 20)
             {
                 charToAdd = "QQ";
             }
-            if (iMath > 20)
+            if (exponent > 20)
             {
                 charToAdd = "R";
             }
-            if (iMath > 23)
+            if (exponent > 23)
             {
                 charToAdd = "S";
             }
-            if (iMath > 26)
+            if (exponent > 26)
             {
                 charToAdd = "SS";
             }
-            if (iMath > 29)
+            if (exponent > 29)
             {
                 return "2 much";
             }
