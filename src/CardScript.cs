@@ -50,14 +50,14 @@ public class CardScript : MonoBehaviour
 
 	public void FlipCard (float angle)
 	{
-		StartCoroutine(HideCardI(angle));
+		StartCoroutine(FlipCardI(angle));
 	}
 
 	/// <summary>
 	/// Steps t by 0.1 after each vControl.rate wait. Vector3.Lerp clamps t, so passing 1 on the
 	/// last step has no effect.
 	/// </summary>
-	IEnumerator HideCardI (float angle)
+	IEnumerator FlipCardI (float angle)
 	{
 		Vector3 startLocalEuler = transform.localEulerAngles;
 		float mover = 0;
