@@ -46,26 +46,26 @@ public class SurpriseEventManager : MonoBehaviour {
 	}
 	public void SetAllToLowALpha(){
 		isLowAlpha=true;
-		SetColorToLowALpha(textTitleEvent,.5f);
-		SetColorToLowALpha(textWinGems,.5f);
-		SetColorToLowALpha(textEnter,.5f);
-		SetImageToLowALpha(imageGem,.5f);
-		SetImageToLowALpha(imageButton,.5f);
-		SetImageToLowALpha(imaegeEventBg,.2f);
+		SetTextAlpha(textTitleEvent,.5f);
+		SetTextAlpha(textWinGems,.5f);
+		SetTextAlpha(textEnter,.5f);
+		SetImageAlpha(imageGem,.5f);
+		SetImageAlpha(imageButton,.5f);
+		SetImageAlpha(imaegeEventBg,.2f);
 	}
 	public void SetAllToFullALpha(){
 		isLowAlpha=false;
-		SetColorToLowALpha(textTitleEvent,1);
-		SetColorToLowALpha(textWinGems,1);
-		SetColorToLowALpha(textEnter,1);
-		SetImageToLowALpha(imageGem,1);
-		SetImageToLowALpha(imageButton,1);
-		SetImageToLowALpha(imaegeEventBg,1);
+		SetTextAlpha(textTitleEvent,1);
+		SetTextAlpha(textWinGems,1);
+		SetTextAlpha(textEnter,1);
+		SetImageAlpha(imageGem,1);
+		SetImageAlpha(imageButton,1);
+		SetImageAlpha(imaegeEventBg,1);
 	}
-	public void SetColorToLowALpha(Text t,float amount){
+	public void SetTextAlpha(Text t,float amount){
 		t.color=new Color(t.color.r,t.color.g,t.color.b,amount);
 	}
-	public void SetImageToLowALpha(Image i,float amount){
+	public void SetImageAlpha(Image i,float amount){
 		i.color=new Color(i.color.r,i.color.g,i.color.b,amount);
 	}
 	void Update(){
