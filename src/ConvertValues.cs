@@ -61,12 +61,12 @@ public class ConvertValues : MonoBehaviour
 		{
 			strCurrency = "B";
 
-			float smallValueU = ((float)smallValue/(float)maxCurrency);
+			float billionFraction = ((float)smallValue/maxCurrency);
 			bankBill = numberOfBills;
 
 			// With a culture whose decimal separator isn't '.', the split gives one part and no
 			// fraction is appended.
-			var separatedValues = smallValueU.ToString("F3").Split(new char[] { '.' });
+			var separatedValues = billionFraction.ToString("F3").Split(new char[] { '.' });
 			if (separatedValues.Length >= 2) {
 				endValueToAdd = "." + separatedValues[1];
 			} else {
