@@ -117,15 +117,15 @@ public class UnityAdControl : MonoBehaviour
 			StartCoroutine(StartPulsing());
 			GenerateRewardCoin();
 
-			((Button)imageUnityBox.GetComponent<Button>()).enabled = true;
+			imageUnityBox.GetComponent<Button>().enabled = true;
 			imageUnityBox.color = new Color(imageUnityBox.color.r, imageUnityBox.color.g, imageUnityBox.color.b, 1);
 
-			((Button)imageUnityBox2.GetComponent<Button>()).enabled = true;
+			imageUnityBox2.GetComponent<Button>().enabled = true;
 			imageUnityBox2.color = new Color(imageUnityBox2.color.r, imageUnityBox2.color.g, imageUnityBox2.color.b, 1);
 
 			textTimeBeforeAvail.text = GameUi.singletonInstance.ConvertStr(GetRewardedCoin().ToString("n0"));
 			textTimeBeforeAvail.fontSize = 13;
-			((Text)textTimeBeforeAvail2).enabled = false;
+			textTimeBeforeAvail2.enabled = false;
 
 		}else
 		{
@@ -152,29 +152,29 @@ public class UnityAdControl : MonoBehaviour
 			{
 				GenerateRewardCoin();
 
-				((Button)imageUnityBox.GetComponent<Button>()).enabled = true;
+				imageUnityBox.GetComponent<Button>().enabled = true;
 				imageUnityBox.color = new Color(imageUnityBox.color.r, imageUnityBox.color.g, imageUnityBox.color.b, 1);
 
-				((Button)imageUnityBox2.GetComponent<Button>()).enabled = true;
+				imageUnityBox2.GetComponent<Button>().enabled = true;
 				imageUnityBox2.color = new Color(imageUnityBox2.color.r, imageUnityBox2.color.g, imageUnityBox2.color.b, 1);
 
 				textTimeBeforeAvail.text = GameUi.singletonInstance.ConvertStr(GetRewardedCoin().ToString("n0"));
 				textTimeBeforeAvail.fontSize = 13;
-				((Text)textTimeBeforeAvail2).enabled = false;
+				textTimeBeforeAvail2.enabled = false;
 
 				isReadyToUse = true;
 
 			}else
 			{
-				((Button)imageUnityBox.GetComponent<Button>()).enabled = false;
+				imageUnityBox.GetComponent<Button>().enabled = false;
 				imageUnityBox.color = new Color(imageUnityBox.color.r, imageUnityBox.color.g, imageUnityBox.color.b, 0.3f);
 
-				((Button)imageUnityBox2.GetComponent<Button>()).enabled = false;
+				imageUnityBox2.GetComponent<Button>().enabled = false;
 				imageUnityBox2.color = new Color(imageUnityBox2.color.r, imageUnityBox2.color.g, imageUnityBox2.color.b, 0.3f);
 
-				((Text)textTimeBeforeAvail).enabled = true;
-				((Text)textTimeBeforeAvail2).enabled = true;
-				(textTimeBeforeAvail).fontSize = 18;
+				textTimeBeforeAvail.enabled = true;
+				textTimeBeforeAvail2.enabled = true;
+				textTimeBeforeAvail.fontSize = 18;
 			}
 
 			// Clamps at zero so the equality test above can match on the next tick.
@@ -231,9 +231,9 @@ public class UnityAdControl : MonoBehaviour
 	/// </summary>
 	IEnumerator StartPulsing ()
 	{
-		((PulseScript)imageUnityBox.gameObject.GetComponent<PulseScript>()).enabled = true;
+		imageUnityBox.gameObject.GetComponent<PulseScript>().enabled = true;
 		yield return new WaitForSeconds(0.03f);
-		((PulseScript)imageUnityBox.gameObject.GetComponent<PulseScript>()).enabled = false;
+		imageUnityBox.gameObject.GetComponent<PulseScript>().enabled = false;
 	}
 
 	public bool isGem;
