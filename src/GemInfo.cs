@@ -138,8 +138,8 @@ public class GemInfo : MonoBehaviour
     }
 
     /// <summary>
-    /// Only the branch matching gemUpgradeType runs. Types with no branch here, such as reset and
-    /// gems, keep their texts.
+    /// Only the branch matching gemUpgradeType runs. Types with no branch here, such as
+    /// refreshSkillTimer and gems, keep their texts.
     /// </summary>
     public void SetUI()
     {
@@ -370,7 +370,7 @@ public class GemInfo : MonoBehaviour
         if (GameController.singletonInstance.gem > 0)
         {
             print("gem minus " + gemCost);
-            GameController.singletonInstance.AddGem((float)(-gemCost));
+            GameController.singletonInstance.AddGem(-gemCost);
 
         }
 
@@ -415,7 +415,7 @@ public class GemInfo : MonoBehaviour
         }
 
 
-        // Reset has no owned or maxed state, so it can be bought repeatedly.
+        // The skill-timer refresh has no owned or maxed state, so it can be bought repeatedly.
         if (gemUpgradeType == GemUpgradeType.refreshSkillTimer)
         {
             if (!HaveEnoughGems())
