@@ -306,13 +306,13 @@ public class GameController : MonoBehaviour
         float tesTimePier = HeroesManager.singletonInstance.heroesAttackSpeed[2];
         float tesTimeRene = HeroesManager.singletonInstance.heroesAttackSpeed[3];
 
-        float monsterMaxHPRapu = (float)secondsLeftGameFor / tesTimeRapu;
-        float monsterMaxHPSandy = (float)secondsLeftGameFor / tesTimeSandy;
-        float monsterMaxHPPier = (float)secondsLeftGameFor / tesTimePier;
-        float monsterMaxHPRene = (float)secondsLeftGameFor / tesTimeRene;
+        float monsterMaxHPRapu = secondsLeftGameFor / tesTimeRapu;
+        float monsterMaxHPSandy = secondsLeftGameFor / tesTimeSandy;
+        float monsterMaxHPPier = secondsLeftGameFor / tesTimePier;
+        float monsterMaxHPRene = secondsLeftGameFor / tesTimeRene;
 
             //Now for Player
-        float monsterMaxHPPlayerPlayer = (float)secondsLeftGameFor / myDPTimerMax;
+        float monsterMaxHPPlayerPlayer = secondsLeftGameFor / myDPTimerMax;
 
         // Hero attacks count only when useHeroForEarn is set. Otherwise heroes add nothing, even
         // though their speeds are read.
@@ -327,7 +327,7 @@ public class GameController : MonoBehaviour
 
         float mMaxHP = GetMaxDifficulty();
 
-        float dpsDividedbyMMaxHP = dps / (float)(mMaxHP);
+        float dpsDividedbyMMaxHP = dps / mMaxHP;
          
         // Capping at 1 means a player who kills a monster in one hit earns at most one kill per
         // attack.
