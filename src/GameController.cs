@@ -301,24 +301,24 @@ public class GameController : MonoBehaviour
         // The auto lift taps at most once a fixed step, also when the interval is upgraded to 0.
         float myDPTimerMax = Math.Max(PlayerStats.singletonInstance.dpsTimerMax, Time.fixedDeltaTime);
 
-        float tesTimeRapu = HeroesManager.singletonInstance.heroesAttackSpeed[0];
-        float tesTimeSandy = HeroesManager.singletonInstance.heroesAttackSpeed[1];
-        float tesTimePier = HeroesManager.singletonInstance.heroesAttackSpeed[2];
-        float tesTimeRene = HeroesManager.singletonInstance.heroesAttackSpeed[3];
+        float attackSpeedRapu = HeroesManager.singletonInstance.heroesAttackSpeed[0];
+        float attackSpeedSandy = HeroesManager.singletonInstance.heroesAttackSpeed[1];
+        float attackSpeedPier = HeroesManager.singletonInstance.heroesAttackSpeed[2];
+        float attackSpeedRene = HeroesManager.singletonInstance.heroesAttackSpeed[3];
 
-        float monsterMaxHPRapu = secondsLeftGameFor / tesTimeRapu;
-        float monsterMaxHPSandy = secondsLeftGameFor / tesTimeSandy;
-        float monsterMaxHPPier = secondsLeftGameFor / tesTimePier;
-        float monsterMaxHPRene = secondsLeftGameFor / tesTimeRene;
+        float attacksRapu = secondsLeftGameFor / attackSpeedRapu;
+        float attacksSandy = secondsLeftGameFor / attackSpeedSandy;
+        float attacksPier = secondsLeftGameFor / attackSpeedPier;
+        float attacksRene = secondsLeftGameFor / attackSpeedRene;
 
             //Now for Player
-        float monsterMaxHPPlayerPlayer = secondsLeftGameFor / myDPTimerMax;
+        float attacks = secondsLeftGameFor / myDPTimerMax;
 
         // Hero attacks count only when useHeroForEarn is set. Otherwise heroes add nothing, even
         // though their speeds are read.
         if (useHeroForEarn)
         {
-            monsterMaxHPPlayerPlayer += monsterMaxHPRapu + monsterMaxHPSandy + monsterMaxHPPier + monsterMaxHPRene;
+            attacks += attacksRapu + attacksSandy + attacksPier + attacksRene;
         }
 
 
@@ -340,7 +340,7 @@ public class GameController : MonoBehaviour
         // The ratio is inverted here and divided back out on the next line, so the result equals
         // attacks * ratio. A dps of 0 gives an infinite dpsFinal and 0 coins.
         float dpsFinal = 1 / dpsDividedbyMMaxHP;
-        float coinsAdded = ((monsterMaxHPPlayerPlayer) / dpsFinal);
+        float coinsAdded = ((attacks) / dpsFinal);
        float addedMulti = 1 + PlayerGameStatus.singletonInstance.GetCoinGain();
         float final = (coinsAdded) * (addedMulti);
         final *= .5f;
