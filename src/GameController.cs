@@ -486,8 +486,7 @@ public class GameController : MonoBehaviour
 
         float dayConvert = currentDay * 24 * 3600;
 
-        float totalSeconds = minutesConvert + hourConvert + dayConvert;
-        return totalSeconds;
+        return minutesConvert + hourConvert + dayConvert;
 
     }
 
@@ -793,15 +792,11 @@ public class GameController : MonoBehaviour
     /// </summary>
     public float GetMaxDifficulty()
     {
-        float returnsWeight = 0;
-        
         lvlRate = PlayerStats.singletonInstance.level;
         lvlRate = PlayerStats.singletonInstance.level * lvlRate;
 
         //This is for the whole game (monsters) meaning not boss
-        returnsWeight = 1 + PlayerStats.singletonInstance.level * ((lvlRate) * lvlRateMulti);
-
-        return returnsWeight;
+        return 1 + PlayerStats.singletonInstance.level * ((lvlRate) * lvlRateMulti);
     }
 
     //For Ios or Android as well
