@@ -206,12 +206,12 @@ public class TouchInput : MonoBehaviour
 
                     // RaycastHit is a struct passed by value, so each handler runs its own raycast
                     // into its own copy.
-                    RaycastHit holdBeginRay = new RaycastHit();
-                    Ray rayHold = Camera.main.ScreenPointToRay(Input.touches[i].position);
+                    RaycastHit beginHit = new RaycastHit();
+                    Ray beginRay = Camera.main.ScreenPointToRay(Input.touches[i].position);
 
-                    Sfx(holdBeginRay, rayHold);
+                    Sfx(beginHit, beginRay);
 
-                        playerTap(holdBeginRay, rayHold);
+                        playerTap(beginHit, beginRay);
                         startTouchTimer = false;
                         // myTouchTimer needs at least 3 entries, since i can reach 2.
                         myTouchTimer[i] = 0;
@@ -219,7 +219,7 @@ public class TouchInput : MonoBehaviour
                         // origin for all of them.
                         startPos = touch.position;
 
-                        vendTouches(holdBeginRay, rayHold);
+                        vendTouches(beginHit, beginRay);
 
                         click++;
                         if (is9000Count)
@@ -255,11 +255,11 @@ public class TouchInput : MonoBehaviour
 
 
 
-                        RaycastHit hit3 = new RaycastHit();
-                        Ray ray3 = Camera.main.ScreenPointToRay(Input.touches[i].position);
+                        RaycastHit moveHit = new RaycastHit();
+                        Ray moveRay = Camera.main.ScreenPointToRay(Input.touches[i].position);
 
                         // Coin bags open when dragged over, not on the first touch.
-                        CoinBagRay(hit3, ray3);
+                        CoinBagRay(moveHit, moveRay);
 
                         break;
                     case TouchPhase.Ended:
