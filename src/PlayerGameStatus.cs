@@ -245,7 +245,7 @@ public class PlayerGameStatus : MonoBehaviour
             // Turning the hint off first lets a hint that is already showing run its enable
             // behaviour again.
             GameUi.singletonInstance.hintMiniBoss.SetActive(false);
-            GameUi.singletonInstance.hintMiniBoss.SetActive(true); ;
+            GameUi.singletonInstance.hintMiniBoss.SetActive(true);
         }
         if (lastValue != "0" && lastValue != "5")
         {
