@@ -106,9 +106,9 @@ public class PlayerGameStatus : MonoBehaviour
     {
 
         // These lists are pools filled from container children. An inactive child is a free slot.
-        foreach (Transform to in gemContainer)
+        foreach (Transform child in gemContainer)
         {
-            gemDropList.Add(to.gameObject);
+            gemDropList.Add(child.gameObject);
         }
 
         foreach (Transform child in coinBagContainer)
@@ -121,9 +121,9 @@ public class PlayerGameStatus : MonoBehaviour
             pickUpItemList.Add(child.gameObject);
         }
 
-		foreach (Transform sa in uICoinTextContainer)
+		foreach (Transform child in uICoinTextContainer)
 		{
-			uICoinText.Add(sa.GetComponent<Text>());
+			uICoinText.Add(child.GetComponent<Text>());
 		}
 
         dpsTimer = PlayerStats.singletonInstance.dpsTimerMax;
@@ -470,10 +470,10 @@ public class PlayerGameStatus : MonoBehaviour
 
 
         float changeRange = 1f;
-        int temp = PlayerStats.singletonInstance.level;
-        temp = Mathf.RoundToInt(temp * (PlayerStats.singletonInstance.level * coinExpo));
+        int coinGain = PlayerStats.singletonInstance.level;
+        coinGain = Mathf.RoundToInt(coinGain * (PlayerStats.singletonInstance.level * coinExpo));
 
-        return temp;
+        return coinGain;
     }
 
     public void AddCoin(int coinsToAdd)
@@ -491,26 +491,26 @@ public class PlayerGameStatus : MonoBehaviour
     void GainCoin()
     {
         float changeRange = 1f;
-        int temp = Mathf.RoundToInt(UnityEngine.Random.Range(PlayerStats.singletonInstance.level - changeRange, PlayerStats.singletonInstance.level + changeRange));
+        int coinValue = Mathf.RoundToInt(UnityEngine.Random.Range(PlayerStats.singletonInstance.level - changeRange, PlayerStats.singletonInstance.level + changeRange));
 
         // Clamped to at least 1 because at level 1 the roll can round to 0.
-        if (temp <= 1) { temp = 1; }
+        if (coinValue <= 1) { coinValue = 1; }
 
         if (monsterRepState == MonsterRepState.BossRep)
         {
-            temp *= 2;
+            coinValue *= 2;
         }
 
-        temp = Mathf.RoundToInt(temp * (PlayerStats.singletonInstance.level * coinExpo));
+        coinValue = Mathf.RoundToInt(coinValue * (PlayerStats.singletonInstance.level * coinExpo));
 
-        if (temp <= 1) { temp = 1; }
+        if (coinValue <= 1) { coinValue = 1; }
 
 		// Sets the amount on the first idle floating text only. That text is not activated here.
 		foreach (GameObject floatPickup in textCoinGainList)
 			{
 				if (!floatPickup.activeSelf)
 				{
-					if (floatPickup.GetComponent<TextBehav>()) { floatPickup.GetComponent<TextBehav>().myText.text = temp.ToString();}
+					if (floatPickup.GetComponent<TextBehav>()) { floatPickup.GetComponent<TextBehav>().myText.text = coinValue.ToString();}
 					break;
 				}
 			}
@@ -538,7 +538,7 @@ public class PlayerGameStatus : MonoBehaviour
 
 
         // Activates free bags until randCoin have gone out, and fewer appear when the pool runs
-        // short. In gold rush each bag is worth temp × 2 × drugValue.
+        // short. In gold rush each bag is worth coinValue × 2 × drugValue.
         for (int i = 0; i < coinBagsList.Count; i++)
         {
             if (!coinBagsList[i].activeSelf)
@@ -548,12 +548,12 @@ public class PlayerGameStatus : MonoBehaviour
                 {
                     if (GameController.singletonInstance.isGoldRushMode)
                     {
-                        coinBagsList[i].GetComponent<coinBag>().amount = temp * (2 * PlayerStats.singletonInstance.drugValue);
+                        coinBagsList[i].GetComponent<coinBag>().amount = coinValue * (2 * PlayerStats.singletonInstance.drugValue);
                     }
 
                     else
                     {
-                        coinBagsList[i].GetComponent<coinBag>().amount = temp;
+                        coinBagsList[i].GetComponent<coinBag>().amount = coinValue;
                     }
                 }
                 randCoin -= 1;
@@ -570,16 +570,16 @@ public class PlayerGameStatus : MonoBehaviour
             return;
         }
 
-        // rsd runs from 1 to 100, so pickups spawn on 40% of boss reps and 1% of other reps.
-        int rsd = UnityEngine.Random.Range(1, 101);
+        // pickUpRoll runs from 1 to 100, so pickups spawn on 40% of boss reps and 1% of other reps.
+        int pickUpRoll = UnityEngine.Random.Range(1, 101);
 
-        int pickAmount = 1;
+        int pickUpChance = 1;
 
         int randDropSpawn = 1;
 
         if (monsterRepState == MonsterRepState.BossRep)
         {
-            pickAmount = 40;
+            pickUpChance = 40;
             // Rolls 0 to 10. Seven of eleven rolls give one pickup, three give two, and one gives
             // three.
             randDropSpawn = UnityEngine.Random.Range(0, 11);
@@ -599,12 +599,12 @@ public class PlayerGameStatus : MonoBehaviour
         }
         else
         {
-            pickAmount = 1;
+            pickUpChance = 1;
             randDropSpawn = 1;
         }
 
         //Pickup Spawn
-        if (rsd <= pickAmount)
+        if (pickUpRoll <= pickUpChance)
         {
 
             for (int i2 = 0; i2 < randDropSpawn; i2++)
@@ -622,12 +622,12 @@ public class PlayerGameStatus : MonoBehaviour
                 // always ends.
                 if (isNotActive)
                 {
-                    int rand2 = UnityEngine.Random.Range(0, pickUpItemList.Count);
-                    while (pickUpItemList[rand2].activeInHierarchy)
+                    int pickUpIndex = UnityEngine.Random.Range(0, pickUpItemList.Count);
+                    while (pickUpItemList[pickUpIndex].activeInHierarchy)
                     {
-                        rand2 = UnityEngine.Random.Range(0, pickUpItemList.Count);
+                        pickUpIndex = UnityEngine.Random.Range(0, pickUpItemList.Count);
                     }
-                    pickUpItemList[rand2].SetActive(true);
+                    pickUpItemList[pickUpIndex].SetActive(true);
                 }
             }
         }
@@ -637,13 +637,13 @@ public class PlayerGameStatus : MonoBehaviour
         {
             // Rolls 1 to 4999, so with gemDropRate 2 a gem drops on about 2 in 4999 reps. Without
             // the "ghbus0" key the roll is forced to 1 and a gem drop is attempted on every rep.
-            int rcd = UnityEngine.Random.Range(1, 5000);
+            int gemRoll = UnityEngine.Random.Range(1, 5000);
             if (!PlayerPrefs.HasKey("ghbus0"))
             {
-                rcd = 1;
+                gemRoll = 1;
             }
 
-            if (rcd <= gemDropRate)
+            if (gemRoll <= gemDropRate)
             {
                 randCoin = 1;
 
@@ -655,7 +655,7 @@ public class PlayerGameStatus : MonoBehaviour
                         if (gemDropList[i].GetComponent<coinBag>())
                         {
                             // A gem carries the same amount as a coin bag from this rep.
-                            gemDropList[i].GetComponent<coinBag>().amount = temp;
+                            gemDropList[i].GetComponent<coinBag>().amount = coinValue;
                         }
                         randCoin -= 1;
                     }
