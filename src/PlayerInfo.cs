@@ -119,7 +119,7 @@ public class PlayerInfo : MonoBehaviour {
     void UpdateInfo() {
         // Reps and the boss only advance while level equals the PlayerStats level. Otherwise
         // repCur is cleared on every update.
-        int SSmin = PlayerStats.singletonInstance.level;
+        int statsLevel = PlayerStats.singletonInstance.level;
         textLevel.text = "Total Level: " + level.ToString();
         textSet.text = "Reps: " + repCur + " / " + repMax;
         textDpc.text = "Strength :" + dpc.ToString();
@@ -145,7 +145,7 @@ public class PlayerInfo : MonoBehaviour {
         else {
             buttonLeaveBoss.SetActive(false);
             buttonEnterBoss.SetActive(false);
-            if (SSmin == level) {
+            if (statsLevel == level) {
                 textSet.gameObject.SetActive(true);
             }
             else {
@@ -162,12 +162,12 @@ public class PlayerInfo : MonoBehaviour {
             lvlRate = PlayerStats.singletonInstance.level * lvlRate;
             // Boss weight is 5 + L³ × lvlRateMulti × bossDifficultyRate. At level 2 with the
             // defaults that is 5 + 8 × 62.5 = 505.
-            weightMaxHp = 5f + (SSmin * (lvlRate * (lvlRateMulti * bossDifficultyRate)));
+            weightMaxHp = 5f + (statsLevel * (lvlRate * (lvlRateMulti * bossDifficultyRate)));
             int lvlBossMult = 0;
             int mulCount = 0;
-            int bossBesatLevel = 0;
+            int lastFifthLevel = 0;
             int beginCountBigger = 0;
-            // bossBesatLevel ends as the largest multiple of 5 not above level, or 0 below level
+            // lastFifthLevel ends as the largest multiple of 5 not above level, or 0 below level
             // 5.
             for (int i = 0; i < level; i++) {
                 lvlBossMult++;
@@ -175,13 +175,13 @@ public class PlayerInfo : MonoBehaviour {
                     beginCountBigger = i;
                 }
                 if (lvlBossMult == 5) {
-                    bossBesatLevel = i + 1;
+                    lastFifthLevel = i + 1;
                     mulCount += 1;
                     lvlBossMult = 0;
                 }
             }
             // On every fifth level, boss weight is tripled.
-            if (bossBesatLevel == SSmin) {
+            if (lastFifthLevel == statsLevel) {
                 print("correct");
                 weightMaxHp = weightMaxHp + (weightMaxHp * 2);
             }
@@ -190,7 +190,7 @@ public class PlayerInfo : MonoBehaviour {
         else {
             lvlRate = PlayerStats.singletonInstance.level;
             lvlRate = PlayerStats.singletonInstance.level * lvlRate;
-            weightMaxHp = 1f + (SSmin * (lvlRate * lvlRateMulti));
+            weightMaxHp = 1f + (statsLevel * (lvlRate * lvlRateMulti));
             bossTimer.SetActive(false);
         }
         // Timed damage: every dmgPerSecondTimerMax seconds one non-click tap applies dps. The
@@ -266,11 +266,11 @@ public class PlayerInfo : MonoBehaviour {
     /// 0.048 to powerTo.
     /// </summary>
     public void Tap(bool isClick) {
-        RaycastHit hit2;
-        Ray ray2 = Camera.main.ScreenPointToRay(Input.mousePosition);
+        RaycastHit hit;
+        Ray ray = Camera.main.ScreenPointToRay(Input.mousePosition);
         // A hit on the UI layer swallows the tap. Timed ticks also raycast from the current
         // pointer, so they are swallowed too.
-        if (Physics.Raycast(ray2, out hit2, Mathf.Infinity, TouchInput.singletonInstance.UILayer)) {
+        if (Physics.Raycast(ray, out hit, Mathf.Infinity, TouchInput.singletonInstance.UILayer)) {
             print("return");
             return;
         }
