@@ -301,24 +301,24 @@ public class GameController : MonoBehaviour
         // The auto lift taps at most once a fixed step, also when the interval is upgraded to 0.
         float myDPTimerMax = Math.Max(PlayerStats.singletonInstance.dpsTimerMax, Time.fixedDeltaTime);
 
-        float tesTimeRapu = HeroesManager.singletonInstance.heroesAttackSpeed[0];
-        float tesTimeSandy = HeroesManager.singletonInstance.heroesAttackSpeed[1];
-        float tesTimePier = HeroesManager.singletonInstance.heroesAttackSpeed[2];
-        float tesTimeRene = HeroesManager.singletonInstance.heroesAttackSpeed[3];
+        float attackSpeedRapu = HeroesManager.singletonInstance.heroesAttackSpeed[0];
+        float attackSpeedSandy = HeroesManager.singletonInstance.heroesAttackSpeed[1];
+        float attackSpeedPier = HeroesManager.singletonInstance.heroesAttackSpeed[2];
+        float attackSpeedRene = HeroesManager.singletonInstance.heroesAttackSpeed[3];
 
-        float monsterMaxHPRapu = (float)secondsLeftGameFor / tesTimeRapu;
-        float monsterMaxHPSandy = (float)secondsLeftGameFor / tesTimeSandy;
-        float monsterMaxHPPier = (float)secondsLeftGameFor / tesTimePier;
-        float monsterMaxHPRene = (float)secondsLeftGameFor / tesTimeRene;
+        float attacksRapu = secondsLeftGameFor / attackSpeedRapu;
+        float attacksSandy = secondsLeftGameFor / attackSpeedSandy;
+        float attacksPier = secondsLeftGameFor / attackSpeedPier;
+        float attacksRene = secondsLeftGameFor / attackSpeedRene;
 
             //Now for Player
-        float monsterMaxHPPlayerPlayer = (float)secondsLeftGameFor / myDPTimerMax;
+        float attacks = secondsLeftGameFor / myDPTimerMax;
 
         // Hero attacks count only when useHeroForEarn is set. Otherwise heroes add nothing, even
         // though their speeds are read.
         if (useHeroForEarn)
         {
-            monsterMaxHPPlayerPlayer += monsterMaxHPRapu + monsterMaxHPSandy + monsterMaxHPPier + monsterMaxHPRene;
+            attacks += attacksRapu + attacksSandy + attacksPier + attacksRene;
         }
 
 
@@ -327,7 +327,7 @@ public class GameController : MonoBehaviour
 
         float mMaxHP = GetMaxDifficulty();
 
-        float dpsDividedbyMMaxHP = dps / (float)(mMaxHP);
+        float dpsDividedbyMMaxHP = dps / mMaxHP;
          
         // Capping at 1 means a player who kills a monster in one hit earns at most one kill per
         // attack.
@@ -340,7 +340,7 @@ public class GameController : MonoBehaviour
         // The ratio is inverted here and divided back out on the next line, so the result equals
         // attacks * ratio. A dps of 0 gives an infinite dpsFinal and 0 coins.
         float dpsFinal = 1 / dpsDividedbyMMaxHP;
-        float coinsAdded = ((monsterMaxHPPlayerPlayer) / dpsFinal);
+        float coinsAdded = ((attacks) / dpsFinal);
        float addedMulti = 1 + PlayerGameStatus.singletonInstance.GetCoinGain();
         float final = (coinsAdded) * (addedMulti);
         final *= .5f;
@@ -486,8 +486,7 @@ public class GameController : MonoBehaviour
 
         float dayConvert = currentDay * 24 * 3600;
 
-        float totalSeconds = minutesConvert + hourConvert + dayConvert;
-        return totalSeconds;
+        return minutesConvert + hourConvert + dayConvert;
 
     }
 
@@ -793,15 +792,11 @@ public class GameController : MonoBehaviour
     /// </summary>
     public float GetMaxDifficulty()
     {
-        float returnsWeight = 0;
-        
         lvlRate = PlayerStats.singletonInstance.level;
         lvlRate = PlayerStats.singletonInstance.level * lvlRate;
 
         //This is for the whole game (monsters) meaning not boss
-        returnsWeight = 1 + PlayerStats.singletonInstance.level * ((lvlRate) * lvlRateMulti);
-
-        return returnsWeight;
+        return 1 + PlayerStats.singletonInstance.level * ((lvlRate) * lvlRateMulti);
     }
 
     //For Ios or Android as well
