@@ -74,7 +74,7 @@ public class SkillManager : MonoBehaviour {
 		PlayerPrefs.SetString ("scdown", stringToSave);
 	}
 
-	IEnumerator LoadSkilll(){
+	IEnumerator LoadSkillsLater(){
 		yield return new WaitForSeconds (0.2f);
 		LoadSkills ();
 	}
