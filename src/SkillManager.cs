@@ -129,39 +129,39 @@ public class SkillManager : MonoBehaviour {
 		// Entries are matched to skills by position, so a saved string with more entries than
 		// skillList throws.
 		for (int i = 0; i < myList.Count - 1; i++) {
-			List<string> javaList = new List<string>(myList [i].Split (new char[] { '-' }, 2));
+			List<string> entryParts = new List<string>(myList [i].Split (new char[] { '-' }, 2));
 
 			// A time saved before in the device's culture, which the invariant one can't read, is read
 			// in the device's culture.
 			DateTime fileTime;
-			if (!DateTime.TryParse (javaList [1], CultureInfo.InvariantCulture, DateTimeStyles.None, out fileTime)) {
-				fileTime = DateTime.Parse (javaList [1]);
+			if (!DateTime.TryParse (entryParts [1], CultureInfo.InvariantCulture, DateTimeStyles.None, out fileTime)) {
+				fileTime = DateTime.Parse (entryParts [1]);
 			}
 
 			skillList [i].dateTimeCanUseSkill = fileTime;
 
-			TimeSpan ts = DateTime.Now.TimeOfDay;
-			TimeSpan dt = fileTime.TimeOfDay;
+			TimeSpan timeNow = DateTime.Now.TimeOfDay;
+			TimeSpan timeCanUse = fileTime.TimeOfDay;
 
-			TimeSpan tsTwo = fileTime - DateTime.Now;
+			TimeSpan differenceRealTime = fileTime - DateTime.Now;
 
-			double tSDouble = dt.TotalSeconds - ts.TotalSeconds;
+			double secondsRemaining = timeCanUse.TotalSeconds - timeNow.TotalSeconds;
 			// Only the full difference including date is used; the time-of-day value above is
 			// overwritten.
-			tSDouble = tsTwo.TotalSeconds;
+			secondsRemaining = differenceRealTime.TotalSeconds;
 
-			if (tSDouble <= 0) {
+			if (secondsRemaining <= 0) {
 				skillList [i].canUseSkill = true;
-				tSDouble = 0;
+				secondsRemaining = 0;
 			}
 
-			if (tSDouble > 0) {
+			if (secondsRemaining > 0) {
 				skillList [i].canUseSkill = false;
 			}
 
 			// A remaining time longer than the skill's cooldown, such as one left by a later
 			// device clock, resets the skill to ready, saved once every skill is loaded.
-			if(tSDouble > skillList[i].coolDown){
+			if(secondsRemaining > skillList[i].coolDown){
 				skillList [i].dateTimeCanUseSkill = DateTime.Now;
 				skillList [i].secondsRemaining = 0;
 				skillList [i].canUseSkill = true;
