@@ -118,9 +118,7 @@ public class SkillManager : MonoBehaviour {
 	}
 
 	public void LoadSkills() {
-		string keyToAccess = "scdown";
-
-		string loadedString = PlayerPrefs.GetString (keyToAccess);
+		string loadedString = PlayerPrefs.GetString ("scdown");
 		// Splitting on ',' leaves an empty last entry because of the trailing comma, which the
 		// loop bound skips. An empty string gives one entry and no iterations.
 		List< string > myList = new List< string > (loadedString.Split (","[0]));
