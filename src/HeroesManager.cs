@@ -158,8 +158,8 @@ public class HeroesManager : MonoBehaviour{
 		StartCoroutine(CheckIfFullyDown(heroesList[3]));	
 	}
 
-	IEnumerator CheckIfFullyDown(GameObject i){
-		while(i.activeInHierarchy){
+	IEnumerator CheckIfFullyDown(GameObject heroObject){
+		while(heroObject.activeInHierarchy){
 			yield return null;
 		}
 
@@ -199,9 +199,9 @@ public class HeroesManager : MonoBehaviour{
 		}
 
 		// Hero 0's pop animation reaching 1 marks the platform fully up.
-		newPop nP = heroesList[0].GetComponent<newPop>();
+		newPop hero0Pop = heroesList[0].GetComponent<newPop>();
 
-		while(nP.mover < 1){
+		while(hero0Pop.mover < 1){
 			yield return null;
 		}
 		heroPlatState = HeroPlatformState.isUpFully;
@@ -407,12 +407,12 @@ public class HeroesManager : MonoBehaviour{
 		print("attempting to load:");
 		string[] lvlSeperator = new string[] { seperatorLVL };
 		string myData = PlayerPrefs.GetString("hatksd");
-		string[] skillLvl = myData.Split (lvlSeperator, System.StringSplitOptions.RemoveEmptyEntries);
+		string[] atkSpdLvl = myData.Split (lvlSeperator, System.StringSplitOptions.RemoveEmptyEntries);
 
 		// Each level shortens the interval by 0.1 s, so base 0.7 at level 5 gives 0.2 s. With
 		// nothing saved the split yields no entries and the existing values stand.
-		for (int i = 0; i < skillLvl.Length; i++) {
-			heroesAtkSpdLvl[i] = int.Parse(skillLvl[i]);
+		for (int i = 0; i < atkSpdLvl.Length; i++) {
+			heroesAtkSpdLvl[i] = int.Parse(atkSpdLvl[i]);
 			float val = heroesAtkSpdLvl[i] / 10f;
 			heroesAttackSpeed[i] = heroesBaseAtkSpeed - val;
 		}
@@ -460,9 +460,9 @@ public class HeroesManager : MonoBehaviour{
 	/// </summary>
 	public void UpdateHeroesBoostType(){
 		HeroesBoostTypeList.Clear();
-		List<GameObject> myL = LibraryInfo.singletonInstance.getHeroList();
+		List<GameObject> libraryHeroes = LibraryInfo.singletonInstance.getHeroList();
 		for(int i=0;i<heroesList.Count;i++){
-			HeroesBoostTypeList.Add(myL[i].GetComponent<Items>().equipBoost);
+			HeroesBoostTypeList.Add(libraryHeroes[i].GetComponent<Items>().equipBoost);
 		}
 	}
 
