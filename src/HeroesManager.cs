@@ -413,8 +413,7 @@ public class HeroesManager : MonoBehaviour{
 		// nothing saved the split yields no entries and the existing values stand.
 		for (int i = 0; i < atkSpdLvl.Length; i++) {
 			heroesAtkSpdLvl[i] = int.Parse(atkSpdLvl[i]);
-			float val = heroesAtkSpdLvl[i] / 10f;
-			heroesAttackSpeed[i] = heroesBaseAtkSpeed - val;
+			heroesAttackSpeed[i] = heroesBaseAtkSpeed - heroesAtkSpdLvl[i] / 10f;
 		}
 	}
 
