@@ -266,9 +266,7 @@ public class HeroInfo : MonoBehaviour{
 
 		// With no saved key, dRetrived keeps its earlier value. By default that lies in the past,
 		// so the skill counts as ready.
-		TimeSpan tsNow = dRetrived - DateTime.Now;
-		TimeSpan clockTime = dRetrived.TimeOfDay;
-		secondsRemaining = tsNow.TotalSeconds;
+		secondsRemaining = (dRetrived - DateTime.Now).TotalSeconds;
 
 		if(secondsRemaining <= 0){
 			canUseSkill = true;
