@@ -717,7 +717,6 @@ public class Items : MonoBehaviour {
 	/// </summary>
 	public void UpdateTextAppearance() {
 
-		string originalText = textValue.text;
 		string nStr = string.Empty;
 		int  subStringValue = returnSubstringValue (value);
 		int cSubStringValue = returnSubstringValue (heroesNextLvlValue);
@@ -741,7 +740,7 @@ public class Items : MonoBehaviour {
 
 		if (!itemReachedMaxLevel) {
 			textValue.fontSize = 10;
-			textValue.text += "<color=\"#464949\"><size=\"17\"> > </size>"+nStr+"</color>";;
+			textValue.text += "<color=\"#464949\"><size=\"17\"> > </size>"+nStr+"</color>";
 		} else {
 			textValue.fontSize = 10;
 		}
@@ -897,8 +896,7 @@ public class Items : MonoBehaviour {
 				cost = GenerateExpoCost (itemLevel);
 				string valueStr = value.ToString ();
 				string valueStrNextLvl = GenerateExpoStrValueSkills (itemLevel + 1).ToString ();
-				string costStr = GameUi.singletonInstance.ConvertStr(cost.ToString("n0"));
-				textCost.text = costStr;
+				textCost.text = GameUi.singletonInstance.ConvertStr(cost.ToString("n0"));
 
 				if (isSkillAdditional) {
 					textValue.transform.localPosition = new Vector3 (27.3f, 0f, 0f);
