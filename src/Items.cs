@@ -440,9 +440,9 @@ public class Items : MonoBehaviour {
 			textName.fontSize = 12;
 			textValue.fontSize = 12;
 			textCost.fontSize = 12;
-			(textName).color = Color.white;
-			(textValue).color = Color.white;
-			(textCost).color = Color.white;
+			textName.color = Color.white;
+			textValue.color = Color.white;
+			textCost.color = Color.white;
 			GameObject infoBox = new GameObject ();
 			infoBox.AddComponent<RectTransform> ();
 			infoBox.AddComponent<Image> ();
