@@ -352,9 +352,9 @@ public class Items : MonoBehaviour {
 	/// (2, 85683, 0) level 3 costs 771147.
 	/// </summary>
 	public float GenerateExpoCost(int iLvl) {
-		float myStr = Mathf.Pow (iLvl, newExpoCost) * coinExtraMutiplyer; // use this on player stats
-		myStr += costBaseValue;
-		return myStr;
+		float myCost = Mathf.Pow (iLvl, newExpoCost) * coinExtraMutiplyer; // use this on player stats
+		myCost += costBaseValue;
+		return myCost;
 	}
 
 	public void DisableNew() {
@@ -484,12 +484,12 @@ public class Items : MonoBehaviour {
 			}
 
 			if (nextLvlInfoBool) {
-				GameObject infoglNewTextObj = new GameObject ();
-				infoglNewTextObj.transform.SetParent (infoBox.transform);
-				infoglNewTextObj.transform.localPosition = Vector3.zero;
-				infoglNewTextObj.transform.localPosition += new Vector3 (0f, 40f, 0f);
-				infoglNewTextObj.AddComponent<Text> ();
-				textGeneralNextLvl = infoglNewTextObj.GetComponent<Text> ();
+				GameObject nextLvlTextObj = new GameObject ();
+				nextLvlTextObj.transform.SetParent (infoBox.transform);
+				nextLvlTextObj.transform.localPosition = Vector3.zero;
+				nextLvlTextObj.transform.localPosition += new Vector3 (0f, 40f, 0f);
+				nextLvlTextObj.AddComponent<Text> ();
+				textGeneralNextLvl = nextLvlTextObj.GetComponent<Text> ();
 				textGeneralNextLvl.fontSize = 10;
 				textGeneralNextLvl.alignment = TextAnchor.MiddleCenter;
 				textGeneralNextLvl.color = GameController.singletonInstance.GrayColor;
@@ -717,12 +717,12 @@ public class Items : MonoBehaviour {
 	/// </summary>
 	public void UpdateTextAppearance() {
 
-		string nStr = string.Empty;
+		string nextLvlStr = string.Empty;
 		int  subStringValue = returnSubstringValue (value);
-		int cSubStringValue = returnSubstringValue (heroesNextLvlValue);
+		int nextLvlSubStringValue = returnSubstringValue (heroesNextLvlValue);
 		textValue.text = GameUi.singletonInstance.ConvertStr(value.ToString("n0"));
 
-		nStr = GameUi.singletonInstance.ConvertStr(heroesNextLvlValue.ToString ("n0"));
+		nextLvlStr = GameUi.singletonInstance.ConvertStr(heroesNextLvlValue.ToString ("n0"));
 
 		if (value > 999f) {
 			// Keeps the first subStringValue characters of the converted text and appends its last
@@ -732,7 +732,7 @@ public class Items : MonoBehaviour {
 		}
 
 		if (heroesNextLvlValue > 999f) {
-			nStr = nStr.Substring (0, cSubStringValue) + nStr [nStr.Length - 1];
+			nextLvlStr = nextLvlStr.Substring (0, nextLvlSubStringValue) + nextLvlStr [nextLvlStr.Length - 1];
 		}
 
 		textCost.text = GameUi.singletonInstance.ConvertStr(cost.ToString("n0"));
@@ -740,7 +740,7 @@ public class Items : MonoBehaviour {
 
 		if (!itemReachedMaxLevel) {
 			textValue.fontSize = 10;
-			textValue.text += "<color=\"#464949\"><size=\"17\"> > </size>"+nStr+"</color>";
+			textValue.text += "<color=\"#464949\"><size=\"17\"> > </size>"+nextLvlStr+"</color>";
 		} else {
 			textValue.fontSize = 10;
 		}
