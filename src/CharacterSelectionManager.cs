@@ -121,13 +121,11 @@ public class CharacterSelectionManager : MonoBehaviour
 					if (thisOne.GetComponent<StateReader>().isOn)
 					{
 						thisOne.SetActive(true);
-						;
 					}
 				}
 				else
 				{
 					thisOne.SetActive(true);
-					;
 				}
 			}
 		}
@@ -242,7 +240,6 @@ public class CharacterSelectionManager : MonoBehaviour
 	{
 
 		characters[myIndex].GetComponent<AddAccessory>().active = true;
-		;
 
 		textCharacterName.text = cList[myIndex].itemName;
 
