@@ -7,7 +7,7 @@ public class SetCameraRatio : MonoBehaviour {
 	/// </summary>
 	void Start(){
 		float targetAspect = 9f / 16f;
-		float windowaspect = (float)Screen.width / (float)Screen.height;
+		float windowaspect = (float)Screen.width / Screen.height;
 		// For example, 720x1280 matches the 9:16 target and keeps the whole screen; a taller screen
 		// gets a letterbox and a wider one a pillarbox.
 		float scaleheight = windowaspect / targetAspect;
