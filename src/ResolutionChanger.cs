@@ -35,7 +35,7 @@ public class ResolutionChanger : MonoBehaviour
 	{
         // For example, 1920x1080 gives 1.78, 1280x800 gives 1.6, 960x640 gives 1.5 and 2048x1536
         // gives 1.33.
-        v = (float)Screen.height / (float)Screen.width;
+        v = (float)Screen.height / Screen.width;
         
         // For a ratio above 1.65 and up to 1.75 this block and the last block both run.
         if (v > 1.65f && v <= 1.8f) {
