@@ -264,9 +264,9 @@ public class characterBodyParts : MonoBehaviour
 		lowerBody.transform.localScale = new Vector3(xSize,1,1);
 	}
 
-	public void SetLegPos (float xSize, float ySize, float zSize)
+	public void SetLegPos (float xPos, float yPos, float zPos)
 	{
-		lowerBody.transform.localPosition = new Vector3(xSize, ySize, zSize);
+		lowerBody.transform.localPosition = new Vector3(xPos, yPos, zPos);
 	}
 
 	/// <summary>
