@@ -131,10 +131,10 @@ public class ScrollArea : MonoBehaviour {
 		
 		for (int i = 0; i < itemList.Count; i++) {
 			
-			float posX = startX - selectRange;
-			float xx = startX + selectRange ;
+			float lowerLimit = startX - selectRange;
+			float upperLimit = startX + selectRange ;
 			
-			if (itemList[i].transform.position.x >= posX && itemList[i].transform.position.x < xx) {
+			if (itemList[i].transform.position.x >= lowerLimit && itemList[i].transform.position.x < upperLimit) {
 				selectedItem = itemList[i].gameObject;
 			}
 		}
