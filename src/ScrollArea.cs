@@ -115,14 +115,14 @@ public class ScrollArea : MonoBehaviour {
 		if (itemListTemp == null)
 			return;
 		
-		float p = itemListTemp.Count * itemWidth + padding * (itemListTemp.Count - 1) - Mathf.Abs (limitX);
-		p -= itemWidth - padding * 2;
+		float endLimit = itemListTemp.Count * itemWidth + padding * (itemListTemp.Count - 1) - Mathf.Abs (limitX);
+		endLimit -= itemWidth - padding * 2;
 		
-		if (p < Mathf.Abs (limitX))
-			p = Mathf.Abs (limitX);
+		if (endLimit < Mathf.Abs (limitX))
+			endLimit = Mathf.Abs (limitX);
 		
-		if (scrollArea.anchoredPosition.x < - p - marginR) {
-			scrollArea.anchoredPosition = new Vector2(-p - marginR, scrollArea.anchoredPosition.y);
+		if (scrollArea.anchoredPosition.x < - endLimit - marginR) {
+			scrollArea.anchoredPosition = new Vector2(-endLimit - marginR, scrollArea.anchoredPosition.y);
 			container.GetComponent<ScrollRect>().velocity = Vector2.zero;
 		}
 	}
