@@ -115,14 +115,14 @@ public class ScrollArea : MonoBehaviour {
 		if (itemListTemp == null)
 			return;
 		
-		float p = itemListTemp.Count * itemWidth + padding * (itemListTemp.Count - 1) - Mathf.Abs (limitX);
-		p -= itemWidth - padding * 2;
+		float endLimit = itemListTemp.Count * itemWidth + padding * (itemListTemp.Count - 1) - Mathf.Abs (limitX);
+		endLimit -= itemWidth - padding * 2;
 		
-		if (p < Mathf.Abs (limitX))
-			p = Mathf.Abs (limitX);
+		if (endLimit < Mathf.Abs (limitX))
+			endLimit = Mathf.Abs (limitX);
 		
-		if (scrollArea.anchoredPosition.x < - p - marginR) {
-			scrollArea.anchoredPosition = new Vector2(-p - marginR, scrollArea.anchoredPosition.y);
+		if (scrollArea.anchoredPosition.x < - endLimit - marginR) {
+			scrollArea.anchoredPosition = new Vector2(-endLimit - marginR, scrollArea.anchoredPosition.y);
 			container.GetComponent<ScrollRect>().velocity = Vector2.zero;
 		}
 	}
@@ -131,10 +131,10 @@ public class ScrollArea : MonoBehaviour {
 		
 		for (int i = 0; i < itemList.Count; i++) {
 			
-			float posX = startX - selectRange;
-			float xx = startX + selectRange ;
+			float lowerLimit = startX - selectRange;
+			float upperLimit = startX + selectRange ;
 			
-			if (itemList[i].transform.position.x >= posX && itemList[i].transform.position.x < xx) {
+			if (itemList[i].transform.position.x >= lowerLimit && itemList[i].transform.position.x < upperLimit) {
 				selectedItem = itemList[i].gameObject;
 			}
 		}
