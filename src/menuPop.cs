@@ -42,10 +42,10 @@ public class menuPop : MonoBehaviour
         {
             if (lerpValue >= 1)
             {
-                // active keeps snapSplash from starting every frame while the lerp sits at 1.
+                // active keeps TurnBackAfterDelay from starting every frame while the lerp sits at 1.
                 if (active)
                 {
-                    StartCoroutine(snapSplash());
+                    StartCoroutine(TurnBackAfterDelay());
                 }
                 active = false;
             }
@@ -65,7 +65,7 @@ public class menuPop : MonoBehaviour
     /// Swaps the endpoints so the next lerp goes the other way; after the second swap (in, then
     /// out) the panel turns itself off.
     /// </summary>
-    IEnumerator snapSplash()
+    IEnumerator TurnBackAfterDelay()
     {
         yield return new WaitForSeconds(0.5f);
         Vector3 template1 = lerpFromPosition;
