@@ -68,11 +68,11 @@ public class menuPop : MonoBehaviour
     IEnumerator TurnBackAfterDelay()
     {
         yield return new WaitForSeconds(0.5f);
-        Vector3 template1 = lerpFromPosition;
-        Vector3 template2 = lerpToPosition;
+        Vector3 oldFrom = lerpFromPosition;
+        Vector3 oldTo = lerpToPosition;
 
-        lerpToPosition = template1;
-        lerpFromPosition = template2;
+        lerpToPosition = oldFrom;
+        lerpFromPosition = oldTo;
 
         // lerpValue isn't reset on enable, so the motion resumes only through this reset.
         lerpValue = 0;
