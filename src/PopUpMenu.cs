@@ -103,7 +103,7 @@ public class PopUpMenu : MonoBehaviour {
 		ActivateItemTab ();
 		SetHeroesToNormal ();
 	}
-	IEnumerator Popp () {
+	IEnumerator PopAfterDelay () {
 		yield return new WaitForSeconds (0.1f);
 		popUpBool = true;
 		ActivateItemTab ();
