@@ -18,13 +18,13 @@ public class ScreenShotUIController : MonoBehaviour {
 		// hidden, and characters grows on every enable.
 		int ind = PlayerPrefs.GetInt ("sc");
 		int i = 0;
-		foreach (Transform tris in allCharactersParent.transform) {
+		foreach (Transform character in allCharactersParent.transform) {
 			if (i == ind) {
-				tris.gameObject.SetActive (true);
+				character.gameObject.SetActive (true);
 			} else {
-				tris.gameObject.SetActive (false);
+				character.gameObject.SetActive (false);
 			}
-			characters.Add (tris.gameObject);
+			characters.Add (character.gameObject);
 			i++;
 		}
 	}
