@@ -25,8 +25,8 @@ public class MainMenu : MonoBehaviour {
 	public CharacterSelectionManager charSelMa;
 	public DailyRewardManager dManager;
 
-	public void SetTargetFps (int f) {
-		Application.targetFrameRate = f;
+	public void SetTargetFps (int frameRate) {
+		Application.targetFrameRate = frameRate;
 	}
 	
 	void Awake () {
