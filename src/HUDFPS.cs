@@ -28,8 +28,7 @@ public class HUDFPS : MonoBehaviour {
 		{
             // display two fractional digits (f2 format)
             float fps = accum/frames;
-			string format = string.Format("{0:F2} FPS",fps);
-			FPSText.text = format; //display fps
+			FPSText.text = string.Format("{0:F2} FPS",fps); //display fps
 
             // Resets to the full interval rather than carrying over the overshoot.
             timeleft = updateInterval;
