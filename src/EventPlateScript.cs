@@ -36,15 +36,15 @@ public class EventPlateScript : MonoBehaviour {
 		StartCoroutine(HitAnimation());
 	}
 	IEnumerator HitAnimation(){
-		float mmover=0;
-		Vector3 startS=transform.localScale;
-		Vector3 endS=Vector3.zero;
+		float progress=0;
+		Vector3 startScale=transform.localScale;
+		Vector3 endScale=Vector3.zero;
 		// Eleven steps of 0.1 bring the value past 1, so the lerp reaches zero scale, clamped,
 		// before the object is disabled.
-		while(mmover<1.1f){		
-			transform.localScale=Vector3.Lerp(startS,endS,mmover);
+		while(progress<1.1f){		
+			transform.localScale=Vector3.Lerp(startScale,endScale,progress);
 			yield return new WaitForSeconds(.01f);
-			mmover=mmover+.1f;
+			progress=progress+.1f;
 		}
 		gameObject.SetActive(false);
 	}
@@ -52,13 +52,13 @@ public class EventPlateScript : MonoBehaviour {
 		StartCoroutine(FadeOut(deductPoints));
 	}
 	IEnumerator FadeOut(bool deductPoints){
-		float mmover=0;
-		Color startS=myImage.color;
-		Color endS=new Color(myImage.color.r,myImage.color.g,myImage.color.b,0);
-		while(mmover<1.1f){		
-			myImage.color=Color.Lerp(startS,endS,mmover);
+		float progress=0;
+		Color startColor=myImage.color;
+		Color endColor=new Color(myImage.color.r,myImage.color.g,myImage.color.b,0);
+		while(progress<1.1f){		
+			myImage.color=Color.Lerp(startColor,endColor,progress);
 			yield return new WaitForSeconds(.01f);
-			mmover=mmover+.1f;
+			progress=progress+.1f;
 		}
 		if(plateType!=PlateType.Bomb && deductPoints && !isHit){
 			eventGameController.Deduct();
