@@ -118,30 +118,30 @@ public class FBbGameManager : MonoBehaviour {
 		}
 		// set lb table
 		if (mLeaderboard != null) {
-			int LUC=0;//list user count
+			int userCount=0;
 			foreach (LeaderboardEntry entry in mLeaderboard) {
 				// Entries beyond the row objects are not shown.
-				if (LUC >= listOfUsers.Count) {
+				if (userCount >= listOfUsers.Count) {
 					break;
 				}
 				//Wait until the profile picture has been loaded
 				while (entry.Picture == null) {
 					yield return 0;
 				}
-				char[] coreSep = { ' ' };
+				char[] nameSeparator = { ' ' };
 
-				string[] coreInfo = entry.Name.Split (coreSep);
+				string[] nameParts = entry.Name.Split (nameSeparator);
 				// Keeps only the first name and overwrites the cached entry.
-				entry.Name = coreInfo [0];
-				listOfUsers [LUC].SetActive (true);
-				listOfUsers[LUC].GetComponent<FBUserInfo>().imageProfile.sprite=Sprite.Create(
+				entry.Name = nameParts [0];
+				listOfUsers [userCount].SetActive (true);
+				listOfUsers[userCount].GetComponent<FBUserInfo>().imageProfile.sprite=Sprite.Create(
 					entry.Picture,
 					new Rect(0,0,entry.Picture.width,entry.Picture.height),
 					new Vector2(0.5f,0.5f));
-				listOfUsers[LUC].GetComponent<FBUserInfo>().textName.text=entry.Name;
-				listOfUsers[LUC].GetComponent<FBUserInfo>().textScore.text=entry.Score.ToString();
+				listOfUsers[userCount].GetComponent<FBUserInfo>().textName.text=entry.Name;
+				listOfUsers[userCount].GetComponent<FBUserInfo>().textScore.text=entry.Score.ToString();
 				
-				LUC++;
+				userCount++;
 			}
 		} else {
 			Debug.LogError ("leaderboard not loaded from FB servers: " + scoresError);
