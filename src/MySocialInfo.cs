@@ -72,7 +72,7 @@ public class MySocialInfo : MonoBehaviour
 	{
 		twitterUI.showTwitter = false;
 		InstaUI.showInsta = false;
-		StartCoroutine(fbPost("fb"));
+		StartCoroutine(PostScreenshot("fb"));
 
 		// The key is checked before it is set, so only the first share on each network gets a
 		// reward. Later shares still post but pay nothing.
@@ -99,7 +99,7 @@ public class MySocialInfo : MonoBehaviour
 	{
 		FacebookUI.showFacebook = false;
 		InstaUI.showInsta = false;
-		StartCoroutine(fbPost("tw"));
+		StartCoroutine(PostScreenshot("tw"));
 
 		if(!PlayerPrefs.HasKey("shaTw"))
 		{
@@ -112,7 +112,7 @@ public class MySocialInfo : MonoBehaviour
 	{
 		FacebookUI.showFacebook = false;
 		twitterUI.showTwitter = false;
-		StartCoroutine(fbPost("ist"));
+		StartCoroutine(PostScreenshot("ist"));
 
 		if(!PlayerPrefs.HasKey("shaInstah"))
 		{
@@ -125,7 +125,7 @@ public class MySocialInfo : MonoBehaviour
 	/// Sets up the screen for capture, waits 0.3 s so the new layout is drawn before posting, then
 	/// waits again and undoes each setup step in reverse.
 	/// </summary>
-	IEnumerator fbPost(string type)
+	IEnumerator PostScreenshot(string type)
 	{
 		myMenus.popUpBool = false;
 		myMenus.myMenuIs = MenuTypes.none;
