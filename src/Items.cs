@@ -1216,7 +1216,7 @@ public class Items : MonoBehaviour {
 	/// Shows the splash screen, then waits 0.3 s before enabling the screenshot object and posting.
 	/// The type key chooses the network: "fb", "tw" or "ist".
 	/// </summary>
-	IEnumerator fbPost(string type) {
+	IEnumerator PostScreenshot(string type) {
 		GameUi.singletonInstance.screenshotSplash.SetActive (true);
 		yield return new WaitForSeconds (0.3f);
 		GameController.singletonInstance.screenshotGameObject.SetActive (true);
@@ -1279,19 +1279,19 @@ public class Items : MonoBehaviour {
 		if (myUrlType == UrlType.facebook) {
 			twitterUI.showTwitter = false;
 			InstaUI.showInsta = false;
-			StartCoroutine (fbPost ("fb"));
+			StartCoroutine (PostScreenshot ("fb"));
 		}
 
 		if (myUrlType == UrlType.twitter) {
 			FacebookUI.showFacebook = false;
 			InstaUI.showInsta = false;
-			StartCoroutine (fbPost ("tw"));
+			StartCoroutine (PostScreenshot ("tw"));
 		}
 
 		if (myUrlType == UrlType.insta) {
 			FacebookUI.showFacebook = false;
 			twitterUI.showTwitter = false;
-			StartCoroutine (fbPost ("ist"));
+			StartCoroutine (PostScreenshot ("ist"));
 		}
 
 
