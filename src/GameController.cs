@@ -149,7 +149,7 @@ public class GameController : MonoBehaviour
 
         // The same key that ShowBeltIntro2 and CheckBeltTut write, so a finished belt intro stays
         // finished across sessions.
-        if (PlayerPrefs.HasKey((string.Format("abshu"))))
+        if (PlayerPrefs.HasKey("abshu"))
                 {
                     beltIntroDone = true;
                 }
@@ -348,7 +348,7 @@ public class GameController : MonoBehaviour
         // every call until ReceivedCoinsYouEarned resets it.
         if (PlayerPrefs.HasKey("time"))
         {
-            if (PlayerPrefs.HasKey((string.Format("ctr"))))
+            if (PlayerPrefs.HasKey("ctr"))
             {
                 float dailyCoins = PlayerPrefs.GetFloat("ctr");
                 float totalAdd = dailyCoins + final;
@@ -858,7 +858,7 @@ public class GameController : MonoBehaviour
         {
             _instance = this;
             // With no saved "cccid", GetInt returns 0, the standard character.
-            curCharacterId = PlayerPrefs.GetInt(string.Format("cccid", ""));
+            curCharacterId = PlayerPrefs.GetInt("cccid");
             DontDestroyOnLoad(this);
         }
         else if (this != _instance)
